@@ -62,7 +62,7 @@ public class CamConfig : BaseConfig
     /// <summary>
     /// Hz60 is the default for a config that is created new or has no value in its file.
     /// </summary>
-    public PowerlineFrequency PowerlineFrequency { get; set; } = PowerlineFrequency.Hz60;
+    public PowerlineFrequency PowerlineFrequency { get; set; } = PowerlineFrequency.PowerlineFrequencyStatus60Hz;
     public AiStageMode AiStageMode { get; set; }
     public bool IsAiVoiceOn { get; set; }
 
@@ -226,7 +226,7 @@ public class CamConfig : BaseConfig
             }
 
             // powerline frequency
-            if (context.HasPowerlineFrequencyAbility && config.PowerlineFrequency != PowerlineFrequency.Auto)
+            if (context.HasPowerlineFrequencyAbility && config.PowerlineFrequency != PowerlineFrequency.PowerlineFrequencyStatusAuto)
             {
                 if (!TryMarkStep("BindConfig:PowerlineFrequency"))
                     return false;

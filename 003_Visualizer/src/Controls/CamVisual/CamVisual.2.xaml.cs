@@ -518,7 +518,7 @@ namespace Visualizer.Controls.CamVisual
                     SelectedFilter = FilterList.First(f => f.FilterType == fNext);
                     break;
                 case CameraContext.DeviceButtonType.ROT:
-                    if (CameraContext.Camera.CamType == IcCameraType.IC_CAMERA_TYPE_NET)
+                    if (CameraContext.Camera.CamType == IcCameraType.CAM_TYPE_NET)
                     {
                         // Network cameras only toggle between 0 and 180 degrees: any angle of 180
                         // or more goes to 0, anything smaller goes to 180.
@@ -552,20 +552,20 @@ namespace Visualizer.Controls.CamVisual
         {
             // The range check uses the enum's declared order, so any camera type declared between
             // HUACHU and IC8 inclusive is locked as well.
-            if (camera.CamType is >= IcCameraType.IC_CAMERA_TYPE_HUACHU and <= IcCameraType.IC_CAMERA_TYPE_IC8
-                or IcCameraType.IC_CAMERA_TYPE_VZX)
+            if (camera.CamType is >= IcCameraType.CAM_TYPE_HUACHU and <= IcCameraType.CAM_TYPE_IC8
+                or IcCameraType.CAM_TYPE_VZX)
             {
                 camera.SetButtonLock(ButtonLockMode.BtnLockOrtBtn, true);
                 camera.SetButtonLock(ButtonLockMode.BtnLockFilterBtn, true);
                 camera.SetButtonLock(ButtonLockMode.BtnLockZoomBtn, true);
             }
 
-            if (camera.CamType == IcCameraType.IC_CAMERA_TYPE_YUNSHIJIE)
+            if (camera.CamType == IcCameraType.CAM_TYPE_YUNSHIJIE)
             {
                 camera.SetButtonLock(ButtonLockMode.BtnLockFilterBtn, true);
             }
 
-            if (camera.CamType == IcCameraType.IC_CAMERA_TYPE_NET)
+            if (camera.CamType == IcCameraType.CAM_TYPE_NET)
             {
                 camera.SetButtonLock(ButtonLockMode.BtnLockFilterBtn, true);
             }
@@ -762,8 +762,8 @@ namespace Visualizer.Controls.CamVisual
         {
             // The lower bound is exclusive here, so HUACHU itself is not reset, while
             // DealDeviceButtonLock includes it.
-            if (cam.CamType is > IcCameraType.IC_CAMERA_TYPE_HUACHU and <= IcCameraType.IC_CAMERA_TYPE_IC8
-                or IcCameraType.IC_CAMERA_TYPE_VZX)
+            if (cam.CamType is > IcCameraType.CAM_TYPE_HUACHU and <= IcCameraType.CAM_TYPE_IC8
+                or IcCameraType.CAM_TYPE_VZX)
             {
                 cam.SetRotate(false);
                 cam.SetFilter(FilterType.FILTER_NONE);

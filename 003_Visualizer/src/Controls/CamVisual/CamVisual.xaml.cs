@@ -280,7 +280,7 @@ public sealed partial class CamVisual : BaseControl
         // DMaxContent cameras allow focus even without a reported focus ability; every other
         // camera type needs HasFocusAbility.
         if (context?.Camera == null ||
-            (context.Camera.CamType != IcCameraType.DMaxContent && !context.HasFocusAbility))
+            (context.Camera.CamType != IcCameraType.CAM_TYPE_DMAX_CONTENT && !context.HasFocusAbility))
         {
             return false;
         }
@@ -533,7 +533,7 @@ public sealed partial class CamVisual : BaseControl
             case (IcCameraType)2:
             case (IcCameraType)4:
             case (IcCameraType)5:
-            case IcCameraType.DMaxContent:
+            case IcCameraType.CAM_TYPE_DMAX_CONTENT:
             case (IcCameraType)25:
                 return 6;
 

@@ -585,8 +585,8 @@ public sealed partial class MainControl
         // bar.
         var visibility = managerContextCv1.Cameras.Any(info =>
             (CamerasManager.IsDormetroUvcCamera(info.Camera)
-             || info.Camera.CamType is IcCameraType.NonFrontUvc
-             || (info.Camera.CamType is IcCameraType.NetVideo
+             || info.Camera.CamType is IcCameraType.CAM_TYPE_UVC
+             || (info.Camera.CamType is IcCameraType.CAM_TYPE_NET
                  && info.Camera is IcNetCamera { IsRedeem: true })))
             ? Visibility.Visible
             : Visibility.Collapsed;

@@ -82,8 +82,8 @@ namespace Visualizer.Controls.Dialog.CamInfoControls
 
             var modeStr = mode switch
             {
-                AutoFocusMode.SingleShot => "AF-S",
-                AutoFocusMode.Continualshot => "AF-C",
+                AutoFocusMode.AutoFocusModeSingle => "AF-S",
+                AutoFocusMode.AutoFocusModeContinuous => "AF-C",
                 _ => ""
             };
             // Manual focus overrides the mode label, so a locked lens reads "MF (focus)" even when
