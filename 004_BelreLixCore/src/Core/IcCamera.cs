@@ -4,7 +4,9 @@
  * InstanceName, CamType) is fixed when the camera is found; the calls below go to the device and
  * return its IcStatus.
  */
+using System;
 using System.Threading.Tasks;
+using BelreLix.CaptureSession;
 using Microsoft.UI.Dispatching;
 
 namespace BelreLix.Core
@@ -42,9 +44,34 @@ namespace BelreLix.Core
         /// </summary>
         public virtual bool IsAutoPolling { get; set; }
 
-        public bool IsOpened { get; protected set; }
+        internal bool IsOpened { get; set; }
+
+        /// <summary>Size and measured rate of the frames last streamed (kept by StreamProxy).</summary>
+        internal int FrameWidth { get; set; }
+        internal int FrameHeight { get; set; }
+        internal double MeasuredFps { get; set; }
+
+        /// <summary>Raised once when the device leaves the machine.</summary>
+        internal event Action? Removed;
 
         public abstract Task<IcStatus> OpenCamera();
+
+        /// <summary>Starts the device stream: onFrame gets each frame, onError a failure of the stream.</summary>
+        internal virtual IcStatus StartStream(Action<byte[], int, int, VideoPixelFormat> onFrame, Action<StreamError> onError) => IcStatus.IC_STATUS_NOT_SUPPORTED;
+
+        internal virtual void StopStream()
+        {
+        }
+
+        /// <summary>How the stream reaching the observers is decoded (null before it starts).</summary>
+        internal virtual DecodeInfo? DecodeInfo => null;
+
+        internal void OnRemoved()
+        {
+            IsOpened = false;
+            StopStream();
+            Removed?.Invoke();
+        }
 
         public virtual IcStatus SetButtonLock(ButtonLockMode mode, bool isLocked) => IcStatus.IC_STATUS_NOT_SUPPORTED;
 
