@@ -33,12 +33,14 @@ namespace MediaFoundation.Decoders
             return true;
         }
 
-        /// <summary>Finds an SPS NAL unit (type 7) behind a start code and reads its picture size.</summary>
+        /// <summary>Finds an SPS NAL unit (type 7), bare or behind a start code, and reads its picture size.</summary>
         private static bool TryFindSize(byte[]? stream, out int width, out int height)
         {
             width = height = 0;
-            if (stream == null)
+            if (stream == null || stream.Length == 0)
                 return false;
+            if ((stream[0] & 0x1F) == 7)
+                return TryReadSps(stream, 1, out width, out height); // a bare SPS without start code
             for (var i = 0; i + 3 < stream.Length; i++)
             {
                 if (stream[i] == 0 && stream[i + 1] == 0 && stream[i + 2] == 1 && (stream[i + 3] & 0x1F) == 7)

@@ -28,7 +28,17 @@ internal sealed class TestSyncContext : SynchronizationContext, IDisposable
 
     public int ThreadId => thread.ManagedThreadId;
 
-    public override void Post(SendOrPostCallback d, object? state) => queue.Add((d, state));
+    /// <summary>Once disposed (the UI thread has ended), posts are dropped.</summary>
+    public override void Post(SendOrPostCallback d, object? state)
+    {
+        try
+        {
+            queue.Add((d, state));
+        }
+        catch (InvalidOperationException)
+        {
+        }
+    }
 
     /// <summary>Runs the action on the context's thread and waits for it.</summary>
     public void Run(Action action)

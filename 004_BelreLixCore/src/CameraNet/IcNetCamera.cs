@@ -1,12 +1,13 @@
 /*
- * A network camera found over mDNS. Its stream is H.264 over RTSP: RtspReceiver brings each
- * complete access unit, the platform's H.264 decoder turns it into an NV12 picture for the
- * observers. Account and Password, when set, go into the RTSP address.
+ * A network camera found over mDNS. Its stream is H.264 over RTSP (RTP over UDP, else over the
+ * RTSP connection): RtspReceiver brings each complete access unit, the platform's H.264 decoder
+ * turns it into an NV12 picture for the observers. Account and Password, when set, go into the RTSP address.
  */
 using System.Net.Sockets;
 using System.Threading.Tasks;
 using BelreLix.BindingContext;
 using BelreLix.CaptureSession;
+using BelreLix.CaptureSession.Diagnostics;
 using BelreLix.Core.Diagnostics;
 using BelreLix.Core.Rtsp;
 using MediaFoundation.Decoders;
@@ -78,28 +79,52 @@ namespace BelreLix.Core.CameraNet
             var url = Url;
             if (!string.IsNullOrEmpty(Account))
                 url = new UriBuilder(Url) { UserName = Uri.EscapeDataString(Account), Password = Uri.EscapeDataString(Password) }.Uri;
-            var rtsp = new RtspReceiver(url, (data, offset, count, spsPps) =>
+            RtspFrameHandler onAccessUnit = (data, offset, count, spsPps) =>
             {
                 if (!decoder.Decode(data, offset, count, spsPps, out var nv12, out var width, out var height))
                     return;
                 if (Format == null || Format.Width != width || Format.Height != height)
                     Format = new FormatInfo(width, height, 0, "H264");
                 onFrame(nv12, width, height, VideoPixelFormat.Nv12);
-            }, ex => onError(new StreamError("Read", ex.HResult)));
+            };
+            Action<Exception> onFailed = ex => onError(new StreamError("Read", ex.HResult));
             using var scope = DeviceCallDiagnostics.Begin(nameof(StartStream));
+            RtspReceiver rtsp;
             try
             {
-                rtsp.Open();
+                rtsp = Open(new RtspReceiver(url, onAccessUnit, onFailed));
             }
-            catch (Exception ex)
+            catch (Exception udpFailure)
             {
-                rtsp.Dispose();
-                onError(new StreamError("Start", ex.HResult));
-                return IcStatus.IC_STATUS_FAILED;
+                // RTP over the RTSP connection is the fallback where the UDP session cannot be set up.
+                CaptureSessionDiagnostics.ReportMessage(nameof(IcNetCamera), $"{this}: RTP over UDP failed ({udpFailure.Message}), trying TCP");
+                try
+                {
+                    rtsp = Open(new RtspReceiver(url, onAccessUnit, onFailed, RtspTransport.Tcp));
+                }
+                catch (Exception ex)
+                {
+                    onError(new StreamError("Start", ex.HResult));
+                    return IcStatus.IC_STATUS_FAILED;
+                }
             }
             lock (gate)
                 receiver = rtsp;
             return IcStatus.IC_STATUS_SUCCESS;
+        }
+
+        private static RtspReceiver Open(RtspReceiver rtsp)
+        {
+            try
+            {
+                rtsp.Open();
+                return rtsp;
+            }
+            catch
+            {
+                rtsp.Dispose();
+                throw;
+            }
         }
 
         internal override void StopStream()
