@@ -67,6 +67,8 @@ namespace BelreLix.Core.CameraNet
 
         internal override IcStatus StartStream(Action<byte[], int, int, VideoPixelFormat> onFrame, Action<StreamError> onError)
         {
+            // A session that failed on its own is still to be closed.
+            StopStream();
             var decoder = new H264Decoder();
             decodeInfo = new DecodeInfo
             {

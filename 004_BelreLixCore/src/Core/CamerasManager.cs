@@ -43,9 +43,12 @@ namespace BelreLix.Core
             return camera is UvcCamera && camera.CamType is not (IcCameraType.CAM_TYPE_UVC or IcCameraType.CAM_TYPE_UNKNOWN);
         }
 
-        public static bool IsNonDormetroCamera(IcCamera camera)
+        /// <summary>
+        /// A camera of another maker (or none): the program's maker-camera features do not apply.
+        /// </summary>
+        public static bool IsNonDormetroCamera(IcCamera? camera)
         {
-            return camera.CamType is IcCameraType.CAM_TYPE_UVC or IcCameraType.CAM_TYPE_UNKNOWN;
+            return camera == null || camera.CamType is IcCameraType.CAM_TYPE_UVC or IcCameraType.CAM_TYPE_UNKNOWN;
         }
 
         /// <summary>

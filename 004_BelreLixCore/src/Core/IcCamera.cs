@@ -69,6 +69,7 @@ namespace BelreLix.Core
         internal void OnRemoved()
         {
             IsOpened = false;
+            IsAutoPolling = false;
             StopStream();
             Removed?.Invoke();
         }
