@@ -39,9 +39,11 @@ namespace Visualizer.Tests.Core
             var parts = RtpPackets.FuA(RtpPackets.Nal(0x65, 300), 100);
             var next = RtpPackets.Nal(0x41, 30);
 
+            // The end fragment (12) is lost; the second slice of the same frame still comes.
             Feed(RtpPackets.Build(10, 0, false, parts[0]));
-            Feed(RtpPackets.Build(12, 0, true, parts[2]));
-            Feed(RtpPackets.Build(13, 3000, true, next));
+            Feed(RtpPackets.Build(11, 0, false, parts[1]));
+            Feed(RtpPackets.Build(13, 0, true, RtpPackets.Nal(0x41, 40)));
+            Feed(RtpPackets.Build(14, 3000, true, next));
 
             Assert.Equal(1, depacketizer.LostCount);
             Assert.Equal(RtpPackets.AnnexB(next), Assert.Single(frames).Data);
