@@ -42,12 +42,23 @@ public class StreamProxyTests
             StreamProxy.SharedProxy.RegisterStreamObserver(camera, Observer);
             Assert.True(StreamProxy.SharedProxy.IsCameraInStreamObserver(camera));
             Assert.True(Until(() => { lock (frames) return frames.Count >= 3; }));
+            lock (frames)
+            {
+                Assert.All(frames, f => Assert.Equal((32, 24, VideoPixelFormat.Yuv420, 32 * 24 * 3 / 2), f));
+                frames.Clear();
+            }
+            Assert.Equal("I420", StreamProxy.SharedProxy.GetDecodeInfo(camera)!.InputFormat);
+
+            // A new format restarts the running stream once the view agrees.
+            var restarts = 0;
+            context.PreCameraRestartCheckerAction = () => ++restarts > 0;
+            context.SelectedFormat = context.Formats.Single(f => f.Width == 64);
+            Assert.True(Until(() => { lock (frames) return frames.Any(f => f.Width == 64); }));
             StreamProxy.SharedProxy.UnRegisterStreamObserver(camera, Observer);
             Assert.False(StreamProxy.SharedProxy.IsCameraInStreamObserver(camera));
-
+            Assert.Equal(1, restarts);
             lock (frames)
-                Assert.All(frames, f => Assert.Equal((32, 24, VideoPixelFormat.Yuv420, 32 * 24 * 3 / 2), f));
-            Assert.Equal("I420", StreamProxy.SharedProxy.GetDecodeInfo(camera)!.InputFormat);
+                Assert.Equal((64, 48, VideoPixelFormat.Nv12, 64 * 48 * 3 / 2), frames.Last());
             Assert.Null(StreamProxy.SharedProxy.GetStreamError(camera));
         }
         finally
