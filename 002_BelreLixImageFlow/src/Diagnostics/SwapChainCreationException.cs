@@ -5,6 +5,17 @@ namespace BelreLix.ImageFlow.Diagnostics;
 /// </summary>
 public sealed class SwapChainCreationException : Exception
 {
+    public SwapChainCreationException(string instance, int attempt, int maxAttempts, bool isFinal, Exception innerException)
+        : base($"Swapchain creation failed (instance={instance}, attempt {attempt}/{maxAttempts}{(isFinal ? ", giving up" : string.Empty)})", innerException)
+    {
+        Instance = instance;
+        Attempt = attempt;
+        MaxAttempts = maxAttempts;
+        IsFinal = isFinal;
+        // Keeps the cause's code, so reports of this exception show the failing HRESULT.
+        HResult = innerException.HResult;
+    }
+
     public string Instance { get; }
 
     public int Attempt { get; }

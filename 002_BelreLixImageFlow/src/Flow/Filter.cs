@@ -120,8 +120,8 @@ public class Filter : BaseFlow {
         // https://en.wikipedia.org/wiki/Grayscale
 
         for (int i = 0; i < length; i += channels) {
-            // These weights apply 0.299 to byte 0, the reverse of the other filters.
-            byte gray = (byte)(data[i] * 0.299 + data[i + 1] * 0.587 + data[i + 2] * 0.114);
+            // Weights B 0.114, G 0.587, R 0.299, as in the other filters.
+            byte gray = (byte)(data[i] * 0.114 + data[i + 1] * 0.587 + data[i + 2] * 0.299);
             gray = (byte)(gray < 127 ? 255 : 0);
 
             data[i] = gray;

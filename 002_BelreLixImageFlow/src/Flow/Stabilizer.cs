@@ -31,7 +31,7 @@ namespace BelreLix.ImageFlow.Flow
         }
 
         /// <inheritdoc/>
-        public override void AddFrame(FrameData frame)
+        protected override void OnFrame(FrameData frame)
         {
             // Only video frames are held back; other frames pass straight through with no delay.
             if (!frame.IsVideoFrame)
@@ -73,7 +73,7 @@ namespace BelreLix.ImageFlow.Flow
         }
 
         /// <inheritdoc/>
-        public override void Dispose()
+        protected override void OnDispose()
         {
             lock (locker)
             {
@@ -86,11 +86,12 @@ namespace BelreLix.ImageFlow.Flow
         /// <summary>
         /// 设置防抖
         /// </summary>
+        /// <param name="pool">影格内存池</param>
         /// <param name="icCamera">摄像头</param>
         /// <param name="width">图像宽度</param>
         /// <param name="height">图像高度</param>
         /// <param name="fps">防抖FPS</param>
-        public void SetStabilizer(IcCamera icCamera, int width, int height, int fps)
+        public void SetStabilizer(NativeBufferPool pool, IcCamera icCamera, int width, int height, int fps)
         {
             if (icCamera == null)
             {
@@ -124,8 +125,9 @@ namespace BelreLix.ImageFlow.Flow
                 // A black 3-channel frame is seeded so there is something to repeat before the
                 // camera sends anything; e.g. 1920x1080 needs 6,220,800 bytes.
                 var data = new byte[imgWidth * imgHeight * 3];
-                IntPtr ptr = data.ToIntPtr(out GCHandle handle);
-                lastFrame = new FrameData(camera, ptr, imgWidth, imgHeight, 3, framePeriod.Ticks);
+                GCHandle handle = default;
+                IntPtr ptr = data.ToIntPtr(ref handle);
+                lastFrame = new FrameData(pool, camera, ptr, imgWidth, imgHeight, FrameData.DefaultVideoChannel, framePeriod.Ticks);
                 // The handle is freed right after construction, so the FrameData constructor must
                 // copy the pixels rather than keep the pointer.
                 handle.Free();

@@ -1,4 +1,3 @@
-using BelreLix.ImageFlow.Engine;
 using ComputeSharp;
 using ComputeSharp.D2D1;
 

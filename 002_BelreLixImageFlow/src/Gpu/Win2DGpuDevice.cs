@@ -26,6 +26,34 @@ namespace BelreLix.ImageFlow.Gpu
         /// <summary>True once disposed.</summary>
         internal bool IsDisposed { get; private set; }
 
+        /// <summary>
+        /// Creates a hardware D3D11 device with BGRA support (Direct2D needs it, and the textures
+        /// are B8G8R8A8) and builds the Win2D device over the same DXGI device.
+        /// </summary>
+        public Win2DGpuDevice()
+        {
+            D3D11.D3D11CreateDevice(
+                null,
+                Vortice.Direct3D.DriverType.Hardware,
+                DeviceCreationFlags.BgraSupport,
+                null,
+                out this.device,
+                out ID3D11DeviceContext context).CheckError();
+            this.Context = context;
+
+            using var dxgiDevice = this.device.QueryInterface<IDXGIDevice>();
+            CreateDirect3D11DeviceFromDXGIDevice(dxgiDevice.NativePointer, out IntPtr graphicsDevice);
+            try
+            {
+                this.CanvasDevice = CanvasDevice.CreateFromDirect3D11Device(MarshalInspectable<IDirect3DDevice>.FromAbi(graphicsDevice));
+            }
+            finally
+            {
+                // FromAbi holds its own reference, as in WrapSurface.
+                Marshal.Release(graphicsDevice);
+            }
+        }
+
         [DllImport("d3d11.dll", ExactSpelling = true, PreserveSig = false)]
         private static extern void CreateDirect3D11DeviceFromDXGIDevice(IntPtr dxgiDevice, out IntPtr graphicsDevice);
 

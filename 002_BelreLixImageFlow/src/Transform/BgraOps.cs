@@ -12,6 +12,9 @@ namespace BelreLix.ImageFlow.Transform;
 /// </summary>
 internal static class BgraOps {
 
+    /// <summary>Bytes per pixel of the 32bpp BGRA buffers these kernels work on.</summary>
+    public const int Bpp = 4;
+
     /// <summary>Per-byte lerp of a and b by 0..256 (w is 0..256 → (256-w) weight for a): (a*(256-w) + b*w) >> 8. </summary>
     [MethodImpl(MethodImplOptions.AggressiveInlining)]
     private static uint LerpPacked(uint a, uint b, uint w) {

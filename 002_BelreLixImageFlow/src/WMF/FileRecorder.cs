@@ -57,7 +57,7 @@ namespace BelreLix.ImageFlow.WMF
         private long totalAudioWriteTicks = 0;
         private long maxAudioWriteTicks = 0;
 
-        public FileRecorder(string targetFolder, string targetFileName, int width, int height, int fps, double ratio, VideoQuality videoQuality, DeviceInfo? audioInfo)
+        public FileRecorder(string targetFolder, string targetFileName, int width, int height, int fps, double ratio, VideoQuality videoQuality, DeviceInfo? audioInfo = null)
         {
             this.targetFolder = targetFolder;
             this.targetFileName = targetFileName;

@@ -23,7 +23,7 @@ namespace BelreLix.ImageFlow.WMF
             for (int index = 0; index < 100; index++)
             {
                 IMFMediaType mediaType = default!;
-                audioReader.GetNativeMediaType(index, 0, ref mediaType);
+                audioReader.GetNativeMediaType(index, 0, out mediaType);
 
                 if (mediaType != null)
                 {
