@@ -93,7 +93,7 @@ namespace Visualizer.OCR
             }
             using var dilateKernel = Cv2.GetStructuringElement(MorphShapes.Rect, new OpenCvSharp.Size(2, 2));
             // A 2x2 dilation joins characters separated by a single pixel into one contour.
-            Cv2.Dilate(binary, binary, dilateKernel, iterations: 1, borderValue: 0);
+            Cv2.Dilate(binary, binary, dilateKernel, iterations: 1, borderValue: Scalar.All(0));
 
             Cv2.FindContours(binary, out var contours, out _, RetrievalModes.List, ContourApproximationModes.ApproxSimple);
 
