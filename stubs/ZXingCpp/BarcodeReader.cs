@@ -3,8 +3,10 @@
 // ImageView over a BGRA buffer, and each result's Text and Position. Decoding is handed on to
 // ZXing.Net, so it is real. ZXing.Net gives a QR code's three finder-pattern centres (pushed out
 // here to the outer corners, measured on the image) and a 1D code's two points on the scanned
-// row (its Position is then that row, top and bottom corners alike). TryDownscale has no
-// ZXing.Net counterpart and is kept but not used.
+// row (its Position is then that row, top and bottom corners alike). TryRotate and TryDownscale
+// are kept but not used: ZXing.Net reads QR codes at any angle, its TryHarder also tries linear
+// codes turned by 90 degrees (and maps their points back, which its AutoRotate does not), and it
+// has no downscaling.
 using ZXing;
 using ZXing.Common;
 
@@ -72,7 +74,6 @@ namespace ZXingCpp
         {
             var reader = new BarcodeReaderGeneric
             {
-                AutoRotate = TryRotate,
                 Options = new DecodingOptions { TryHarder = TryHarder, TryInverted = TryInvert },
             };
             var source = new RGBLuminanceSource(image.Data, image.Width, image.Height, RGBLuminanceSource.BitmapFormat.BGRA32);
