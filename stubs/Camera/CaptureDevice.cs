@@ -91,6 +91,8 @@ namespace CameraDriver
         public bool IsAiVoiceOn { get; set; }
         public bool IsContinuousFocus { get; set; }
         public bool IsRotated { get; set; }
+        /// <summary>Colour filter of the camera's firmware; 0 is none (any other keeps the picture grey).</summary>
+        public int Filter { get; set; }
         public int InnerCameraIndex { get; set; }
 
         /// <summary>Raised on a device thread when a button on the camera body is pressed and not
@@ -269,6 +271,8 @@ namespace CameraDriver
                 u = Math.Clamp(128 + (wb - 4600) / 40, 0, 255);
                 v = Math.Clamp(128 - (wb - 4600) / 40, 0, 255);
                 rotated = IsRotated;
+                if (Filter != 0)
+                    u = v = 128;
             }
             int w = format.Width, h = format.Height;
             // A vertical bar pattern (period 64 pixels) moving 64 pixels a second.

@@ -25,6 +25,8 @@ namespace BelreLix.Core
 
         public override IcStatus SetRotate(bool isRotated) => IcStatus.IC_STATUS_SUCCESS;
 
+        public override IcStatus SetFilter(FilterType filter) => IcStatus.IC_STATUS_SUCCESS;
+
         public override IcStatus SetZoomLevel(int level) => IcStatus.IC_STATUS_SUCCESS;
 
         public override IcStatus StartFocus() => IcStatus.IC_STATUS_SUCCESS;

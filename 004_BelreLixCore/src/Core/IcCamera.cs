@@ -78,6 +78,9 @@ namespace BelreLix.Core
 
         public virtual IcStatus SetRotate(bool isRotated) => IcStatus.IC_STATUS_NOT_SUPPORTED;
 
+        /// <summary>The colour filter the camera itself applies to its picture.</summary>
+        public virtual IcStatus SetFilter(FilterType filter) => IcStatus.IC_STATUS_NOT_SUPPORTED;
+
         public virtual IcStatus SetZoomLevel(int level) => IcStatus.IC_STATUS_NOT_SUPPORTED;
 
         public virtual IcStatus StartFocus() => IcStatus.IC_STATUS_NOT_SUPPORTED;

@@ -106,6 +106,8 @@ namespace BelreLix.Core
 
         public override IcStatus SetRotate(bool isRotated) => Call(nameof(SetRotate), () => Device.IsRotated = isRotated);
 
+        public override IcStatus SetFilter(FilterType filter) => Call(nameof(SetFilter), () => Device.Filter = (int)filter);
+
         public override IcStatus SetZoomLevel(int level) => Call(nameof(SetZoomLevel), () => Device.SetControl(DeviceControl.Zoom, level));
 
         public override IcStatus StartFocus() => Call(nameof(StartFocus), Device.TriggerFocus);
