@@ -100,7 +100,7 @@ public class FrameData {
   /// <summary>
   /// 依來源格式將像素資料轉為 BGRA 並建立影格
   /// </summary>
-  public FrameData( NativeBufferPool pool, IcCamera? camera, nint pixelData, int width, int height, FrameSourceFormat srcFormat, ushort channel, long duration ) {
+  public FrameData( NativeBufferPool pool, IcCamera? camera, nint pixelData, int width, int height, FrameSourceFormat srcFormat, ushort channel, long duration = 0 ) {
     Camera = camera;
     SrcWidth = width;
     SrcHeight = height;
@@ -125,6 +125,9 @@ public class FrameData {
         break;
       case FrameSourceFormat.Yuy2:
         BgraConverter.Yuy2ToBgra( pixelData, Image.DataPointer, width, height );
+        break;
+      case FrameSourceFormat.Yuv420:
+        BgraConverter.I420ToBgra( pixelData, Image.DataPointer, width, height );
         break;
       // An unknown format throws after the image has been rented and is not disposed here, so its
       // block goes back to the pool only through the image finalizer.

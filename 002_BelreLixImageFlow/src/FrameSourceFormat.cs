@@ -24,5 +24,10 @@ namespace BelreLix.ImageFlow
         /// 16-bit YUV in YCbCr format, 2 bytes per pixel.
         /// </summary>
         Yuy2,
+
+        /// <summary>
+        /// 12-bit planar YUV 4:2:0 (I420): the Y plane, then the U plane, then the V plane, 1.5 bytes per pixel.
+        /// </summary>
+        Yuv420,
     }
 }

@@ -329,7 +329,7 @@ public sealed partial class MainControl : BaseControl, IComponentConnector
     /// </summary>
     private void OnPresenterDeviceLostReported(DeviceLossReport report)
     {
-        if (report.Outcome != DeviceLossOutcome.Handled || report.Source != "Win2DPresenter" || report.Instance != MainPresenterName)
+        if (report.Outcome != DeviceLossOutcome.Stopped || report.Source != "Win2DPresenter" || report.Instance != MainPresenterName)
             return;
 
         UiDispatcherQueue.SafeEnqueue(() =>
@@ -614,14 +614,14 @@ public sealed partial class MainControl : BaseControl, IComponentConnector
                     case VisualLayoutMode.Single:
                     case VisualLayoutMode.Pip:
                         // One wheel notch of WheelDelta changes zoom by 1/200 = 0.005.
-                        Cv1.Adjuster.Zoom += ((double)delta /MouseTracker.WheelDelta / 200); 
+                        Cv1.Adjuster.ImageScale += ((double)delta /MouseTracker.WheelDelta / 200); 
                         break;
                     case VisualLayoutMode.Split:
                         if (MouseTracker.IsPointInsideUserControl(Cv1, mouseTracker?.AbsWheelPoint))
-                            Cv1.Adjuster.Zoom += ((double)delta / MouseTracker.WheelDelta / 200);
+                            Cv1.Adjuster.ImageScale += ((double)delta / MouseTracker.WheelDelta / 200);
 
                         if (MouseTracker.IsPointInsideUserControl(Cv2, mouseTracker?.AbsWheelPoint))
-                            Cv2.Adjuster.Zoom += ((double)delta / MouseTracker.WheelDelta / 200);
+                            Cv2.Adjuster.ImageScale += ((double)delta / MouseTracker.WheelDelta / 200);
                         break;
                     default:
                         throw new ArgumentOutOfRangeException();

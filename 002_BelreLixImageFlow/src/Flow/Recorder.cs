@@ -201,7 +201,7 @@ namespace BelreLix.ImageFlow.Flow
             int tarFps,
             double tarRatio,
             FileRecorder.VideoQuality tarQuality,
-            DeviceInfo? tarAudio)
+            DeviceInfo? tarAudio = null)
         {
             lock (OpLock)
             {

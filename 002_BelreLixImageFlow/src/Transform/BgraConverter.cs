@@ -228,6 +228,39 @@ internal static class BgraConverter
         }
     }
 
+    /// <summary>
+    /// Convert I420 (planar 4:2:0: Y plane, then a width/2 x height/2 U plane, then the V plane) to
+    /// BGRA with the same BT.709 limited-range matrix.
+    /// </summary>
+    public static unsafe void I420ToBgra(nint src, nint dst, int width, int height)
+    {
+        // Each chroma sample covers a 2x2 block, so both dimensions must be even.
+        if (width <= 0 || height <= 0 || (width & 1) != 0 || (height & 1) != 0)
+            throw new ArgumentOutOfRangeException(nameof(width), $"I420 requires positive even size, got {width}x{height}");
+
+        var ySrc = (byte*)src;
+        var uSrc = ySrc + (nint)width * height;
+        var vSrc = uSrc + (nint)(width / 2) * (height / 2);
+        var dstPx = (uint*)dst;
+        for (int y = 0; y < height; y++)
+        {
+            var yRow = ySrc + (nint)y * width;
+            var uRow = uSrc + (nint)(y / 2) * (width / 2);
+            var vRow = vSrc + (nint)(y / 2) * (width / 2);
+            var dstRow = dstPx + (nint)y * width;
+            for (int x = 0; x < width; x += 2)
+            {
+                int u = uRow[x / 2] - 128;
+                int v = vRow[x / 2] - 128;
+                int bOff = BCb * u;
+                int gOff = GCb * u + GCr * v;
+                int rOff = RCr * v;
+                dstRow[x] = YuvToBgra(yRow[x], bOff, gOff, rOff);
+                dstRow[x + 1] = YuvToBgra(yRow[x + 1], bOff, gOff, rOff);
+            }
+        }
+    }
+
     /// <summary>Convert YUY2 (packed 4:2:2, YUYV byte order) to BGRA.</summary>
     public static void Yuy2ToBgra(nint src, nint dst, int width, int height)
     {

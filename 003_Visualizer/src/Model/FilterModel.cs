@@ -29,7 +29,7 @@ public class FilterModel : BaseEnumModel<FilterType>
         FilterType.YellowBlue => Locale.FilterYellowBlue,
         FilterType.WhiteBlue => Locale.FilterWhiteBlue,
         FilterType.Invert => Locale.FilterInvert,
-        FilterType.Gray => Locale.FilterGray,
+        FilterType.GrayScale => Locale.FilterGray,
         FilterType.Sepia => Locale.FilterSepia,
         _ => string.Empty
     };
@@ -48,7 +48,7 @@ public class FilterModel : BaseEnumModel<FilterType>
         new FilterModel(FilterType.YellowBlue),
         new FilterModel(FilterType.WhiteBlue),
         new FilterModel(FilterType.Invert),
-        new FilterModel(FilterType.Gray),
+        new FilterModel(FilterType.GrayScale),
         new FilterModel(FilterType.Sepia)
     };
 }

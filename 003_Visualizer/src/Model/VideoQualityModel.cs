@@ -26,9 +26,9 @@ namespace Visualizer.Model
         {
             return eValue switch
             {
-                FileRecorder.VideoQuality.Normal => Locale.VideoQualityNormal,
-                FileRecorder.VideoQuality.Good => Locale.VideoQualityGood,
-                FileRecorder.VideoQuality.Excellent => Locale.VideoQualityExcellent,
+                FileRecorder.VideoQuality.Low => Locale.VideoQualityNormal,
+                FileRecorder.VideoQuality.Normal => Locale.VideoQualityGood,
+                FileRecorder.VideoQuality.High => Locale.VideoQualityExcellent,
                 _ => ""
             };
         }

@@ -86,7 +86,7 @@ namespace Visualizer.Settings
                                 RotateDegree = 0,
                                 TiltX = 0,
                                 TiltY = 0,
-                                Filter = FilterType.RAW,
+                                Filter = FilterType.None,
                                 IsImageMirrorVertical = false,
                                 IsImageMirrorHorizontal = false
                             };
@@ -130,7 +130,7 @@ namespace Visualizer.Settings
                         RotateDegree = 0,
                         TiltX = 0,
                         TiltY = 0,
-                        Filter = FilterType.RAW,
+                        Filter = FilterType.None,
                         IsImageMirrorVertical = false,
                         IsImageMirrorHorizontal = false
                     };
@@ -169,7 +169,7 @@ namespace Visualizer.Settings
             // evaluated eagerly, so FilterList must contain a RAW entry or this throws even when
             // the stored filter is found.
             visual.SelectedFilter = visual.FilterList.FirstOrDefault(f => f.FilterType == config.Filter,
-                visual.FilterList.First(f => f.FilterType == FilterType.RAW));
+                visual.FilterList.First(f => f.FilterType == FilterType.None));
             visual.Adjuster.ImageScale = config.Scale;
             visual.Adjuster.ImageScaleShiftX = config.ScaleShiftX;
             visual.Adjuster.ImageScaleShiftY = config.ScaleShiftY;

@@ -1,5 +1,5 @@
 using BelreLix.ImageFlow.Flow;
-using BelreLix.ImageFlow.WMF.FileRecorder;
+using static BelreLix.ImageFlow.WMF.FileRecorder;
 using CommunityToolkit.Mvvm.Input;
 using Visualizer.Helpers;
 using Visualizer.Controls.Dialog.SettingPages;

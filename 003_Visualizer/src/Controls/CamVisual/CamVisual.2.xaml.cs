@@ -766,7 +766,7 @@ namespace Visualizer.Controls.CamVisual
                 or IcCameraType.CAM_TYPE_VZX)
             {
                 cam.SetRotate(false);
-                cam.SetFilter(FilterType.FILTER_NONE);
+                cam.SetFilter(FilterType.None);
                 cam.SetZoomLevel(0);
             }
         }

@@ -275,7 +275,7 @@ public sealed partial class CamVisual
     {
         return format switch
         {
-            VideoPixelFormat.Raw => FrameSourceFormat.Raw,
+            VideoPixelFormat.Raw => FrameSourceFormat.Bgr24,
             VideoPixelFormat.Yuv420 => FrameSourceFormat.Yuv420,
             VideoPixelFormat.Nv12 => FrameSourceFormat.Nv12,
             VideoPixelFormat.Jpeg => FrameSourceFormat.Jpeg,

@@ -684,7 +684,7 @@ public sealed partial class CamVisual : BaseControl
             FilterList = FilterModel.GetLangModelBinding();
             // The "no filter" entry is the default selection; if the list has no such entry,
             // SelectedFilter stays null.
-            SelectedFilter = FilterList.FirstOrDefault(f => f.FilterType == FilterType.NoFilter);
+            SelectedFilter = FilterList.FirstOrDefault(f => f.FilterType == FilterType.None);
             InitRegulator();
             InitCameraAccessMonitor();
         }

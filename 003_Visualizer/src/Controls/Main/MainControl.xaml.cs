@@ -686,7 +686,7 @@ public sealed partial class MainControl
                 Cv2.VisualMode = CamVisualMode.Right;
 
                 composer.IsEnabled = false;
-                composer.ImageComposeMode = Composer.ComposeMode.Init;
+                composer.ImageComposeMode = Composer.ComposeMode.None;
 
                 // check for cam 2 cleaning
                 if (managerContextCv2.SelectedCamera?.Camera.Uuid != managerContextCv1.SelectedCamera?.Camera.Uuid)
@@ -712,7 +712,7 @@ public sealed partial class MainControl
                 Cv2.VisualMode = CamVisualMode.Right;
 
                 composer.IsEnabled = true;
-                composer.ImageComposeMode = Composer.ComposeMode.SideBySide;
+                composer.ImageComposeMode = Composer.ComposeMode.Split;
                 // The stored split ratio is clamped to 0.1 to 0.9 so neither half of the split can
                 // collapse to nothing.
                 composer.SplitRatio = Math.Clamp(Config.LastSplitRatio, 0.1, 0.9);
@@ -733,7 +733,7 @@ public sealed partial class MainControl
                 Cv2.VisualMode = CamVisualMode.Pip;
 
                 composer.IsEnabled = true;
-                composer.ImageComposeMode = Composer.ComposeMode.PictureInPicture;
+                composer.ImageComposeMode = Composer.ComposeMode.Pip;
 
                 // A saved Pip position is used only when both coordinates are present, each
                 // clamped to 0 to 1; otherwise null is passed to the composer.
