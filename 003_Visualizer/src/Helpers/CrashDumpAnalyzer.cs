@@ -445,7 +445,7 @@ public static class CrashDumpAnalyzer
         var frames = new List<string>();
         var skipThrough = 0;
         var enumerateLimit = skipProbeHandler ? maxFrames + ProbeHandlerFrameAllowance : maxFrames;
-        foreach (var frame in thread.EnumerateStackTrace(decodeLocalVariables: false))
+        foreach (var frame in thread.EnumerateStackTrace(includeContext: false))
         {
             var name = frame.Method is null ? null : $"{frame.Method.Type?.Name}.{frame.Method.Name}";
             string text;

@@ -28,7 +28,7 @@ public static class CrashDumpReporter {
     //唯一经 ExcludeCurrentThread 摘除占位解码的入口线程与 Run 成对包裹：崩溃若源头落在本线程，分析读取仍在生效的占位，其队址无从读出
     //write 取 onNativeFault 那一次标记的 WriteTicks：用退出时刻重判会把恢复前的转储误标为截断
     //track 由调用方注入：Reporter 持有自身异常的结构化去向，故不依赖 App、不碰 LifecycleGuard
-    public static void Start(string dumpPath, string dumpWrite, uint? focusThreadId, CrashDumpAnalyzer.FaultPointers pointers, Action<Dictionary<string, string>> track, IReadOnlyDictionary<string, string> context) {
+    public static void Start(string dumpPath, string dumpWrite, uint? focusThreadId, CrashDumpAnalyzer.FaultPointers? pointers, Action<Dictionary<string, string>> track, IReadOnlyDictionary<string, string> context) {
         new Thread(() => {
             lock (runLock) {
                 NativeFaultProbe.ExcludeCurrentThread();
@@ -42,7 +42,7 @@ public static class CrashDumpReporter {
         }) { IsBackground = true, Priority = ThreadPriority.BelowNormal, Name = "CrashDumpReporter" }.Start();
     }
 
-    internal static void Run(string dumpPath, string dumpWrite, uint? focusThreadId, CrashDumpAnalyzer.FaultPointers pointers, Action<Dictionary<string, string>> track, IReadOnlyDictionary<string, string> context) {
+    internal static void Run(string dumpPath, string dumpWrite, uint? focusThreadId, CrashDumpAnalyzer.FaultPointers? pointers, Action<Dictionary<string, string>> track, IReadOnlyDictionary<string, string> context) {
         try {
             var dump = new FileInfo(dumpPath);
             // A missing file counts as length 0, and only an "ok" status counts as full. A partial

@@ -1,6 +1,4 @@
 using BelreLix.CaptureSession;
-using BelreLix.ExtentionMethod;
-using BelreLix.Helper.Application;
 using BelreLix.ImageFlow.Diagnostics;
 using Microsoft.ApplicationInsights;
 using Microsoft.ApplicationInsights.Channel;
@@ -18,7 +16,6 @@ using System.Security.Principal;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using Visualizer.Services;
 using Visualizer.Trace;
 using Windows.Security.Authorization.AppCapabilityAccess;
 using WinAppTools;
