@@ -148,6 +148,28 @@ public static unsafe class NativeFaultProbe
         }
     }
 
+    /// <summary>Copies the kept log text, oldest first, and returns its length (at most the ring size).</summary>
+    private static int CopyLog(byte* target)
+    {
+        long written = logWritten;
+        long start = Math.Max(0, written - LogCapacity);
+        for (long i = start; i < written; i++)
+        {
+            target[i - start] = logRing[i % LogCapacity];
+        }
+        return (int)(written - start);
+    }
+
+    /// <summary>The log text the next fault record would carry.</summary>
+    internal static string ReadLog()
+    {
+        var buffer = new byte[LogCapacity];
+        fixed (byte* target = buffer)
+        {
+            return Encoding.UTF8.GetString(buffer, 0, CopyLog(target));
+        }
+    }
+
     /// <summary>A clean exit: the fault recorded in this run (if any) was survived.</summary>
     public static void DiscardPending(string runtimeFolder)
     {
@@ -260,12 +282,7 @@ public static unsafe class NativeFaultProbe
         int t = 0;
         t = Marker(tail, t, FaultStateMarker.StateBuffer);
         t = Marker(tail, t, FaultStateMarker.StepBuffer);
-        long written = logWritten;
-        long start = Math.Max(0, written - LogCapacity);
-        for (long i = start; i < written; i++)
-        {
-            tail[t++] = logRing[i % LogCapacity];
-        }
+        t += CopyLog(tail + t);
 
         WriteRecord(h, t, "none");
         if (dumpRequest != null)
