@@ -365,7 +365,7 @@ public partial class App : Application
                 };
                 CrashDumpReporter.Start(
                     Path.Combine(PathHelper.UserRuntimeFolder, "nativefault.dmp"),
-                    NativeFaultProbe.LastDumpWrite, null,
+                    NativeFaultProbe.LastDumpWrite, null, NativeFaultProbe.LastFaultPointers,
                     Tracer.TrackCrashDumpAnalysis, props);
             }
 
@@ -382,7 +382,7 @@ public partial class App : Application
                 };
                 CrashDumpReporter.Start(
                     Path.Combine(PathHelper.UserRuntimeFolder, "closetimeout.dmp"),
-                    CloseTimeoutGuard.LastDumpWrite, CloseTimeoutGuard.LastUiThreadId,
+                    CloseTimeoutGuard.LastDumpWrite, CloseTimeoutGuard.LastUiThreadId, null,
                     Tracer.TrackCrashDumpAnalysis, props);
             }
 
