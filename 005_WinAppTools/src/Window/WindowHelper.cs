@@ -4,7 +4,7 @@ using Microsoft.UI.Dispatching;
 
 namespace WinAppTools.Window;
 
-public static class WindowHelper
+public static partial class WindowHelper
 {
     /// <summary>
     /// Runs the function on the queue's thread and completes with its result or its exception.
