@@ -4,7 +4,7 @@ namespace Visualizer.Controls.Common
     /// <summary>
     /// Counter
     /// </summary>
-    public sealed partial class Counter : Visualizer.Controls.Common.BaseControl
+    public sealed partial class Counter : Visualizer.Controls.BaseControl
     {
 
         private string counterText;

@@ -16,7 +16,6 @@ using Microsoft.UI.Xaml.Media.Imaging;
 using Microsoft.UI.Xaml.Navigation;
 using Visualizer.Helpers;
 using Visualizer.Resources;
-using Visualizer.Utilities;
 using WinAppTools.Window;
 using WinRT;
 using Border = Microsoft.UI.Xaml.Controls.Border;

@@ -7,7 +7,7 @@ using Microsoft.UI.Xaml.Navigation;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Runtime.InteropServices.WindowsRuntime;
-using BelreLix.ImageFlow.WMF.FileRecorder;
+using static BelreLix.ImageFlow.WMF.FileRecorder;
 using Visualizer.Model;
 using Visualizer.Settings;
 

@@ -10,7 +10,6 @@ using Microsoft.UI.Xaml.Navigation;
 using Microsoft.UI.Windowing;
 using Windows.Foundation;
 using Windows.Foundation.Collections;
-using static Visualizer.Controls.Dialog.SettingPages.SharedModels;
 using NLog;
 
 namespace Visualizer.Controls.Dialog.SettingPages;

@@ -1,4 +1,4 @@
-using BelreLix.ImageFlow.WMF.FileRecorder;
+using static BelreLix.ImageFlow.WMF.FileRecorder;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Visualizer.Model;
