@@ -69,6 +69,7 @@ namespace BelreLix.Core
         internal void OnRemoved()
         {
             IsOpened = false;
+            IsAutoPolling = false;
             StopStream();
             Removed?.Invoke();
         }
@@ -76,6 +77,9 @@ namespace BelreLix.Core
         public virtual IcStatus SetButtonLock(ButtonLockMode mode, bool isLocked) => IcStatus.IC_STATUS_NOT_SUPPORTED;
 
         public virtual IcStatus SetRotate(bool isRotated) => IcStatus.IC_STATUS_NOT_SUPPORTED;
+
+        /// <summary>The colour filter the camera itself applies to its picture.</summary>
+        public virtual IcStatus SetFilter(FilterType filter) => IcStatus.IC_STATUS_NOT_SUPPORTED;
 
         public virtual IcStatus SetZoomLevel(int level) => IcStatus.IC_STATUS_NOT_SUPPORTED;
 
