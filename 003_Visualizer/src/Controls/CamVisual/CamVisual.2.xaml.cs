@@ -144,50 +144,6 @@ namespace Visualizer.Controls.CamVisual
         /// </summary>
         public Task CameraWorkTask => cameraWorkTask.ContinueWith(_ => { }, CancellationToken.None, TaskContinuationOptions.ExecuteSynchronously, TaskScheduler.Default);
 
-        /// <summary>
-        /// login dialog Task
-        /// </summary>
-        private async Task ShowLoginDialogSafeAsync()
-        {
-            try
-            {
-                var message1 = LanguageHelpers.GetString("FlowxMessage1");
-                var message2 = LanguageHelpers.GetString("FlowxMessage2");
-
-                // Create the XAML model of the dialog box
-                var dialog = new ContentDialog
-                {
-                    Title = LogInModel.WelcomeTip,
-                    Content = new TextBlock
-                    {
-                        Text = $"{LogInModel.WelcomeTip}{message1}\n{message2}",
-                        Style = (Style)Microsoft.UI.Xaml.Application.Current.Resources["AppContentDialogContentTextBlockStyle"],
-                        TextWrapping = TextWrapping.WrapWholeWords,
-                        HorizontalAlignment = HorizontalAlignment.Left,
-                        MaxWidth = 450,
-                    },
-                    CloseButtonText = LanguageHelpers.GetString("BtnCancel"),
-                    PrimaryButtonText = LanguageHelpers.GetString("BtnOk"),
-                    IsSecondaryButtonEnabled = false,
-                    XamlRoot = MainWindow.Instance.Content.XamlRoot,
-                };
-
-                // Dialog box. ShowAsync() must be executed in the UI thread.
-                await UiDispatcherQueue.EnqueueOrInvokeAsync(async () =>
-                {
-                    // pop-up dialog box
-                    var result = await dialog.ShowAsync();
-                    // The dialog result is only logged; no branch depends on which button was
-                    // pressed.
-                    Logger.Info($"user selected [{result}]");
-                });
-            }
-            catch (Exception ex)
-            {
-                Logger.Error($"[{nameof(ShowLoginDialogSafeAsync)}] error:{ex}");
-            }
-        }
-
         private async void DealCameraChanged(IcCamera? newCam)
         {
             try

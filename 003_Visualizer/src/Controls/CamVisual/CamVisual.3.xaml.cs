@@ -48,24 +48,6 @@ public sealed partial class CamVisual
     }
 
     #region ImageSizeChange
-    public bool IsFixImageSizeChanged
-    {
-        get => (bool)GetValue(IsFixImageSizeChangedProperty);
-        set => SetValue(IsFixImageSizeChangedProperty, value);
-    }
-
-    public RelayCommand<CamVisual> ImageSizeChangedCommand
-    {
-        get => (RelayCommand<CamVisual>)GetValue(ImageSizeChangedCommandProperty);
-        set => SetValue(ImageSizeChangedCommandProperty, value);
-    }
-
-    public RelayCommand<CamVisual> RequiredImageFixDisableCommand
-    {
-        get => (RelayCommand<CamVisual>)GetValue(RequiredImageFixDisableCommandProperty);
-        set => SetValue(RequiredImageFixDisableCommandProperty, value);
-    }
-
     private void TryInvokeImageSizeChangedCommand()
     {
         var curFormat = CameraContext.SelectedFormat;
@@ -406,12 +388,12 @@ public sealed partial class CamVisual
     internal void ZoomAdd(bool isInt = false)
     {
         // Integer step goes to the next higher whole number; 2.0 gives 3, 2.5 gives 3. The result
-        // is capped at ZoomScaleConverter.MaxScale.
+        // is capped at ZoomScaleConverter.DefaultMaxScale.
         var zoomIn = isInt
                    ? Math.Ceiling(adjuster.ImageScale + 0.01)
                    : Math.Round(adjuster.ImageScale, 1) + 0.1d;
 
-        adjuster.ImageScale = zoomIn > ZoomScaleConverter.MaxScale ? ZoomScaleConverter.MaxScale : zoomIn;
+        adjuster.ImageScale = zoomIn > ZoomScaleConverter.DefaultMaxScale ? ZoomScaleConverter.DefaultMaxScale : zoomIn;
     }
 
     #endregion 图像缩放

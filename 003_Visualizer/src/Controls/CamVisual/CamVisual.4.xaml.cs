@@ -61,43 +61,6 @@ namespace Visualizer.Controls.CamVisual
             set => SetValue(ReservedTitleHeightProperty, value);
         }
 
-        /// <summary>
-        /// Every toolbar button passes this index as its Tag, so shared click handlers can tell
-        /// which view raised the click; each instance needs its own distinct value.
-        /// </summary>
-        public static readonly DependencyProperty VisualIndexProperty =
-            DependencyProperty.Register(nameof(VisualIndex),
-                                        typeof(int),
-                                        typeof(CamVisual),
-                                        new PropertyMetadata(0));
-
-        public int VisualIndex
-        {
-            get => (int)GetValue(VisualIndexProperty);
-            set => SetValue(VisualIndexProperty, value);
-        }
-
-        /// <summary>
-        /// Defaults to Visible, so the controls show unless a host hides them.
-        /// </summary>
-        public static readonly DependencyProperty ControlVisibilityProperty =
-            DependencyProperty.Register(nameof(ControlVisibility),
-                                        typeof(Visibility),
-                                        typeof(CamVisual),
-                                        new PropertyMetadata(Visibility.Visible));
-
-        public Visibility ControlVisibility
-        {
-            get => (Visibility)GetValue(ControlVisibilityProperty);
-            set => SetValue(ControlVisibilityProperty, value);
-        }
-
-        /// <summary>
-        /// true 일 때 로딩 스피너가 표시됩니다.
-        /// 같은 카메라 재연결 등 FirstStream 성공 시 false 로 전환되어 숨김니다.
-        /// </summary>
-        public bool IsLoading { get; set; } = true;
-
         // grid on/off
         private static readonly SvgImageSource GridOnImage = new SvgImageSource(new Uri(Visualizer.Resources.AssetsUri.GridOn));
         /// <summary>

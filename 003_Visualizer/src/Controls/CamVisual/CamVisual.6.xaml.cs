@@ -10,11 +10,12 @@ namespace Visualizer.Controls.CamVisual;
 
 public enum CamVisualMode
 {
-    Standard,
-    Pose,
-    Crop,
-    Compare,
-    Analysis
+    Full,
+    Left,
+    Right,
+    Pip,
+    Split53,
+    Split52
 }
 
 public sealed partial class CamVisual : BaseControl, IComponentConnector

@@ -22,12 +22,6 @@ public sealed partial class CamVisual
     /// </summary>
     private sealed partial record FirstFrameRetryInfo;
 
-    /// <summary>
-    /// What the first frame of a newly started camera is expected to look like,
-    /// and which visual it is expected in.
-    /// </summary>
-    private sealed record FirstFrameExpectation(IcCamera Camera, int Width, int Height, int Fps, long Timestamp, int VisualIndex);
-
     //--------------------------------------------------------------------------------------------
     // Backing-video feed entry points. Implementing both partial mirrors from
     // CamVisual.xaml.cs with the actual D3D11 swapchain + staging path, and tears that

@@ -1,7 +1,7 @@
 #pragma warning disable 1591
 namespace Visualizer.Controls.CamVisual
 {
-    public sealed partial class CamVisual : global::Visualizer.Controls.Common.BaseControl, global::Microsoft.UI.Xaml.Markup.IComponentConnector
+    public sealed partial class CamVisual : global::Visualizer.Controls.BaseControl, global::Microsoft.UI.Xaml.Markup.IComponentConnector
     {
         private partial class CamVisual_obj1_Bindings :
             global::Microsoft.UI.Xaml.Markup.IComponentConnector,
@@ -395,7 +395,7 @@ namespace Visualizer.Controls.CamVisual
                 return false;
             }
 
-            private bool TryGet_me(out global::Visualizer.Controls.Common.BaseControl val)
+            private bool TryGet_me(out global::Visualizer.Controls.BaseControl val)
             {
                 if(TryGet_(out global::Visualizer.Controls.CamVisual.CamVisual _3E9EB65D_that) && _3E9EB65D_that != null)
                 {
@@ -795,7 +795,7 @@ namespace Visualizer.Controls.CamVisual
                     return;
                 }
 
-                if(!TryGet_me(out global::Visualizer.Controls.Common.BaseControl __me_FwdSource)) 
+                if(!TryGet_me(out global::Visualizer.Controls.BaseControl __me_FwdSource)) 
                 {
                     return;
                 }

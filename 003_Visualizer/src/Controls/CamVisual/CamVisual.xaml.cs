@@ -54,14 +54,6 @@ namespace Visualizer.Controls.CamVisual;
 /// </summary>
 public sealed partial class CamVisual : BaseControl
 {
-    #region Resources
-    public GridLength ReservedTitleHeight
-    {
-        get => (GridLength)GetValue(ReservedTitleHeightProperty);
-        set => SetValue(ReservedTitleHeightProperty, value);
-    }
-    #endregion
-
     #region CamVisual
     #region Field
     /// <summary>
@@ -77,7 +69,7 @@ public sealed partial class CamVisual : BaseControl
     /// <summary>
     /// 鏡頭loading中
     /// </summary>
-    private bool isLoading = false;
+    private bool isLoading = true;
 
     /// <summary>
     /// exposure compensation value convert to slider

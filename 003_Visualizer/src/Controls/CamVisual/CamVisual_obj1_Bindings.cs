@@ -1,11 +1,9 @@
 namespace Visualizer.Controls.CamVisual {
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IUIElementOverrides")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.VisualizerVtableClasses.Visualizer_Controls_Common_BarCodeWinRTTypeDetails))]
-    public sealed partial class CamVisual : global::Visualizer.Controls.Common.BaseControl, global::Microsoft.UI.Xaml.Markup.IComponentConnector {
+    public sealed partial class CamVisual : global::Visualizer.Controls.BaseControl, global::Microsoft.UI.Xaml.Markup.IComponentConnector {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCode]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.VisualizerVtableClasses.Visualizer_Controls_AppWidget_AppRecorder_AppRecorder_obj1_BindingsWinRTTypeDetails))]
         private partial class CamVisual_obj1_Bindings : global::Microsoft.UI.Xaml.Markup.IComponentConnector, ICamVisual_Bindings {
 
             // Update methods for each path node used in binding steps.
@@ -118,7 +116,7 @@ namespace Visualizer.Controls.CamVisual {
             /// updated even when the value is null, but the function binding is only queued for a
             /// non-null control.
             /// </summary>
-            private void Update_me(global::Visualizer.Controls.Common.BaseControl obj, int phase) {
+            private void Update_me(global::Visualizer.Controls.BaseControl obj, int phase) {
                 bindingsTracking.UpdateChildListeners_me(obj);
                 if (obj != null) {
                     Update_Visualizer_Controls_CamVisual_CamVisual_M_GetZoomerMapVisibility_2854058293(phase);
