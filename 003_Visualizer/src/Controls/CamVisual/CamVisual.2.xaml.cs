@@ -3,7 +3,6 @@ using BelreLix.BindingContext;
 using BelreLix.Core;
 using BelreLix.ImageFlow;
 using BelreLix.ImageFlow.Flow;
-using BelreLix.ImageFlow.IcFrame;
 using CommunityToolkit.Mvvm.ComponentModel;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.UI.Dispatching;
@@ -22,32 +21,21 @@ using System.Threading;
 using System.Threading.Tasks;
 using Visualizer.Helpers;
 using Visualizer.Model;
-using Visualizer.Utilities;
 using Windows.Graphics.Display;
 using Microsoft.Win32;
 using ToolTip = Microsoft.UI.Xaml.Controls.ToolTip;
-using BelreLix.ImageFlow.Helpers;
-using BelreLix.ImageFlow.Trace;
-using BelreLix.ImageFlow.ViewModel;
 using Windows.Graphics.Imaging;
-using WinUIEx;
 using Microsoft.UI.Xaml.Shapes;
 using Visualizer.Trace;
-using Visualizer.ViewModel;
 using System.Diagnostics.Eventing.Reader;
 using Visualizer.Controls.Common;
-using Visualizer.Controls.Common.BarCode;
 using NLog.LayoutRenderers.Wrappers;
 using OpenCvSharp;
 using System.Linq;
-using BelreLix.ImageFlow.Shader;
 using Windows.Foundation;
 using BelreLix.CaptureSession;
-using BelreLix.CaptureSession.PixelFormats;
-using ComputeSharp;
 using CommunityToolkit.Mvvm.Messaging;
 using WinRT.Interop;
-using Visualizer.PostMsg;
 using Windows.System;
 
 namespace Visualizer.Controls.CamVisual
@@ -129,11 +117,21 @@ namespace Visualizer.Controls.CamVisual
             {
                 if (value == null)
                     throw new InvalidOperationException("CameraContext cannot be set to null directly");
+                var oldContext = cameraContext;
                 if (!SetField(ref cameraContext, value))
                     return;
+                if (oldContext != null)
+                {
+                    oldContext.PropertyChanged -= CameraContext_PropertyChanged;
+                    oldContext.DeviceButtonPressed -= DeviceButtonAction;
+                }
                 // The restart checker is attached to each new context, so a restart of the current
                 // camera re-arms the first-frame watch and the auto-exposure re-lock.
                 cameraContext.PreCameraRestartCheckerAction = PreCameraRestartChecker;
+                cameraContext.PropertyChanged += CameraContext_PropertyChanged;
+                cameraContext.DeviceButtonPressed += DeviceButtonAction;
+                // The converter reads the exposure zero point of its context once, so each context gets its own.
+                ExposureCompensationValueConverter = new CameraExposureCompensationConverter(cameraContext);
             }
         }
 
@@ -160,6 +158,10 @@ namespace Visualizer.Controls.CamVisual
                         Logger.Warn("new camera equals old camera, no need to work");
                         return;
                     }
+                    // Timed for telemetry: setup ends when the stream observer is registered, the
+                    // whole change when the new format is reported (TryInvokeImageSizeChangedCommand).
+                    var changeStart = Stopwatch.GetTimestamp();
+                    cameraChangeStartTimestamp = changeStart;
 
                     // Confirm whether the current camera has been opened
                     if (!StreamProxy.SharedProxy.IsCameraInStreamObserver(newCam))
@@ -186,6 +188,7 @@ namespace Visualizer.Controls.CamVisual
                     {
                         CameraContext = pendingCameraContext;
                         pendingCameraContext = null;
+                        LoadCamVisualConfig();
                         // Config binding and the auto-exposure decision run only after
                         // CameraContext points at the new camera. BindCamConfigToContext skips any
                         // camera that is not the current one.
@@ -205,6 +208,7 @@ namespace Visualizer.Controls.CamVisual
                         StartFirstFrameWatch(newCam, true);
                         // Ensure that it can enter the streaming state correctly
                         StreamProxy.SharedProxy.RegisterStreamObserver(newCam, ReceiveFrame);
+                        cameraSetupMs = (long)Stopwatch.GetElapsedTime(changeStart).TotalMilliseconds;
                     });
                 }
                 else
@@ -441,6 +445,23 @@ namespace Visualizer.Controls.CamVisual
                     CameraContext.FocusValue = focus;
                 });
             }
+        }
+
+        /// <summary>
+        /// Loads the settings files of the current camera: the camera config (bound to the context by
+        /// BindCamConfigToContext, or by the first frame if that could not bind it yet) and this
+        /// view's visual config (applied to the flows on load).
+        /// </summary>
+        private void LoadCamVisualConfig()
+        {
+            camConfig?.Dispose();
+            visualConfig?.Dispose();
+            camConfig = Settings.CamConfig.LoadFromFile(PathHelper.GetCamConfigPath(CameraContext), null, Config);
+            // A camera without a file yet starts from what it reports now.
+            if (camConfig.IsNewFile)
+                camConfig.CopyCameraStatus(CameraContext);
+            isCamConfigBindPending = true;
+            visualConfig = Settings.VisualConfig.LoadFromFile(PathHelper.GetVisualConfigPath(VisualIndex, CameraContext), this, Config);
         }
 
         /// <summary>

@@ -5,21 +5,11 @@ using System.Text.Json;
 using NLog;
 
 using BelreLix.Core;
-using BelreLix.Core.CaptureSession;
-using BelreLix.Core.Controls;
-using BelreLix.Core.Controls.Csis;
-using BelreLix.Core.Controls.Settings;
-using BelreLix.Core.ImageFlow;
-using BelreLix.Core.ImageFlow.Rendering;
-using BelreLix.Core.WinUI;
-using BelreLix.Core.BindingContext;
 
 using OpenCvSharp;
 using WinAppTools;
-using ZXingCpp;
 
 using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.WinUI;
 
 using Windows.Foundation;
 using Windows.UI;
@@ -31,9 +21,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Shapes;
 
-using Visualizer.Controls.Converter;
 using Visualizer.Controls.CustomControl;
-using Visualizer.Utils;
 using Visualizer.Resources;
 
 namespace Visualizer.Controls.CamVisual

@@ -1,8 +1,6 @@
 using System;
 using BelreLix.Core;
 using BelreLix.Core.CameraNet;
-using BelreLix.Core.Results;
-using BelreLix.Core.Texts;
 using BelreLix.BindingContext;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -24,8 +22,6 @@ using System.Numerics;
 using CommunityToolkit.Mvvm.Input;
 using static BelreLix.ImageFlow.Flow.Adjuster;
 using Windows.Security.Authorization.AppCapabilityAccess;
-using Visualizer.Dialogs;
-using Visualizer.Communication;
 using Visualizer.Helpers;
 using BelreLix.CaptureSession;
 using BelreLix.ImageFlow;
