@@ -8,16 +8,6 @@ using Visualizer.Resources;
 
 namespace Visualizer.Controls.CamVisual;
 
-public enum CamVisualMode
-{
-    Full,
-    Left,
-    Right,
-    Pip,
-    Split53,
-    Split52
-}
-
 public sealed partial class CamVisual : BaseControl, IComponentConnector
 {
     private partial class CamVisual_obj1_Bindings : IComponentConnector, ICamVisual_Bindings
