@@ -5,21 +5,11 @@ using System.Text.Json;
 using NLog;
 
 using BelreLix.Core;
-using BelreLix.Core.CaptureSession;
-using BelreLix.Core.Controls;
-using BelreLix.Core.Controls.Csis;
-using BelreLix.Core.Controls.Settings;
-using BelreLix.Core.ImageFlow;
-using BelreLix.Core.ImageFlow.Rendering;
-using BelreLix.Core.WinUI;
-using BelreLix.Core.BindingContext;
 
 using OpenCvSharp;
 using WinAppTools;
-using ZXingCpp;
 
 using CommunityToolkit.Mvvm.Input;
-using CommunityToolkit.WinUI;
 
 using Windows.Foundation;
 using Windows.UI;
@@ -31,9 +21,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Shapes;
 
-using Visualizer.Controls.Converter;
 using Visualizer.Controls.CustomControl;
-using Visualizer.Utils;
 using Visualizer.Resources;
 
 namespace Visualizer.Controls.CamVisual
@@ -60,43 +48,6 @@ namespace Visualizer.Controls.CamVisual
             get => (GridLength)GetValue(ReservedTitleHeightProperty);
             set => SetValue(ReservedTitleHeightProperty, value);
         }
-
-        /// <summary>
-        /// Every toolbar button passes this index as its Tag, so shared click handlers can tell
-        /// which view raised the click; each instance needs its own distinct value.
-        /// </summary>
-        public static readonly DependencyProperty VisualIndexProperty =
-            DependencyProperty.Register(nameof(VisualIndex),
-                                        typeof(int),
-                                        typeof(CamVisual),
-                                        new PropertyMetadata(0));
-
-        public int VisualIndex
-        {
-            get => (int)GetValue(VisualIndexProperty);
-            set => SetValue(VisualIndexProperty, value);
-        }
-
-        /// <summary>
-        /// Defaults to Visible, so the controls show unless a host hides them.
-        /// </summary>
-        public static readonly DependencyProperty ControlVisibilityProperty =
-            DependencyProperty.Register(nameof(ControlVisibility),
-                                        typeof(Visibility),
-                                        typeof(CamVisual),
-                                        new PropertyMetadata(Visibility.Visible));
-
-        public Visibility ControlVisibility
-        {
-            get => (Visibility)GetValue(ControlVisibilityProperty);
-            set => SetValue(ControlVisibilityProperty, value);
-        }
-
-        /// <summary>
-        /// true 일 때 로딩 스피너가 표시됩니다.
-        /// 같은 카메라 재연결 등 FirstStream 성공 시 false 로 전환되어 숨김니다.
-        /// </summary>
-        public bool IsLoading { get; set; } = true;
 
         // grid on/off
         private static readonly SvgImageSource GridOnImage = new SvgImageSource(new Uri(Visualizer.Resources.AssetsUri.GridOn));

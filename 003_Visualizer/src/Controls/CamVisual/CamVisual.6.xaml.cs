@@ -8,15 +8,6 @@ using Visualizer.Resources;
 
 namespace Visualizer.Controls.CamVisual;
 
-public enum CamVisualMode
-{
-    Standard,
-    Pose,
-    Crop,
-    Compare,
-    Analysis
-}
-
 public sealed partial class CamVisual : BaseControl, IComponentConnector
 {
     private partial class CamVisual_obj1_Bindings : IComponentConnector, ICamVisual_Bindings
