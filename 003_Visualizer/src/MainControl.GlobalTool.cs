@@ -743,7 +743,6 @@ namespace Visualizer
                     {
                         switch (resizeCursor)
                         {
-                            case CursorDirection.None:
                             case CursorDirection.Outer:
                                 break;
                             case CursorDirection.Inner:

@@ -491,7 +491,7 @@ namespace Visualizer
                 Tracer?.TrackWidget(appWidgetMode.ToString());
                 // Brush mode is switched off when entering StopMotion or TimeLapser.
                 if (appWidgetMode == AppWidgetMode.StopMotion ||
-                    appWidgetMode == AppWidgetMode.TimeLapser)
+                    appWidgetMode == AppWidgetMode.TimeLapse)
                 {
                     IsBrushMode = false;
                 }

@@ -664,9 +664,8 @@ public sealed partial class MainControl
             }
         }
 
-        // Layout changes are traced only when the mode really changes, and the Init mode is never
-        // traced.
-        if (LayoutMode != mode && mode != VisualLayoutMode.Init)
+        // Layout changes are traced only when the mode really changes.
+        if (LayoutMode != mode)
         {
             Tracer?.TrackLayout(mode.ToString());
         }
