@@ -11,7 +11,6 @@ using Point = Windows.Foundation.Point;
 
 namespace Visualizer.Controls.AppWidget
 {
-    [WinRTExposedType(typeof(global::WinRT.VisualizerVtableClasses.Visualizer_Controls_Common_BarCodeWinRTTypeDetails))]
     public sealed partial class AppBarCoder : AppWidgetBase
     {
 

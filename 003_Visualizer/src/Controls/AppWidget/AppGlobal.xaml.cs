@@ -1,7 +1,6 @@
 using System;
 using Windows.Foundation;
 using Windows.Storage.Streams;
-using WinUIEx;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Controls;

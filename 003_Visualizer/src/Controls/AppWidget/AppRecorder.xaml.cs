@@ -6,7 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelreLix.ImageFlow.Flow;
 using BelreLix.ImageFlow.WMF;
-using BelreLix.ImageFlow.WMF.FileRecorder;
+using static BelreLix.ImageFlow.WMF.FileRecorder;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;

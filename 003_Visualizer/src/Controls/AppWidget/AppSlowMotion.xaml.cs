@@ -228,7 +228,8 @@ namespace Visualizer.Controls.AppWidget
                     HostMainControl.MainImageHeight,
                     HostMainControl.MainImageFps,
                     Config.SlowMotionRatio,
-                    Config.SlowMotionVideoQuality);
+                    Config.SlowMotionVideoQuality,
+                    null);
                 // Remove before adding so a session that ended without firing OnFileCompleted does
                 // not leave a second copy of each handler attached.
                 Recorder.OnFileCompleted -= Record_OnFileCompleted;

@@ -14,7 +14,7 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Media.Imaging;
 
 namespace Visualizer.Controls.AppWidget;
-public sealed partial class AppSnapshoter
+public sealed partial class AppSnapshoter : AppWidgetBase
 {
 	public static readonly DependencyProperty CounterCommandProperty = DependencyProperty.Register(nameof(CounterCommand), typeof(RelayCommand<DateTime>), typeof(AppSnapshoter), new PropertyMetadata(null));
 	public RelayCommand<DateTime> CounterCommand { get => (RelayCommand<DateTime>)GetValue(CounterCommandProperty); set => SetValue(CounterCommandProperty, value); }

@@ -1,11 +1,10 @@
 using BelreLix.ImageFlow.Flow;
-using BelreLix.ImageFlow.WMF.FileRecorder;
+using static BelreLix.ImageFlow.WMF.FileRecorder;
 using CommunityToolkit.Mvvm.Input;
 using Visualizer.Helpers;
 using Visualizer.Controls.Dialog.SettingPages;
 using Visualizer.Languages;
 using Visualizer.Model;
-using Visualizer.Windows;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;

@@ -2,10 +2,7 @@ using BelreLix.ImageFlow.Flow;
 using CommunityToolkit.Mvvm.Input;
 using Microsoft.UI.Xaml;
 
-using Visualizer.Helper.Wrapper;
 using Visualizer.Model;
-using Visualizer.Model.Preference;
-using Visualizer.Service;
 
 namespace Visualizer.Controls.AppWidget;
 
@@ -177,6 +174,21 @@ public partial class AppWidgetBase: BaseControl
     #endregion
 
     #region 実装で上書き
+    /// <summary>
+    /// Stops whatever the widget is running; does nothing by default.
+    /// </summary>
+    public virtual void ForceStop()
+    {
+    }
+
+    /// <summary>
+    /// Runs the widget's main action (the shutter key or the camera's shutter button); does
+    /// nothing by default.
+    /// </summary>
+    public virtual void InvokeMainFunction()
+    {
+    }
+
     /// <summary>
     /// Runs ForceStop synchronously and completes at once; derived widgets override this when
     /// stopping on exit must await work.
