@@ -17,9 +17,7 @@ using Microsoft.UI.Xaml.Controls;
 using Windows.Graphics.Imaging;
 using Windows.UI.Popups;
 using Microsoft.UI.Xaml.Media.Animation;
-using Visualizer.Drawing;
 using Microsoft.UI.Composition;
-using Visualizer.Controls.TimeLapse;
 using OpenCvSharp;
 using Windows.Graphics.Printing;
 using System.Drawing.Printing;
@@ -152,7 +150,7 @@ namespace Visualizer
 
             // Update methods.
             // Property: property CustomWindowStatus WindowStatus {get;}
-            private void Update_HostWindow_WindowStatus(global::Visualizer.Controls.CustomWindowStatus obj, int phase)
+            private void Update_HostWindow_WindowStatus(global::Visualizer.CustomWindowStatus obj, int phase)
             {
                 if ((phase & ((1 << 0) | (1 << 30) | (1 << 31))) != 0)
                 {

@@ -25,7 +25,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("RemoveHotKey", ex);
+            LogStopByWindowFailure("RemoveHotKey", ex);
         }
 
         if (startMonitorTask != null)
@@ -42,7 +42,7 @@ public sealed partial class MainControl : BaseControl
             }
             catch (Exception ex)
             {
-                ReportStopError("WaitStartMonitor", ex);
+                LogStopByWindowFailure("WaitStartMonitor", ex);
             }
         }
 
@@ -55,7 +55,7 @@ public sealed partial class MainControl : BaseControl
             }
             catch (Exception ex)
             {
-                ReportStopError("ForceStopByExit", ex);
+                LogStopByWindowFailure("ForceStopByExit", ex);
             }
         }
 
@@ -68,7 +68,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("CamInfoWindow.RequestClose", ex);
+            LogStopByWindowFailure("CamInfoWindow.RequestClose", ex);
         }
 
         try
@@ -77,7 +77,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("Cv1.Stop", ex);
+            LogStopByWindowFailure("Cv1.Stop", ex);
         }
 
         try
@@ -86,7 +86,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("Cv2.Stop", ex);
+            LogStopByWindowFailure("Cv2.Stop", ex);
         }
 
         try
@@ -102,7 +102,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("WaitCamVisualCameraWork", ex);
+            LogStopByWindowFailure("WaitCamVisualCameraWork", ex);
         }
 
         Logger.Info("Stop All CamVisual");
@@ -121,7 +121,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("DisposeFlowGraph", ex);
+            LogStopByWindowFailure("DisposeFlowGraph", ex);
         }
 
         ExitMarker.Write("FlowDisposed");
@@ -136,7 +136,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("ManagerContextCv1.Dispose", ex);
+            LogStopByWindowFailure("ManagerContextCv1.Dispose", ex);
         }
 
         try
@@ -145,7 +145,7 @@ public sealed partial class MainControl : BaseControl
         }
         catch (Exception ex)
         {
-            ReportStopError("ManagerContextCv2.Dispose", ex);
+            LogStopByWindowFailure("ManagerContextCv2.Dispose", ex);
         }
 
         ExitMarker.Write("ManagersDisposed");

@@ -54,7 +54,7 @@ namespace Visualizer
             {
                 obj.WindowRatioMode = value;
             }
-            public static void Set_Visualizer_Controls_AppWidget_AppGlobal_WindowStatus(global::Visualizer.Controls.AppWidget.AppGlobal obj, global::CustomWindowStatus value)
+            public static void Set_Visualizer_Controls_AppWidget_AppGlobal_WindowStatus(global::Visualizer.Controls.AppWidget.AppGlobal obj, global::Visualizer.CustomWindowStatus value)
             {
                 obj.WindowStatus = value;
             }
@@ -203,7 +203,6 @@ namespace Visualizer
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.VisualizerVtableClasses.Visualizer_Controls_AppWidget_AppRecorder_AppRecorder_obj1_BindingsWinRTTypeDetails))]
         private partial class MainControl_obj1_Bindings: 
                 global::Microsoft.UI.Xaml.Markup.IComponentConnector,
                 global::Visualizer.MainControl.IMainControl_Bindings

@@ -11,24 +11,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using BelreLix.BindingContext;
 using BelreLix.Core;
-using BelreLix.Core.Custom;
-using BelreLix.Core.Devices.Common;
-using BelreLix.Core.Devices.Video;
-using BelreLix.Core.GraphMaker;
 using BelreLix.ImageFlow;
-using BelreLix.ImageFlow.Cache;
-using BelreLix.ImageFlow.Export;
 using BelreLix.ImageFlow.Flow;
 using BelreLix.ImageFlow.Gpu;
-using BelreLix.ImageFlow.Lab;
-using BelreLix.ImageFlow.Layout;
-using BelreLix.ImageFlow.Model;
-using BelreLix.ImageFlow.Panel;
-using BelreLix.ImageFlow.Presenter;
-using BelreLix.ImageFlow.Recognition;
-using BelreLix.ImageFlow.TensorFlowSharp;
-using BelreLix.ImageFlow.TensorFlowSharp.Prediction;
-using BelreLix.ImageFlow.Utils;
 using CommunityToolkit.Mvvm.Input;
 using CommunityToolkit.Mvvm.Messaging;
 using CommunityToolkit.WinUI.Animations;
@@ -47,34 +32,18 @@ using Microsoft.UI.Xaml.Hosting;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Media.Imaging;
 using Microsoft.UI.Xaml.Shapes;
-using ModelTrainer;
-using ModelTrainer.Controls;
 using NLog;
 using OpenCvSharp;
-using Visualizer.Common;
 using Visualizer.Controls;
 using Visualizer.Controls.AppWidget;
 using Visualizer.Controls.Brush;
 using Visualizer.Controls.Common;
-using Visualizer.Controls.CusNavigation;
-using Visualizer.Controls.CusNavigation.CusBanner;
-using Visualizer.Controls.CusNavigation.CusFlipView;
 using Visualizer.Controls.CustomControl;
 using Visualizer.Controls.Dialog;
-using Visualizer.Global;
 using Visualizer.Helpers;
-using Visualizer.Lottie.Api;
-using Visualizer.Lottie.Vanilla;
 using Visualizer.Model;
-using WinAppTools.Enum;
-using WinAppTools.Extension;
-using WinAppTools.HotKey.Enum;
 using WinAppTools.HotKey.WindowKey;
-using WinAppTools.HotKey.WindowKey.Info;
-using WinAppTools.Notification;
-using WinAppTools.OX;
 using WinAppTools.Window;
-using WinAppTools.Writer;
 using Rectangle = System.Drawing.Rectangle;
 
 namespace Visualizer
@@ -182,7 +151,7 @@ namespace Visualizer
                 Logger.Info("Init default visual layout");
 
                 StartupMarker.Write("RequestCameraAccess");
-                await RequestCameraAccessIfNeededAsync();
+                await RequestWebcamCapabilityAccessAsync();
                 if (isStopRequested) return;
 
                 StartupMarker.Write("StartMonitor");
@@ -272,7 +241,7 @@ namespace Visualizer
             SetWindowRatioByRatioMode();
 
             // 非最大化状态才重设窗口大小
-            if (HostWindow.WindowStatus == WindowStatus.Normal && windowRatioMode != WindowRatioMode.None)
+            if (HostWindow.WindowStatus == CustomWindowStatus.Normal && windowRatioMode != WindowRatioMode.None)
             {
                 // Uses the RatioWidth/RatioHeight set just above, so these two calls must stay
                 // first. 0.5 is passed to the window helper as its fitting factor.
@@ -466,9 +435,10 @@ namespace Visualizer
                 Content = "Are you sure you want to stop the current cam?",
                 PrimaryButtonText = "Yes",
                 CloseButtonText = "No",
+                XamlRoot = XamlRoot,
             };
            
-            if (await dialog.ShowAsync(XamlRoot) == ContentDialogResult.Primary)
+            if (await dialog.ShowAsync() == ContentDialogResult.Primary)
             {
                 RequestStop();
             }
@@ -709,7 +679,7 @@ namespace Visualizer
         private Win2DPresenter mainPresenter = default!;
         private int currentFrameWidth;
         private int currentFrameHeight;
-        private (int stepSizeX, int stepSizeY) renderStepSize;
+        private (int width, int height) renderStepSize;
 
         private byte[] renderStepBytes = Array.Empty<byte>();
 

@@ -18,6 +18,9 @@ namespace Visualizer.Helpers;
 
 public class MouseTracker
 {
+    /// <summary>Wheel delta of one notch.</summary>
+    public const int WheelDelta = 120;
+
     public delegate void DoubleTabCallbackFunction(int x, int y);
 
     public delegate void DragCallbackFunction(int startX, int startY, int deltaX, int deltaY);

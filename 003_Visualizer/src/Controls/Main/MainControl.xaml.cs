@@ -13,7 +13,6 @@ using BelreLix.BindingContext;
 using BelreLix.Core;
 using BelreLix.Core.CameraNet;
 using BelreLix.Core.ToolKit;
-using BelreLix.Core.Utilities;
 using BelreLix.ImageFlow;
 using BelreLix.ImageFlow.Flow;
 using CommunityToolkit.Mvvm.Input;
@@ -26,10 +25,7 @@ using Microsoft.UI.Xaml.Media;
 using Microsoft.UI.Xaml.Media.Animation;
 using Microsoft.UI.Xaml.Media.Imaging;
 using NLog;
-using Visualizer.Controls.Animations;
 using Visualizer.Controls.AppWidget;
-using Visualizer.Controls.Base;
-using Visualizer.Controls.Camera;
 using Visualizer.Controls.CamVisual;
 using Visualizer.Controls.Common;
 using Visualizer.Controls.Dialog;
@@ -41,7 +37,7 @@ using WinAppTools.Window;
 using Orientation = Microsoft.UI.Xaml.Controls.Orientation;
 using Point = Windows.Foundation.Point;
 
-namespace Visualizer.Controls.Main;
+namespace Visualizer;
 
 /// <summary>
 /// Represents the main control responsible for managing camera interactions and splitting UI.
