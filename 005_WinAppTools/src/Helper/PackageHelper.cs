@@ -4,7 +4,7 @@ using static WinAppTools.Native.NativeValues;
 
 namespace WinAppTools.Helper;
 
-public static class PackageHelper
+public static partial class PackageHelper
 {
     private static readonly Lazy<bool> isPackaged = new(HasPackageIdentity);
 
