@@ -105,6 +105,32 @@ public class RecordingTests
         recorder.Dispose();
     }
 
+    [WindowsFact("TimeLapser writes through FileRecorder, which writes only on an MTA thread (Windows)")]
+    public void TimeLapseStampsShotsBackToBackAndSkipsWhileSuspended()
+    {
+        using var lapser = new TimeLapser(false);
+        var counts = new List<int>();
+        lapser.SetTimeLapser(Directory.CreateTempSubdirectory().FullName, "lapse", 8, 4, FileRecorder.VideoQuality.Low, 0, (n, _, _) => counts.Add(n));
+        lapser.IsEnabled = true;
+        Assert.True(SpinWait.SpinUntil(() => lapser.IsEnabled, TimeSpan.FromSeconds(2)));
+
+        var shooter = new Thread(() =>
+        {
+            lapser.AddFrame(Frames.Solid(pool, 8, 4, 0, 0, 0));
+            lapser.IsSuspend = true;
+            lapser.AddFrame(Frames.Solid(pool, 8, 4, 0, 0, 0));
+            lapser.IsSuspend = false;
+            lapser.AddFrame(Frames.Solid(pool, 8, 4, 0, 0, 0));
+        });
+        shooter.SetApartmentState(ApartmentState.MTA);
+        shooter.Start();
+        shooter.Join();
+
+        Assert.Equal(new[] { 1, 2 }, counts);
+        // Two shots at 30 fps, whatever time passed between them.
+        Assert.Equal(TimeSpan.FromTicks(2 * 333_333), lapser.OutputFileLength);
+    }
+
     [WindowsFact("System.Drawing bitmaps need GDI+, which .NET offers only on Windows")]
     public void SnapshotIsTheNewestFrame()
     {
