@@ -5,13 +5,15 @@ public class FpsCounter {
     private int tickCount;
     private readonly Timer resetTimer; // periodic sweep: resets once ticking has stopped for over a second
     private DateTime prefFpsTime = DateTime.MinValue;
+    private DateTime lastTickTime = DateTime.MinValue;
 
     public FpsCounter() {
         // The timer runs on a thread-pool thread, and its first callback fires right away.
         resetTimer = new Timer(_ => {
-            // While prefFpsTime is MinValue the gap is huge, so an idle counter keeps resetting
-            // every second.
-            if (DateTime.Now.Subtract(prefFpsTime).TotalMilliseconds > 1000) {
+            // Measured from the last tick, so a window still being counted is not reset. While
+            // lastTickTime is MinValue the gap is huge, so an idle counter keeps resetting every
+            // second.
+            if (DateTime.Now.Subtract(lastTickTime).TotalMilliseconds > 1000) {
                 Reset();
             }
         }, null, 0, 1000);
@@ -21,6 +23,7 @@ public class FpsCounter {
 
     /// <summary>Call once per event; returns the current FPS estimate (1 until the first ~1s window completes).</summary>
     public double Tick() {
+        lastTickTime = DateTime.Now;
         if (prefFpsTime == DateTime.MinValue) {
             prefFpsTime = DateTime.Now;
             tickCount = 1;
