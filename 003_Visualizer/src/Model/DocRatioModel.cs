@@ -1,5 +1,5 @@
 using Microsoft.UI.Xaml.Media.Imaging;
-using Visualizer.Controls.AppWidget.AppScanDoc;
+using static Visualizer.Controls.AppWidget.AppScanDoc;
 using Visualizer.Resources;
 
 namespace Visualizer.Model;

@@ -1,5 +1,5 @@
 using System;
-using Visualizer.Controls.AppWidget.AppScanDoc;
+using static Visualizer.Controls.AppWidget.AppScanDoc;
 
 namespace Visualizer.Model;
 
