@@ -243,8 +243,7 @@ public static unsafe class NativeFaultProbe
         or 0xC00000FD or 0xC0000374 or 0xC0000409;
 
     /// <summary>
-    /// Vectored exception handler. Faults outside any loaded module (JIT code) become managed
-    /// exceptions and are left to them. Always continues the search: the probe only records.
+    /// Vectored exception handler. Always continues the search: the probe only records.
     /// </summary>
     [UnmanagedCallersOnly(CallConvs = new[] { typeof(CallConvStdcall) })]
     private static int Handler(ExceptionPointers* pointers)
@@ -252,7 +251,10 @@ public static unsafe class NativeFaultProbe
         var exception = pointers->ExceptionRecord;
         if (!IsFatal(exception->Code)) return ContinueSearch;
         nint module;
-        if (getModuleHandleEx(ModuleFromAddress | ModuleUnchangedRefCount, exception->Address, &module) == 0) return ContinueSearch;
+        // Access faults in JIT code (no module) are the runtime's NullReferenceExceptions; stack
+        // overflow and heap or buffer corruption are fatal wherever they happen.
+        if (exception->Code is 0xC0000005 or 0xC0000006 or 0xC000001D or 0xC0000096
+            && getModuleHandleEx(ModuleFromAddress | ModuleUnchangedRefCount, exception->Address, &module) == 0) return ContinueSearch;
         uint threadId = getCurrentThreadId();
         for (int i = 0; i < MaxExcludedThreads; i++)
         {
