@@ -129,6 +129,9 @@ public class FrameData {
       case FrameSourceFormat.Yuv420:
         BgraConverter.I420ToBgra( pixelData, Image.DataPointer, width, height );
         break;
+      case FrameSourceFormat.Jpeg:
+        JpegDecoder.DecodeToBgra( pixelData, Image.DataPointer, width, height );
+        break;
       // An unknown format throws after the image has been rented and is not disposed here, so its
       // block goes back to the pool only through the image finalizer.
       default:

@@ -29,5 +29,10 @@ namespace BelreLix.ImageFlow
         /// 12-bit planar YUV 4:2:0 (I420): the Y plane, then the U plane, then the V plane, 1.5 bytes per pixel.
         /// </summary>
         Yuv420,
+
+        /// <summary>
+        /// A complete JPEG picture (e.g. MJPG); its length is read from its markers.
+        /// </summary>
+        Jpeg,
     }
 }

@@ -79,3 +79,26 @@ public class ConversionTests
             Assert.InRange(back[i], nv12[i] - 1, nv12[i] + 1);
     }
 }
+
+public class JpegFrameTests
+{
+    [Ocr.OpenCvFact]
+    public unsafe void JpegFrameIsDecodedToBgra()
+    {
+        using var pool = new NativeBufferPool(1 << 20);
+        using var picture = new OpenCvSharp.Mat(16, 32, OpenCvSharp.MatType.CV_8UC3, new OpenCvSharp.Scalar(200, 100, 50));
+        OpenCvSharp.Cv2.ImEncode(".jpg", picture, out byte[] jpeg);
+        // Bytes after the picture are not part of it.
+        var buffer = jpeg.Concat(new byte[64]).ToArray();
+
+        FrameData frame;
+        fixed (byte* p = buffer)
+            frame = new FrameData(pool, null, (nint)p, 32, 16, FrameSourceFormat.Jpeg, FrameData.DefaultVideoChannel);
+
+        var px = Frames.Pixel(frame, 20, 10);
+        Assert.InRange(px[0], 195, 205);
+        Assert.InRange(px[1], 95, 105);
+        Assert.InRange(px[2], 45, 55);
+        Assert.Equal(255, px[3]);
+    }
+}
