@@ -136,6 +136,25 @@ public class FlowTests
     }
 
     [Fact]
+    public void StabilizerRepeatsTheLastFrameWhileTheCameraStalls()
+    {
+        using var stabilizer = new Stabilizer(false);
+        var sink = new Sink();
+        stabilizer.SetNextFlow(sink);
+        // 50 fps: a repeat is due after two 20 ms periods without input.
+        stabilizer.SetStabilizer(pool, new DummyCamera(null), 4, 2, 50);
+        stabilizer.IsEnabled = true;
+
+        // Before any input the seeded black frame is repeated.
+        Assert.Equal(new byte[] { 0, 0, 0, 255 }, Frames.Pixel(sink.Next(), 3, 1));
+        stabilizer.AddFrame(Frames.Solid(pool, 4, 2, 1, 2, 3));
+        var next = sink.Next();
+        while (Frames.Pixel(next, 0, 0)[0] == 0) next = sink.Next();
+        Assert.Equal(new byte[] { 1, 2, 3, 255 }, Frames.Pixel(next, 0, 0));
+        Assert.Equal(new byte[] { 1, 2, 3, 255 }, Frames.Pixel(sink.Next(), 0, 0));
+    }
+
+    [Fact]
     public void ImagePickerTakesCopiesOfTheNewestFrame()
     {
         using var picker = new ImagePicker(false) { IsEnabled = true };
