@@ -47,6 +47,30 @@ public class CrashDumpTests
     }
 
     [Fact]
+    public void Reporter_SkipsADumpAlreadyReported()
+    {
+        var path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dmp");
+        File.WriteAllBytes(path, new byte[4096]);
+        try
+        {
+            File.WriteAllText(path + CrashDumpReporter.RecordExtension, CrashDumpReporter.DescribeIdentity(new FileInfo(path)));
+            var tracked = 0;
+
+            CrashDumpReporter.Run(path, "ok", null, null, _ => tracked++, new Dictionary<string, string>());
+
+            Assert.Equal(0, tracked);
+            Assert.True(CrashDumpReporter.IsReported(path + CrashDumpReporter.RecordExtension, CrashDumpReporter.DescribeIdentity(new FileInfo(path))));
+            File.AppendAllText(path, "more");
+            Assert.False(CrashDumpReporter.IsReported(path + CrashDumpReporter.RecordExtension, CrashDumpReporter.DescribeIdentity(new FileInfo(path))));
+        }
+        finally
+        {
+            File.Delete(path);
+            File.Delete(path + CrashDumpReporter.RecordExtension);
+        }
+    }
+
+    [Fact]
     public void Truncate_KeepsExactlyTheLimit()
     {
         var value = CrashDumpAnalyzer.Truncate(new string('a', 10000));
