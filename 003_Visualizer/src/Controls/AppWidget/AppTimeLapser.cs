@@ -5,7 +5,6 @@ using Visualizer.Helpers;
 using Visualizer.Controls.Dialog.SettingPages;
 using Visualizer.Languages;
 using Visualizer.Model;
-using Visualizer.Windows;
 using Microsoft.UI.Dispatching;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
