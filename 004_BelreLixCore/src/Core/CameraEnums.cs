@@ -35,7 +35,6 @@ namespace BelreLix.Core
         CAM_TYPE_V4KX_UV,
         CAM_TYPE_V4K_UV,
         CAM_TYPE_V4K_BOND_COPLAY,
-        CAM_TYPE_DMAX_CONTENT,
         CAM_TYPE_V4K_TOTEM_120,
         CAM_TYPE_V4K_TOTEM_180,
         CAM_TYPE_V4K_TOTEM_360,
@@ -46,6 +45,7 @@ namespace BelreLix.Core
         CAM_TYPE_IC8,
         CAM_TYPE_VZX,
         CAM_TYPE_YUNSHIJIE,
+        CAM_TYPE_DMAX_CONTENT,
     }
 
     /// <summary>
