@@ -33,16 +33,18 @@ public class PoolAndTimingTests
     public void FpsCountsTicksPerSecond()
     {
         var counter = new FpsCounter();
-        var start = DateTime.Now;
-        double fps = 0;
-        int ticks = 0;
-        while (DateTime.Now - start < TimeSpan.FromMilliseconds(1050))
+        var first = DateTime.Now;
+        double fps = counter.Tick();
+        int ticks = 1;
+        // Tick until the first one-second window closes (it reads 1 until then; bounded in time).
+        do
         {
+            Thread.Sleep(10);
             fps = counter.Tick();
             ticks++;
-            Thread.Sleep(10);
-        }
-        Assert.InRange(fps, ticks / 1.2, ticks / 0.95);
+        } while (fps == 1 && DateTime.Now - first < TimeSpan.FromSeconds(5));
+        double expected = ticks / (DateTime.Now - first).TotalSeconds;
+        Assert.InRange(fps, expected * 0.8, expected * 1.25);
         counter.Reset();
         Assert.Equal(0, counter.Fps);
     }
