@@ -18,7 +18,7 @@ namespace Visualizer
         /// Opens the cameras the layout needs: Cv1 keeps its camera or takes the first vendor
         /// camera (else the first listed); Split and Pip give Cv2 another camera when there is one.
         /// </summary>
-        private void AutoInvokeCameraByLayout(VisualLayoutMode mode)
+        public void AutoInvokeCameraByLayout(VisualLayoutMode mode)
         {
             var cameras = managerContextCv1.Cameras;
             if (cameras.Count == 0)

@@ -28,6 +28,10 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
 
     private static readonly SvgImageSource SvgCloneOn = new(new Uri(AssetsUri.CloneImageOn));
     private static readonly SvgImageSource SvgCloneOff = new(new Uri(AssetsUri.CloneImageOff));
+    private static readonly SvgImageSource SvgSplitOn = new(new Uri(AssetsUri.SplitOn));
+    private static readonly SvgImageSource SvgSplitOff = new(new Uri(AssetsUri.SplitOff));
+    private static readonly SvgImageSource SvgPipOn = new(new Uri(AssetsUri.PipOn));
+    private static readonly SvgImageSource SvgPipOff = new(new Uri(AssetsUri.PipOff));
     private static readonly SvgImageSource SvgWindowFull = new(new Uri(AssetsUri.WindowFull));
     private static readonly SvgImageSource SvgWindowNormal = new(new Uri(AssetsUri.WindowNormal));
 
@@ -94,6 +98,8 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
         LogoImage.Source = new SvgImageSource(new Uri(AssetsUri.DormetroLogo));
         SettingImage.Source = new SvgImageSource(new Uri(AssetsUri.Setting));
         CloneImage.Source = SvgCloneOff;
+        SplitImage.Source = SvgSplitOff;
+        PipImage.Source = SvgPipOff;
         FullImage.Source = SvgWindowFull;
 
         // HostWindow is set before the control loads, since its bindings read it only once.
@@ -113,6 +119,9 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
 
         SettingButton.Click += (_, _) => OpenSettingWindow();
         CloneToggle.Click += (_, _) => CloneImageWindow.CustomVisible = CloneToggle.IsChecked == true;
+        // Split and picture-in-picture exclude each other; unchecking the active one goes back to a single view.
+        SplitToggle.Click += (_, _) => SetLayout(SplitToggle.IsChecked == true ? MainControl.VisualLayoutMode.Split : MainControl.VisualLayoutMode.Single);
+        PipToggle.Click += (_, _) => SetLayout(PipToggle.IsChecked == true ? MainControl.VisualLayoutMode.Pip : MainControl.VisualLayoutMode.Single);
         FullToggle.Click += (_, _) => SetWindowStatus(FullToggle.IsChecked == true ? CustomWindowStatus.Full : CustomWindowStatus.Normal);
 
         AppWindow.Changed += OnAppWindowChanged;
@@ -125,6 +134,19 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
     public static Visibility BoolToVisibility(bool value, Visibility visibility)
     {
         return value ? visibility : Visibility.Collapsed;
+    }
+
+    /// <summary>
+    /// Lays the two camera views out as asked and opens the cameras the layout needs.
+    /// </summary>
+    private void SetLayout(MainControl.VisualLayoutMode mode)
+    {
+        mainControl.SetCamVisualLayout(mode);
+        mainControl.AutoInvokeCameraByLayout(mode);
+        SplitToggle.IsChecked = mode == MainControl.VisualLayoutMode.Split;
+        PipToggle.IsChecked = mode == MainControl.VisualLayoutMode.Pip;
+        SplitImage.Source = mode == MainControl.VisualLayoutMode.Split ? SvgSplitOn : SvgSplitOff;
+        PipImage.Source = mode == MainControl.VisualLayoutMode.Pip ? SvgPipOn : SvgPipOff;
     }
 
     public void SetWindowStatus(CustomWindowStatus status)
