@@ -48,6 +48,7 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
     private readonly MainControl mainControl;
     private SettingWindow? settingWindow;
     private bool isCloseConfirmed;
+    private bool isKeepingRatio;
 
     private ICommonConfig config;
     public ICommonConfig Config
@@ -186,6 +187,23 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
             OverlappedPresenter { State: OverlappedPresenterState.Minimized } => CustomWindowStatus.Min,
             _ => CustomWindowStatus.Normal,
         };
+        if (args.DidSizeChange && WindowStatus == CustomWindowStatus.Normal)
+            KeepWindowRatio();
+    }
+
+    /// <summary>
+    /// While MainControl fixes the window ratio (its WindowRatioMode), a resize keeps the client
+    /// area at RatioWidth:RatioHeight, the width leading, as FittingWindowSizeToDesktop sizes it.
+    /// </summary>
+    private void KeepWindowRatio()
+    {
+        if (isKeepingRatio || !mainControl.IsFixWindowRatio || mainControl.RatioWidth <= 0 || mainControl.RatioHeight <= 0) return;
+        var client = AppWindow.ClientSize;
+        var height = (int)Math.Round(client.Width * mainControl.RatioHeight / mainControl.RatioWidth);
+        if (Math.Abs(height - client.Height) <= 1) return;
+        isKeepingRatio = true;
+        AppWindow.ResizeClient(new Windows.Graphics.SizeInt32(client.Width, height));
+        isKeepingRatio = false;
     }
 
     private void OpenSettingWindow()
