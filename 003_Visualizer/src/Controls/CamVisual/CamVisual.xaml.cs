@@ -1,8 +1,6 @@
 using System;
 using BelreLix.Core;
 using BelreLix.Core.CameraNet;
-using BelreLix.Core.Results;
-using BelreLix.Core.Texts;
 using BelreLix.BindingContext;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -24,8 +22,6 @@ using System.Numerics;
 using CommunityToolkit.Mvvm.Input;
 using static BelreLix.ImageFlow.Flow.Adjuster;
 using Windows.Security.Authorization.AppCapabilityAccess;
-using Visualizer.Dialogs;
-using Visualizer.Communication;
 using Visualizer.Helpers;
 using BelreLix.CaptureSession;
 using BelreLix.ImageFlow;
@@ -54,14 +50,6 @@ namespace Visualizer.Controls.CamVisual;
 /// </summary>
 public sealed partial class CamVisual : BaseControl
 {
-    #region Resources
-    public GridLength ReservedTitleHeight
-    {
-        get => (GridLength)GetValue(ReservedTitleHeightProperty);
-        set => SetValue(ReservedTitleHeightProperty, value);
-    }
-    #endregion
-
     #region CamVisual
     #region Field
     /// <summary>
@@ -77,7 +65,7 @@ public sealed partial class CamVisual : BaseControl
     /// <summary>
     /// 鏡頭loading中
     /// </summary>
-    private bool isLoading = false;
+    private bool isLoading = true;
 
     /// <summary>
     /// exposure compensation value convert to slider
