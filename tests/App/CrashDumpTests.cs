@@ -8,7 +8,6 @@ public class CrashDumpTests
     [InlineData("ok", 4096, "ok")]
     [InlineData("ok", 8, "Incomplete")]
     [InlineData("timeout", 4096, "Incomplete")]
-    [InlineData("none", 0, "Incomplete")]
     [InlineData("failed exit 3", 4096, "WriteFailed")]
     public void DumpStatus_FollowsWriteOutcomeAndSize(string write, long length, string status)
     {

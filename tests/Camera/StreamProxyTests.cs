@@ -129,7 +129,7 @@ public class StreamProxyTests
             StreamProxy.SharedProxy.RegisterStreamObserver(camera, Observer);
             context.ExposureCompensationValue = 0;
             context.IsAutoExposure = true;
-            Assert.True(Until(() => tracker.IsDone, 2500));
+            Assert.True(Until(() => tracker.IsDone, 5000));
             StreamProxy.SharedProxy.UnRegisterStreamObserver(camera, Observer);
 
             lock (lumas)

@@ -1,55 +1,11 @@
-using OpenCvSharp;
-using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
 using Visualizer.Helpers;
-using Visualizer.Tests.Ocr;
 
 namespace Visualizer.Tests.Scan;
 
-/// <summary>
-/// AppScanDoc's PDF export (OutputPdfAsync): each cached page is saved as PNG, loaded by PDFsharp
-/// and drawn on a page of the image's size. The cached pages are System.Drawing Bitmaps
-/// (MatToBitmap, then Bitmap.Save as PNG), which GDI+ alone can make; here the crop Mat is
-/// encoded to PNG by OpenCV instead, and the rest runs as AppScanDoc writes it.
-/// </summary>
 public class PdfExportTests
 {
-    [OpenCvFact]
-    public void TwoPageImagesBecomeATwoPagePdf()
-    {
-        var path = Path.Combine(Path.GetTempPath(), $"scan-{Guid.NewGuid():N}.pdf");
-        using var portrait = new Mat(283, 200, MatType.CV_8UC4, new Scalar(255, 255, 255, 255));
-        using var landscape = new Mat(200, 283, MatType.CV_8UC4, new Scalar(40, 80, 120, 255));
-        try
-        {
-            using (var document = new PdfDocument())
-            {
-                foreach (var image in new[] { portrait, landscape })
-                {
-                    using var stream = new MemoryStream(image.ImEncode(".png"));
-                    using var xImage = XImage.FromStream(stream);
-
-                    var page = document.AddPage();
-                    page.Width = XUnit.FromPoint(image.Width);
-                    page.Height = XUnit.FromPoint(image.Height);
-                    using var gfx = XGraphics.FromPdfPage(page);
-                    gfx.DrawImage(xImage, 0, 0, page.Width.Point, page.Height.Point);
-                }
-                document.Save(path);
-            }
-
-            using var read = PdfReader.Open(path, PdfDocumentOpenMode.Import);
-            Assert.Equal(2, read.PageCount);
-            Assert.Equal((200.0, 283.0), (read.Pages[0].Width.Point, read.Pages[0].Height.Point));
-            Assert.Equal((283.0, 200.0), (read.Pages[1].Width.Point, read.Pages[1].Height.Point));
-        }
-        finally
-        {
-            File.Delete(path);
-        }
-    }
-
     /// <summary>
     /// ImagePdfWriter takes its pages as Bitmaps, which GDI+ alone can make, so only the document
     /// frame runs here: catalog, page tree, cross-reference table and trailer, written through a

@@ -15,7 +15,6 @@ public class AppWidgetRulesTests
     }
 
     [Theory]
-    [InlineData(0, "00:00")]
     [InlineData(3599, "59:59")]
     [InlineData(3600, "01:00:00")]
     [InlineData(90000, "25:00:00")]

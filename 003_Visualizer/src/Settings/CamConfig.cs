@@ -60,7 +60,7 @@ public class CamConfig : BaseConfig
     public short Saturation { get; set; }
     public short Sharpness { get; set; }
     /// <summary>
-    /// Hz60 is the default for a config that is created new or has no value in its file.
+    /// 60 Hz is the default for a config that is created new or has no value in its file.
     /// </summary>
     public PowerlineFrequency PowerlineFrequency { get; set; } = PowerlineFrequency.PowerlineFrequencyStatus60Hz;
     public AiStageMode AiStageMode { get; set; }

@@ -165,8 +165,8 @@ namespace Visualizer.Settings
             {
                 return;
             }
-            // A stored filter that is no longer in FilterList falls back to RAW. The fallback is
-            // evaluated eagerly, so FilterList must contain a RAW entry or this throws even when
+            // A stored filter that is no longer in FilterList falls back to None. The fallback is
+            // evaluated eagerly, so FilterList must contain a None entry or this throws even when
             // the stored filter is found.
             visual.SelectedFilter = visual.FilterList.FirstOrDefault(f => f.FilterType == config.Filter,
                 visual.FilterList.First(f => f.FilterType == FilterType.None));

@@ -51,9 +51,6 @@ namespace BelreLix.Core
         internal int FrameHeight { get; set; }
         internal double MeasuredFps { get; set; }
 
-        /// <summary>Raised once when the device leaves the machine.</summary>
-        internal event Action? Removed;
-
         public abstract Task<IcStatus> OpenCamera();
 
         /// <summary>Starts the device stream: onFrame gets each frame, onError a failure of the stream.</summary>
@@ -71,7 +68,6 @@ namespace BelreLix.Core
             IsOpened = false;
             IsAutoPolling = false;
             StopStream();
-            Removed?.Invoke();
         }
 
         public virtual IcStatus SetButtonLock(ButtonLockMode mode, bool isLocked) => IcStatus.IC_STATUS_NOT_SUPPORTED;
