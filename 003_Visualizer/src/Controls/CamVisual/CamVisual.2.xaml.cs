@@ -208,6 +208,9 @@ namespace Visualizer.Controls.CamVisual
                         StartFirstFrameWatch(newCam, true);
                         // Ensure that it can enter the streaming state correctly
                         StreamProxy.SharedProxy.RegisterStreamObserver(newCam, ReceiveFrame);
+                        // A network camera whose stream would not start is asked for its login.
+                        if (newCam is BelreLix.Core.CameraNet.IcNetCamera && StreamProxy.SharedProxy.GetStreamError(newCam) != null)
+                            UiDispatcherQueue.TryEnqueue(async () => await LoginNetCameraAsync(newCam));
                         cameraSetupMs = (long)Stopwatch.GetElapsedTime(changeStart).TotalMilliseconds;
                     });
                 }

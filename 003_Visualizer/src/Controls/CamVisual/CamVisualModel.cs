@@ -2,6 +2,8 @@ namespace Visualizer.Controls.CamVisual;
 
 using System;
 using System.Threading.Tasks;
+using BelreLix.CaptureSession;
+using BelreLix.Core;
 using Microsoft.UI.Xaml.Controls;
 
 public sealed partial class CamVisual : BaseControl
@@ -50,5 +52,23 @@ public sealed partial class CamVisual : BaseControl
             await Task.Delay(500);
             await Login.ShowAsync(ContentDialogPlacement.Popup);
         }
+    }
+
+    /// <summary>
+    /// Asks a network camera's login (kept in <see cref="CameraContext"/>) and starts its stream
+    /// again with it, until the stream starts or the user cancels.
+    /// </summary>
+    private async Task LoginNetCameraAsync(IcCamera camera)
+    {
+        Login.Header = Locale.LoginHeader;
+        Login.Account = CameraContext?.Account;
+        await ShowLoginDialogSafeAsync();
+        if (!Login.IsOk || CameraContext?.Camera != camera)
+            return;
+        CameraContext.Account = Login.Account;
+        CameraContext.Password = Login.Password;
+        await Task.Run(() => StreamProxy.SharedProxy.StartStreaming(camera));
+        if (StreamProxy.SharedProxy.GetStreamError(camera) != null)
+            await LoginNetCameraAsync(camera);
     }
 }
