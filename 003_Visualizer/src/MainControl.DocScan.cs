@@ -86,8 +86,11 @@ namespace Visualizer
             AppMainScanDoc.TriggerOcrFlyAction = () => TriggerFlyToTarget(OcrFloatBox);
             AppMainScanDoc.TriggerCaptureFlyAction = () => TriggerFlyToTarget(AppMainScanDoc);
 
-            OcrFloatBox.Width = OcrBoxDefaultWidth;
-            OcrFloatBox.Height = OcrBoxDefaultHeight;
+            // The box comes back where and as large as it was last left (Config.LastOcrBox*).
+            OcrFloatBox.Width = Config?.LastOcrBoxWidth ?? OcrBoxDefaultWidth;
+            OcrFloatBox.Height = Config?.LastOcrBoxHeight ?? OcrBoxDefaultHeight;
+            OcrFloatBoxTranslate.X = Config?.LastOcrBoxPositionX ?? 0;
+            OcrFloatBoxTranslate.Y = Config?.LastOcrBoxPositionY ?? 0;
             OcrFloatBox.Margin = new Thickness(0, OcrBoxDefaultTopGap, OcrBoxDefaultRightGap, 0);
         }
 
@@ -341,6 +344,10 @@ namespace Visualizer
         private void OnOcrFloatBoxManipulationCompleted(object sender, ManipulationCompletedRoutedEventArgs e)
         {
             ProtectedCursor = InputSystemCursor.Create(InputSystemCursorShape.Arrow);
+            Config.LastOcrBoxPositionX = OcrFloatBoxTranslate.X;
+            Config.LastOcrBoxPositionY = OcrFloatBoxTranslate.Y;
+            Config.LastOcrBoxWidth = OcrFloatBox.Width;
+            Config.LastOcrBoxHeight = OcrFloatBox.Height;
         }
 
         /// <summary>The box's close button ends OCR mode; the widget then saves the recognised text.</summary>
