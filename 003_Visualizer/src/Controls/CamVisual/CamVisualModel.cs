@@ -62,7 +62,15 @@ public sealed partial class CamVisual : BaseControl
     {
         Login.Header = Locale.LoginHeader;
         Login.Account = CameraContext?.Account;
-        await ShowLoginDialogSafeAsync();
+        try
+        {
+            await ShowLoginDialogSafeAsync();
+        }
+        catch (Exception ex)
+        {
+            Visualizer.Helpers.AppDiagnostics.Report("CamVisual", ex, "Login");
+            return;
+        }
         if (!Login.IsOk || CameraContext?.Camera != camera)
             return;
         CameraContext.Account = Login.Account;
