@@ -34,7 +34,8 @@ namespace Visualizer.Tests.Core
             listener.Start();
             var port = ((IPEndPoint)listener.LocalEndpoint).Port;
             var requests = new List<string>();
-            var server = Task.Run(() => Serve(listener, packets, requests));
+            // Its own thread: the receiver allows its handshake 2 s, however busy the thread pool is.
+            var server = Task.Factory.StartNew(() => Serve(listener, packets, requests), TaskCreationOptions.LongRunning);
             var frames = new List<(byte[] Data, byte[] SpsPps)>();
             var done = new ManualResetEventSlim();
             Exception failure = null;
