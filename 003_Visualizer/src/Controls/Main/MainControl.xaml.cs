@@ -77,6 +77,8 @@ public sealed partial class MainControl
         AppMainTimeLapser.TimeLapser = timeLapser;
         AppMainTimeLapser.Snapshoter = snapshoter;
 
+        AppMainScanDoc.Snapshoter = snapshoter;
+
         AppMainStopMotion.ImagePicker = imagePicker;
         AppMainStopMotion.RenderStopMotionImage = AppStopMotionRenderImage;
 
