@@ -172,6 +172,7 @@ public partial class App : Application
             // The ??= keeps an existing provider if OnLaunched runs again.
             this.ServiceProvider ??= await ConfigureServicesAsync();
             Logger.Log(LogLevel.Info, $"Method done => {nameof(ConfigureServicesAsync)}");
+            UiStallWatchdog.Start(Tracer);
             InitLanguage();
             Logger.Log(LogLevel.Info, $"Method done => {nameof(InitLanguage)}");
             WorkAroundForAcrylicBrush();
