@@ -1,4 +1,7 @@
 using System.IO.Compression;
+using NLog;
+using NLog.Config;
+using NLog.Targets;
 using Visualizer.Helpers;
 
 namespace Visualizer.Tests.App;
@@ -10,6 +13,16 @@ public class ErrorReportTests
     public void ReportZip_PacksConfigsLogsNewestArchivesAndFaultFiles()
     {
         _ = UserFolders.Root;
+        // The shipped logging, archiving past 100 bytes instead of 10 MB, writes today's zipped archive.
+        using (var factory = new LogFactory())
+        {
+            factory.Configuration = new XmlLoggingConfiguration(Path.Combine(AppContext.BaseDirectory, "NLog.config"), factory);
+            factory.Configuration.Variables["logDir"] = PathHelper.LoggerFolder;
+            ((FileTarget)factory.Configuration.FindTargetByName("all")).ArchiveAboveSize = 100;
+            factory.GetLogger("Visualizer.Test").Info(new string('a', 100));
+            factory.GetLogger("Visualizer.Test").Info("second");
+        }
+        var today = $"{DateTime.Now:yyyyMMdd} - All.zip";
         File.WriteAllText(PathHelper.UserConfigFile, "{}");
         File.WriteAllText(Path.Combine(PathHelper.CamConfigFolder, "Cam 1.json"), "{}");
         File.WriteAllText(Path.Combine(PathHelper.LoggerFolder, "All.log"), "log");
@@ -28,7 +41,9 @@ public class ErrorReportTests
         Assert.Contains("Logs/All.log", names);
         Assert.Contains("closetimeout.txt", names);
         Assert.DoesNotContain("Logs/BelreLix.log", names);
-        Assert.Equal(["20260104 - All.zip", "20260103 - All.zip", "20260102 - All.zip"],
+        Assert.Equal([today, "20260104 - All.zip", "20260103 - All.zip"],
             names.Where(n => n.StartsWith("Logs/Archives/")).Select(Path.GetFileName).ToArray());
+        using var archive = new ZipArchive(zip.GetEntry("Logs/Archives/" + today)!.Open());
+        Assert.Contains(new string('a', 100), new StreamReader(archive.Entries.Single().Open()).ReadToEnd());
     }
 }
