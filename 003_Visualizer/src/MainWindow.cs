@@ -127,6 +127,10 @@ public sealed partial class MainWindow : WindowEx, INotifyPropertyChanged
 
         AppWindow.Changed += OnAppWindowChanged;
         AppWindow.Closing += OnAppWindowClosing;
+        // Once the window is shown it is asked about a newer version; installing now closes it as
+        // its close button does.
+        var autoUpdate = (AutoUpdateHelper)serviceProvider.GetService(typeof(AutoUpdateHelper))!;
+        RootGrid.Loaded += async (_, _) => await autoUpdate.AskAsync(RootGrid.XamlRoot, Locale, () => _ = CloseAfterStopAsync());
     }
 
     /// <summary>

@@ -2,6 +2,8 @@ using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using Visualizer.Helpers;
+using Visualizer.Settings;
 using WinAppTools.AutoUpdate;
 
 namespace Visualizer.Tests.WinAppToolsTests;
@@ -9,9 +11,10 @@ namespace Visualizer.Tests.WinAppToolsTests;
 public class AutoUpdaterTests
 {
     // AutoUpdater keeps one instance per process and refuses a second URL, so every AutoUpdater
-    // job runs through this one test and one server.
+    // job runs through this one test and one server, reached through the app's AutoUpdateHelper
+    // as the main window calls it.
     [Fact]
-    public async Task CheckFindsNewerVersionAndDownloadVerifiesMd5()
+    public async Task HelperFindsNewerVersionSkipsIgnoredAndDownloadVerifiesMd5()
     {
         var payload = Encoding.ASCII.GetBytes("installer payload");
         var goodMd5 = Convert.ToHexStringLower(MD5.HashData(payload));
@@ -45,19 +48,27 @@ public class AutoUpdaterTests
         var workDir = Directory.CreateTempSubdirectory("wat-update").FullName;
         try
         {
-            var updater = AutoUpdater.GetSingletonInstance($"{baseUrl}version.json", workDir);
+            Environment.SetEnvironmentVariable(AutoUpdateHelper.UpdateUrlSetting, $"{baseUrl}version.json");
+            var config = CommonConfig.LoadFromFile(Path.Combine(workDir, "config.json"));
+            var helper = new AutoUpdateHelper(workDir, config);
+            var updater = helper.Updater!;
             using var cts = new CancellationTokenSource(TimeSpan.FromSeconds(10));
 
-            var ticket = await updater.CheckAsync(new Version(2, 0, 5));
-            Assert.Null(ticket.ErrorException);
-            Assert.True(ticket.IsHigher);
+            // The app's own version is below the served 2.1.0.
+            var ticket = await helper.CheckAsync();
+            Assert.NotNull(ticket);
             Assert.Equal("Setup.exe", Path.GetFileName(ticket.File));
             Assert.True(await updater.DownloadAsync(ticket, null, cts.Token));
             Assert.Equal(VersionTicket.TicketStatus.DownloadCompleted, ticket.Status);
             Assert.Equal(payload, File.ReadAllBytes(ticket.File));
 
+            config.MinIgnoreUpdateVersion = "2.1.0";
+            Assert.Null(await helper.CheckAsync());
+
+            config.MinIgnoreUpdateVersion = "2.0.9";
             served = new string('0', 32);
-            var bad = await updater.CheckAsync(new Version(2, 0, 5));
+            var bad = await helper.CheckAsync();
+            Assert.NotNull(bad);
             Assert.False(await updater.DownloadAsync(bad, null, cts.Token));
             Assert.Equal(VersionTicket.TicketStatus.Error, bad.Status);
             Assert.Contains("MD5", bad.ErrorException.Message);
@@ -65,6 +76,7 @@ public class AutoUpdaterTests
         }
         finally
         {
+            Environment.SetEnvironmentVariable(AutoUpdateHelper.UpdateUrlSetting, null);
             listener.Stop();
             Directory.Delete(workDir, true);
         }
