@@ -18,6 +18,7 @@ public class CameraContextTests
         {
             var camera = await StreamProxyTests.OpenAttached(device, ui);
             using var context = new CameraContext(camera, ui);
+            ui.Run(() => { }); // the starting format's announcement has gone by
             var notified = new List<(string? Name, int ThreadId)>();
             context.PropertyChanged += (_, e) => { lock (notified) notified.Add((e.PropertyName, Environment.CurrentManagedThreadId)); };
 
@@ -32,6 +33,32 @@ public class CameraContextTests
             Assert.Throws<ArgumentOutOfRangeException>(() => context.WhiteBalanceValue = tooHigh);
             Assert.Equal((short)5000, context.WhiteBalanceValue);
             Assert.Equal(5000, device.GetControl(DeviceControl.WhiteBalance));
+        }
+        finally
+        {
+            CamerasManager.SharedManager.StopMonitor();
+        }
+    }
+
+    [Fact]
+    public async Task NewContext_AnnouncesTheFormatTheCameraStartsIn_ToTheViewThatMadeIt()
+    {
+        var device = SmallCamera("V4K");
+        using var ui = new TestSyncContext();
+        try
+        {
+            var camera = await StreamProxyTests.OpenAttached(device, ui);
+            CameraContext context = null!;
+            var announced = new List<FormatInfo?>();
+            // As a view does: made and subscribed to in one turn of the UI thread.
+            ui.Run(() =>
+            {
+                context = new CameraContext(camera, ui);
+                context.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(CameraContext.SelectedFormat)) lock (announced) announced.Add(context.SelectedFormat); };
+            });
+            Assert.True(Until(() => { lock (announced) return announced.Count == 1; }));
+            Assert.Equal(new FormatInfo(64, 48, 100, "NV12"), announced[0]);
+            context.Dispose();
         }
         finally
         {

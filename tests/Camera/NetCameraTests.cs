@@ -39,6 +39,7 @@ public class NetCameraTests
             Assert.Equal(("NetCam", IcCameraType.CAM_TYPE_NET, true), (camera.Model, camera.CamType, camera.IsRedeem));
 
             Assert.Equal(IcStatus.IC_STATUS_SUCCESS, await camera.OpenCamera());
+            using var cameraContext = new CameraContext(camera, ui);
             var frames = new List<(int, int, VideoPixelFormat)>();
             void Observer(IcCamera cam, byte[] buffer, int width, int height, VideoPixelFormat format)
             {
@@ -50,6 +51,9 @@ public class NetCameraTests
             lock (frames)
                 Assert.All(frames, f => Assert.Equal((320, 240, VideoPixelFormat.Nv12), f));
             Assert.Equal("H264", StreamProxy.SharedProxy.GetDecodeInfo(camera)!.InputFormat);
+            // The view's format follows the stream's size.
+            Assert.True(Until(() => cameraContext.SelectedFormat == new FormatInfo(320, 240, 0, "H264")));
+            Assert.Equal(cameraContext.SelectedFormat, cameraContext.Formats.Single());
 
             announcer.Send(Announcement(server.Port, 0), new IPEndPoint(IPAddress.Loopback, mdnsPort));
             Assert.True(Until(() => context.Cameras.Count == 0));

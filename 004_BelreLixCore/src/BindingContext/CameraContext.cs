@@ -81,8 +81,12 @@ namespace BelreLix.BindingContext
                 selectedFormat = net.Format;
                 account = net.Account;
                 password = net.Password;
+                net.FormatChanged += OnNetFormatChanged;
             }
             selectedCameraScaleMode = SupportedCameraScaleMode.FirstOrDefault();
+            // The starting format is announced once the view that made the context has subscribed.
+            if (selectedFormat != null)
+                SyncContext?.Post(_ => OnPropertyChanged(nameof(SelectedFormat)), null);
         }
 
         public IcCamera? Camera { get; }
@@ -285,6 +289,8 @@ namespace BelreLix.BindingContext
                 device.FocusStateChanged -= OnFocusStateChanged;
                 uvc!.Polled -= OnPolled;
             }
+            if (Camera is IcNetCamera net)
+                net.FormatChanged -= OnNetFormatChanged;
         }
 
         private bool Has(DeviceControl control) => device?.Controls.ContainsKey(control) ?? false;
@@ -399,6 +405,21 @@ namespace BelreLix.BindingContext
         {
             if (!IsDisposed)
                 ReadDevice(true);
+        }
+
+        /// <summary>A network camera's format is its stream's size, known once a picture is decoded.</summary>
+        private void OnNetFormatChanged()
+        {
+            var format = ((IcNetCamera)Camera!).Format!;
+            Post(() =>
+            {
+                if (IsDisposed)
+                    return;
+                Formats.Clear();
+                Formats.Add(format);
+                OnPropertyChanged(nameof(Formats));
+                SelectedFormat = format;
+            });
         }
 
         private void OnFocusStateChanged(bool isFocusing)

@@ -43,6 +43,9 @@ namespace BelreLix.Core.CameraNet
         /// <summary>The format the camera last streamed in (known once a picture was decoded).</summary>
         internal FormatInfo? Format { get; private set; }
 
+        /// <summary>Raised on the stream thread when Format changes.</summary>
+        internal event Action? FormatChanged;
+
         public override Task<IcStatus> OpenCamera()
         {
             return Task.Run(async () =>
@@ -86,7 +89,10 @@ namespace BelreLix.Core.CameraNet
                 if (!decoder.Decode(data, offset, count, spsPps, out var nv12, out var width, out var height))
                     return;
                 if (Format == null || Format.Width != width || Format.Height != height)
+                {
                     Format = new FormatInfo(width, height, 0, "H264");
+                    FormatChanged?.Invoke();
+                }
                 onFrame(nv12, width, height, VideoPixelFormat.Nv12);
             };
             Action<Exception> onFailed = ex => onError(new StreamError("Read", ex.HResult));
