@@ -68,6 +68,41 @@ public class StreamProxyTests
     }
 
     [Fact]
+    public async Task ObserverSwitchedToAnotherCamera_GetsOnlyItsFrames_TheOldStopsStreamingAndPolling()
+    {
+        using var ui = new TestSyncContext();
+        try
+        {
+            var old = await OpenAttached(SmallCamera("V4K"), ui);
+            CaptureDeviceList.Attach(SmallCamera("V4K PRO"));
+            Assert.True(Until(() => CamerasManager.SharedManager.Cameras.Count == 2));
+            var next = CamerasManager.SharedManager.Cameras.Single(c => c != old);
+            Assert.Equal(IcStatus.IC_STATUS_SUCCESS, await next.OpenCamera());
+            using var oldContext = new CameraContext(old, ui);
+            var sources = new List<IcCamera>();
+            void Observer(IcCamera cam, byte[] buffer, int width, int height, VideoPixelFormat format)
+            {
+                lock (sources) sources.Add(cam);
+            }
+            StreamProxy.SharedProxy.RegisterStreamObserver(old, Observer);
+            Assert.True(Until(() => { lock (sources) return sources.Count > 0; }));
+
+            // As a view switching cameras does: the new camera is registered, the old one never unregistered.
+            StreamProxy.SharedProxy.RegisterStreamObserver(next, Observer);
+            lock (sources) sources.Clear();
+            Assert.True(Until(() => { lock (sources) return sources.Count >= 5; }));
+            lock (sources) Assert.All(sources, cam => Assert.Same(next, cam));
+            Assert.False(StreamProxy.SharedProxy.IsCameraInStreamObserver(old));
+            Assert.False(old.IsAutoPolling);
+            StreamProxy.SharedProxy.UnRegisterStreamObserver(next, Observer);
+        }
+        finally
+        {
+            CamerasManager.SharedManager.StopMonitor();
+        }
+    }
+
+    [Fact]
     public async Task DeviceLeavingMidStream_LeavesAStreamError()
     {
         var device = SmallCamera("V4K");

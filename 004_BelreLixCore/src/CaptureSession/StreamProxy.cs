@@ -1,8 +1,9 @@
 /*
  * One stream per camera, shared by any number of observers. The first observer of a camera starts
- * its stream and the last one to leave stops it. Every frame goes to each observer of its camera,
- * with its size and pixel format, on the camera's stream thread. A stream failure is kept for
- * GetStreamError and reported through CaptureSessionDiagnostics.
+ * its stream and the last one to leave stops it; an observer registered for another camera leaves
+ * its old one. Every frame goes to each observer of its camera, with its size and pixel format, on
+ * the camera's stream thread. A stream failure is kept for GetStreamError and reported through
+ * CaptureSessionDiagnostics.
  */
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -22,24 +23,35 @@ namespace BelreLix.CaptureSession
         public void RegisterStreamObserver(IcCamera camera, Action<IcCamera, byte[], int, int, VideoPixelFormat> observer)
         {
             bool isFirst;
+            IcCamera[] previous;
             lock (gate)
             {
+                // An observer is one view of one camera: registering it for another camera moves it.
+                previous = sessions.Where(s => s.Key != camera && s.Value.Observers.Contains(observer)).Select(s => s.Key).ToArray();
                 var session = GetSession(camera);
                 if (session.Observers.Contains(observer))
                     return;
                 session.Observers = session.Observers.Append(observer).ToArray();
                 isFirst = !session.IsStreaming;
             }
+            foreach (var old in previous)
+            {
+                UnRegisterStreamObserver(old, observer);
+                // Nobody shows the old camera any more: its context stops polling.
+                if (!IsCameraInStreamObserver(old))
+                    old.IsAutoPolling = false;
+            }
             if (isFirst)
                 StartStreaming(camera);
         }
 
-        public void UnRegisterStreamObserver(IcCamera camera, Action<IcCamera, byte[], int, int, VideoPixelFormat> observer)
+        /// <summary>A null camera (a view without one) has nothing to unregister.</summary>
+        public void UnRegisterStreamObserver(IcCamera? camera, Action<IcCamera, byte[], int, int, VideoPixelFormat> observer)
         {
             bool isLast;
             lock (gate)
             {
-                if (!sessions.TryGetValue(camera, out var session))
+                if (camera == null || !sessions.TryGetValue(camera, out var session))
                     return;
                 session.Observers = session.Observers.Where(o => o != observer).ToArray();
                 isLast = session.Observers.Length == 0;
