@@ -16,7 +16,8 @@ namespace Visualizer
     {
         /// <summary>
         /// Opens the cameras the layout needs: Cv1 keeps its camera or takes the first vendor
-        /// camera (else the first listed); Split and Pip give Cv2 another camera when there is one.
+        /// camera (else the first listed); Split and Pip give Cv2 another camera when there is one,
+        /// else Cv1's.
         /// </summary>
         public void AutoInvokeCameraByLayout(VisualLayoutMode mode)
         {
@@ -33,7 +34,8 @@ namespace Visualizer
             if (mode is VisualLayoutMode.Split or VisualLayoutMode.Pip && managerContextCv2.SelectedCamera == null)
             {
                 var cv1Uuid = managerContextCv1.SelectedCamera.Camera.Uuid;
-                managerContextCv2.SelectedCamera = managerContextCv2.Cameras.FirstOrDefault(c => c.Camera.Uuid != cv1Uuid);
+                managerContextCv2.SelectedCamera = managerContextCv2.Cameras.FirstOrDefault(c => c.Camera.Uuid != cv1Uuid)
+                                                   ?? managerContextCv2.Cameras.FirstOrDefault();
             }
         }
 
