@@ -70,11 +70,45 @@ namespace Visualizer.Tests.Core
             Assert.Contains("Session: 1234ABCD", requests[4]);
         }
 
+        [Fact]
+        public async Task DigestLogin_RightOneStreams_WrongOneIsRefused()
+        {
+            var packets = new List<byte[]> { RtpPackets.Build(1, 0, true, RtpPackets.Nal(0x65, 100)) };
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            var requests = new List<string>();
+            try
+            {
+                var refusing = Task.Factory.StartNew(() => Serve(listener, packets, requests, "user:secret"), TaskCreationOptions.LongRunning);
+                var wrong = new RtspReceiver(new Uri("rtsp://user:wrong@127.0.0.1:" + port + "/cam"), (data, offset, count, spsPps) => { }, _ => { }, RtspTransport.Tcp);
+                Assert.Equal("RTSP DESCRIBE failed: 401", Assert.Throws<IOException>(wrong.Open).Message);
+                await Assert.ThrowsAnyAsync<IOException>(() => refusing.WaitAsync(TimeSpan.FromSeconds(5)));
+                requests.Clear();
+
+                var server = Task.Factory.StartNew(() => Serve(listener, packets, requests, "user:secret"), TaskCreationOptions.LongRunning);
+                var streamed = new ManualResetEventSlim();
+                var right = new RtspReceiver(new Uri("rtsp://user:secret@127.0.0.1:" + port + "/cam"), (data, offset, count, spsPps) => streamed.Set(), _ => { }, RtspTransport.Tcp);
+                right.Open();
+                Assert.True(streamed.Wait(5000));
+                right.Close();
+                await server.WaitAsync(TimeSpan.FromSeconds(5));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+            // The first request meets the challenge; the login goes on every one after it, to TEARDOWN.
+            Assert.Equal(new[] { "OPTIONS", "OPTIONS", "DESCRIBE", "SETUP", "PLAY", "TEARDOWN" }, requests.Select(r => r.Split(' ')[0]));
+            Assert.All(requests.Skip(1), r => Assert.Contains("Authorization: Digest username=\"user\"", r));
+        }
+
         /// <summary>
         /// A camera that answers one connection: the first RTP block goes out before the PLAY
-        /// reply, as some cameras do, the rest after it; TEARDOWN ends the conversation.
+        /// reply, as some cameras do, the rest after it; TEARDOWN ends the conversation. With a
+        /// login, a request without its Digest answer gets 401 and a challenge.
         /// </summary>
-        private static void Serve(TcpListener listener, List<byte[]> packets, List<string> requests)
+        private static void Serve(TcpListener listener, List<byte[]> packets, List<string> requests, string login = null)
         {
             var accept = listener.AcceptTcpClientAsync();
             if (!accept.Wait(5000))
@@ -90,19 +124,20 @@ namespace Visualizer.Tests.Core
                 requests.Add(request);
                 var lines = request.Split("\r\n");
                 var method = lines[0].Split(' ')[0];
-                var reply = "RTSP/1.0 200 OK\r\n" + lines.First(line => line.StartsWith("CSeq:")) + "\r\n" + method switch
+                var refused = login != null && !request.Contains("response=\"" + Md5(Md5(login.Replace(":", ":cam:")) + ":4e6f:" + Md5(method + ":" + lines[0].Split(' ')[1])) + "\"");
+                var reply = (refused ? "RTSP/1.0 401 Unauthorized\r\n" : "RTSP/1.0 200 OK\r\n") + lines.First(line => line.StartsWith("CSeq:")) + "\r\n" + (refused ? "WWW-Authenticate: Digest realm=\"cam\", nonce=\"4e6f\"\r\n\r\n" : method switch
                 {
                     "OPTIONS" => "Public: OPTIONS, DESCRIBE, SETUP, PLAY, TEARDOWN\r\n\r\n",
                     "DESCRIBE" => "Content-Type: application/sdp\r\nContent-Length: " + Sdp.Length + "\r\n\r\n" + Sdp,
                     "SETUP" => "Transport: RTP/AVP/TCP;unicast;interleaved=0-1\r\nSession: 1234ABCD;timeout=60\r\n\r\n",
                     _ => "Session: 1234ABCD\r\n\r\n"
-                };
-                if (method == "PLAY")
+                });
+                if (method == "PLAY" && !refused)
                 {
                     WriteInterleaved(stream, packets[0]);
                 }
                 stream.Write(Encoding.ASCII.GetBytes(reply));
-                if (method == "PLAY")
+                if (method == "PLAY" && !refused)
                 {
                     packets.Skip(1).ToList().ForEach(packet => WriteInterleaved(stream, packet));
                 }
@@ -112,6 +147,8 @@ namespace Visualizer.Tests.Core
                 }
             }
         }
+
+        private static string Md5(string text) => Convert.ToHexStringLower(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(text)));
 
         private static void WriteInterleaved(Stream stream, byte[] packet)
         {

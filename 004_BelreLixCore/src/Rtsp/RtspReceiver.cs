@@ -7,7 +7,8 @@
  * calls the caller's handler. The same thread sends keep-alives and RTCP reports and raises
  * silence timeouts, which reach onFailed unless a stop was requested. Close sets the stop flag,
  * waits for the thread, then sends TEARDOWN and closes the sockets exactly once; SdpVideoTrack
- * supplies the track control, SPS and PPS from the DESCRIBE body.
+ * supplies the track control, SPS and PPS from the DESCRIBE body. A request answered 401 goes once
+ * more with the login of the URL's user info, and every later request of the session carries it.
  */
 using System;
 using System.Collections.Generic;
@@ -95,6 +96,8 @@ namespace BelreLix.Core.Rtsp
         private int cseq;
         private string playUri;
         private string session;
+        /// <summary>The camera's WWW-Authenticate challenge, once it asked for a login.</summary>
+        private string authenticate;
         private bool supportsGetParameter;
         /// <summary>
         /// Half the Session timeout, so a renewal is sent well before the camera expires the
@@ -401,7 +404,7 @@ namespace BelreLix.Core.Rtsp
                         tcp.SendTimeout = TeardownTimeoutMs;
                         tcp.ReceiveTimeout = TeardownTimeoutMs;
                         tcp.Send(Encoding.ASCII.GetBytes(
-                            RtspMessage.BuildRequest("TEARDOWN", playUri, ++cseq, session, null)));
+                            RtspMessage.BuildRequest("TEARDOWN", playUri, ++cseq, session, Authorization("TEARDOWN", playUri))));
                         tcp.Receive(new byte[1024]);
                     }
                 }
@@ -503,7 +506,7 @@ namespace BelreLix.Core.Rtsp
                         {
                             nextKeepAlive = now + keepAliveIntervalMs;
                             tcp.Send(Encoding.ASCII.GetBytes(
-                                RtspMessage.BuildRequest("GET_PARAMETER", playUri, ++cseq, session, null)));
+                                RtspMessage.BuildRequest("GET_PARAMETER", playUri, ++cseq, session, Authorization("GET_PARAMETER", playUri))));
                         }
                         // Poll with zero wait does not block. Anything available is read into
                         // buffer and discarded, so replies never pile up in the socket.
@@ -630,7 +633,7 @@ namespace BelreLix.Core.Rtsp
                     {
                         nextKeepAlive = now + keepAliveIntervalMs;
                         tcp.Send(Encoding.ASCII.GetBytes(
-                            RtspMessage.BuildRequest("GET_PARAMETER", playUri, ++cseq, session, null)));
+                            RtspMessage.BuildRequest("GET_PARAMETER", playUri, ++cseq, session, Authorization("GET_PARAMETER", playUri))));
                     }
                     if (now >= nextReport)
                     {
@@ -747,17 +750,51 @@ namespace BelreLix.Core.Rtsp
         /// <summary>
         /// Each request takes a fresh CSeq, and the remaining handshake budget is applied to both
         /// send and receive timeouts. A plain read passes -1 where ReadResponseKeepingInterleaved
-        /// passes the first byte it has already consumed.
+        /// passes the first byte it has already consumed. A 401 with a challenge is answered once
+        /// with the URL's login (RTSP uses HTTP authentication).
         /// </summary>
-        private RtspResponse Request(Stream stream, string method, string uri, string sessionId, string extraHeaders, bool keepInterleaved = false)
+        private RtspResponse Request(Stream stream, string method, string uri, string sessionId, string extraHeaders, bool keepInterleaved = false, bool isRetry = false)
         {
-            var text = RtspMessage.BuildRequest(method, uri, ++cseq, sessionId, extraHeaders);
+            var text = RtspMessage.BuildRequest(method, uri, ++cseq, sessionId, extraHeaders + Authorization(method, uri));
             tcp.SendTimeout = Remaining();
             tcp.Send(Encoding.ASCII.GetBytes(text));
             tcp.ReceiveTimeout = Remaining();
-            return keepInterleaved
+            var response = keepInterleaved
                 ? ReadResponseKeepingInterleaved(stream)
                 : RtspMessage.ReadResponse(stream, -1);
+            var challenge = response.GetHeader("WWW-Authenticate");
+            if (response.StatusCode != 401 || challenge == null || url.UserInfo.Length == 0 || isRetry)
+            {
+                return response;
+            }
+            authenticate = challenge;
+            return Request(stream, method, uri, sessionId, extraHeaders, keepInterleaved, true);
+        }
+
+        /// <summary>
+        /// The Authorization line answering the camera's challenge with the URL's user info: Basic,
+        /// or Digest with MD5 (RFC 2617, realm, nonce, uri and response); empty before a challenge.
+        /// </summary>
+        private string Authorization(string method, string uri)
+        {
+            if (authenticate == null)
+            {
+                return "";
+            }
+            var login = url.UserInfo.Split(':', 2);
+            var user = Uri.UnescapeDataString(login[0]);
+            var password = login.Length > 1 ? Uri.UnescapeDataString(login[1]) : "";
+            if (!authenticate.StartsWith("Digest", StringComparison.OrdinalIgnoreCase))
+            {
+                return "Authorization: Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes(user + ":" + password)) + "\r\n";
+            }
+            string Param(string name) => System.Text.RegularExpressions.Regex.Match(authenticate, "\\b" + name + "=\"([^\"]*)\"").Groups[1].Value;
+            string Md5(string value) => Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(value)));
+            var realm = Param("realm");
+            var nonce = Param("nonce");
+            var response = Md5(Md5(user + ":" + realm + ":" + password) + ":" + nonce + ":" + Md5(method + ":" + uri));
+            return "Authorization: Digest username=\"" + user + "\", realm=\"" + realm + "\", nonce=\"" + nonce
+                + "\", uri=\"" + uri + "\", response=\"" + response + "\"\r\n";
         }
 
         // В TCP-режиме перед ответом на PLAY могут прийти interleaved-блоки:
