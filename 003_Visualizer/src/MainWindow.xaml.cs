@@ -319,8 +319,9 @@ public sealed partial class MainControl : BaseControl, IComponentConnector
     }
 
     /// <summary>
-    /// Reacts only to handled device-loss reports from this window's own main presenter. It shows
-    /// the display-stopped state on both camera views from the UI thread.
+    /// Reacts only to device-loss reports whose outcome is <see cref="DeviceLossOutcome.Stopped"/>, from
+    /// this window's own main presenter. It shows the display-stopped state on both camera views from
+    /// the UI thread.
     /// </summary>
     private void OnPresenterDeviceLostReported(DeviceLossReport report)
     {

@@ -2,7 +2,7 @@
  * Stand-in for the Media Foundation .NET wrapper (namespaces MediaFoundation, .ReadWrite, .Misc,
  * .Transform): Windows' media API, not to be had here. A plain stand-in: attribute stores, media
  * types, memory buffers and samples hold what they are given; the sink writer keeps the streams and
- * the samples written to it (no file is encoded); there are no capture devices and no encoder
+ * checks the order of calls (no file is encoded); there are no capture devices and no encoder
  * transforms. The GUIDs are the stand-in's own (one per name), not the system's values.
  */
 using System;
@@ -439,17 +439,13 @@ namespace MediaFoundation.ReadWrite
         HResult ReadSample(int dwStreamIndex, int dwControlFlags, out int pdwActualStreamIndex, out MF_SOURCE_READER_FLAG pdwStreamFlags, out long pllTimestamp, out IMFSample ppSample);
     }
 
-    /// <summary>One sample or tick the sink writer was given.</summary>
-    public readonly record struct WrittenSample(int Stream, long Time, long Duration, int Bytes, bool IsTick);
-
     /// <summary>
     /// Checks the order of calls as a sink writer does (streams before BeginWriting, samples after
-    /// it and before Finalize_) and keeps what was written; no file is encoded.
+    /// it and before Finalize_); no file is encoded.
     /// </summary>
     public sealed class SinkWriter : IMFSinkWriterEx
     {
         private readonly List<IMFMediaType> streams = new();
-        private readonly List<WrittenSample> written = new();
         private bool isWriting;
         private bool isFinalized;
 
@@ -459,8 +455,6 @@ namespace MediaFoundation.ReadWrite
         }
 
         public string Url { get; }
-
-        public IReadOnlyList<WrittenSample> Written => written;
 
         public HResult AddStream(IMFMediaType pTargetMediaType, out int pdwStreamIndex)
         {
@@ -488,17 +482,6 @@ namespace MediaFoundation.ReadWrite
                 return HResult.E_FAIL;
             if (dwStreamIndex < 0 || dwStreamIndex >= streams.Count)
                 return HResult.MF_E_INVALIDINDEX;
-            pSample.GetSampleTime(out long time);
-            pSample.GetSampleDuration(out long duration);
-            int bytes = 0;
-            pSample.GetBufferCount(out int count);
-            for (int i = 0; i < count; i++)
-            {
-                pSample.GetBufferByIndex(i, out var buffer);
-                buffer.GetCurrentLength(out int length);
-                bytes += length;
-            }
-            written.Add(new WrittenSample(dwStreamIndex, time, duration, bytes, false));
             return HResult.S_OK;
         }
 
@@ -506,7 +489,6 @@ namespace MediaFoundation.ReadWrite
         {
             if (!isWriting || isFinalized)
                 return HResult.E_FAIL;
-            written.Add(new WrittenSample(dwStreamIndex, llTimestamp, 0, 0, true));
             return HResult.S_OK;
         }
 
