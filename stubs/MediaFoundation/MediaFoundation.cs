@@ -1,9 +1,9 @@
 /*
  * Stand-in for the Media Foundation .NET wrapper (namespaces MediaFoundation, .ReadWrite, .Misc,
  * .Transform): Windows' media API, not to be had here. A plain stand-in: attribute stores, media
- * types, memory buffers and samples hold what they are given; the sink writer keeps the streams and
- * checks the order of calls (no file is encoded); there are no capture devices and no encoder
- * transforms. The GUIDs are the stand-in's own (one per name), not the system's values.
+ * types and memory buffers hold what they are given, samples their buffers; the sink writer keeps
+ * the streams and checks the order of calls (no file is encoded); there are no capture devices and
+ * no encoder transforms. The GUIDs are the stand-in's own (one per name), not the system's values.
  */
 using System;
 using System.Collections.Generic;
@@ -125,7 +125,6 @@ namespace MediaFoundation
         HResult Lock(out IntPtr ppbBuffer, out int pcbMaxLength, out int pcbCurrentLength);
         HResult Unlock();
         HResult SetCurrentLength(int cbCurrentLength);
-        HResult GetCurrentLength(out int pcbCurrentLength);
     }
 
     public interface IMFSample : IMFAttributes
@@ -133,11 +132,8 @@ namespace MediaFoundation
         HResult AddBuffer(IMFMediaBuffer pBuffer);
         HResult RemoveAllBuffers();
         HResult SetSampleTime(long hnsSampleTime);
-        HResult GetSampleTime(out long phnsSampleTime);
         HResult SetSampleDuration(long hnsSampleDuration);
-        HResult GetSampleDuration(out long phnsSampleDuration);
         HResult GetBufferByIndex(int dwIndex, out IMFMediaBuffer ppBuffer);
-        HResult GetBufferCount(out int pdwBufferCount);
     }
 
     internal class AttributeStore : IMFAttributes
@@ -242,12 +238,6 @@ namespace MediaFoundation
             return HResult.S_OK;
         }
 
-        public HResult GetCurrentLength(out int pcbCurrentLength)
-        {
-            pcbCurrentLength = currentLength;
-            return HResult.S_OK;
-        }
-
         public void Dispose()
         {
             if (data != IntPtr.Zero)
@@ -261,8 +251,6 @@ namespace MediaFoundation
     internal sealed class Sample : AttributeStore, IMFSample
     {
         private readonly List<IMFMediaBuffer> buffers = new();
-        private long time;
-        private long duration;
 
         public HResult AddBuffer(IMFMediaBuffer pBuffer)
         {
@@ -276,40 +264,14 @@ namespace MediaFoundation
             return HResult.S_OK;
         }
 
-        public HResult SetSampleTime(long hnsSampleTime)
-        {
-            time = hnsSampleTime;
-            return HResult.S_OK;
-        }
+        public HResult SetSampleTime(long hnsSampleTime) => HResult.S_OK;
 
-        public HResult GetSampleTime(out long phnsSampleTime)
-        {
-            phnsSampleTime = time;
-            return HResult.S_OK;
-        }
-
-        public HResult SetSampleDuration(long hnsSampleDuration)
-        {
-            duration = hnsSampleDuration;
-            return HResult.S_OK;
-        }
-
-        public HResult GetSampleDuration(out long phnsSampleDuration)
-        {
-            phnsSampleDuration = duration;
-            return HResult.S_OK;
-        }
+        public HResult SetSampleDuration(long hnsSampleDuration) => HResult.S_OK;
 
         public HResult GetBufferByIndex(int dwIndex, out IMFMediaBuffer ppBuffer)
         {
             ppBuffer = dwIndex >= 0 && dwIndex < buffers.Count ? buffers[dwIndex] : null!;
             return ppBuffer is null ? HResult.MF_E_INVALIDINDEX : HResult.S_OK;
-        }
-
-        public HResult GetBufferCount(out int pdwBufferCount)
-        {
-            pdwBufferCount = buffers.Count;
-            return HResult.S_OK;
         }
     }
 
