@@ -1,9 +1,9 @@
 /*
  * Stand-in for the Media Foundation .NET wrapper (namespaces MediaFoundation, .ReadWrite, .Misc,
  * .Transform): Windows' media API, not to be had here. A plain stand-in: attribute stores, media
- * types, memory buffers and samples hold what they are given; the sink writer keeps the streams and
- * the samples written to it (no file is encoded); there are no capture devices and no encoder
- * transforms. The GUIDs are the stand-in's own (one per name), not the system's values.
+ * types and memory buffers hold what they are given, samples their buffers; the sink writer keeps
+ * the streams and checks the order of calls (no file is encoded); there are no capture devices and
+ * no encoder transforms. The GUIDs are the stand-in's own (one per name), not the system's values.
  */
 using System;
 using System.Collections.Generic;
@@ -125,7 +125,6 @@ namespace MediaFoundation
         HResult Lock(out IntPtr ppbBuffer, out int pcbMaxLength, out int pcbCurrentLength);
         HResult Unlock();
         HResult SetCurrentLength(int cbCurrentLength);
-        HResult GetCurrentLength(out int pcbCurrentLength);
     }
 
     public interface IMFSample : IMFAttributes
@@ -133,11 +132,8 @@ namespace MediaFoundation
         HResult AddBuffer(IMFMediaBuffer pBuffer);
         HResult RemoveAllBuffers();
         HResult SetSampleTime(long hnsSampleTime);
-        HResult GetSampleTime(out long phnsSampleTime);
         HResult SetSampleDuration(long hnsSampleDuration);
-        HResult GetSampleDuration(out long phnsSampleDuration);
         HResult GetBufferByIndex(int dwIndex, out IMFMediaBuffer ppBuffer);
-        HResult GetBufferCount(out int pdwBufferCount);
     }
 
     internal class AttributeStore : IMFAttributes
@@ -242,12 +238,6 @@ namespace MediaFoundation
             return HResult.S_OK;
         }
 
-        public HResult GetCurrentLength(out int pcbCurrentLength)
-        {
-            pcbCurrentLength = currentLength;
-            return HResult.S_OK;
-        }
-
         public void Dispose()
         {
             if (data != IntPtr.Zero)
@@ -261,8 +251,6 @@ namespace MediaFoundation
     internal sealed class Sample : AttributeStore, IMFSample
     {
         private readonly List<IMFMediaBuffer> buffers = new();
-        private long time;
-        private long duration;
 
         public HResult AddBuffer(IMFMediaBuffer pBuffer)
         {
@@ -276,40 +264,14 @@ namespace MediaFoundation
             return HResult.S_OK;
         }
 
-        public HResult SetSampleTime(long hnsSampleTime)
-        {
-            time = hnsSampleTime;
-            return HResult.S_OK;
-        }
+        public HResult SetSampleTime(long hnsSampleTime) => HResult.S_OK;
 
-        public HResult GetSampleTime(out long phnsSampleTime)
-        {
-            phnsSampleTime = time;
-            return HResult.S_OK;
-        }
-
-        public HResult SetSampleDuration(long hnsSampleDuration)
-        {
-            duration = hnsSampleDuration;
-            return HResult.S_OK;
-        }
-
-        public HResult GetSampleDuration(out long phnsSampleDuration)
-        {
-            phnsSampleDuration = duration;
-            return HResult.S_OK;
-        }
+        public HResult SetSampleDuration(long hnsSampleDuration) => HResult.S_OK;
 
         public HResult GetBufferByIndex(int dwIndex, out IMFMediaBuffer ppBuffer)
         {
             ppBuffer = dwIndex >= 0 && dwIndex < buffers.Count ? buffers[dwIndex] : null!;
             return ppBuffer is null ? HResult.MF_E_INVALIDINDEX : HResult.S_OK;
-        }
-
-        public HResult GetBufferCount(out int pdwBufferCount)
-        {
-            pdwBufferCount = buffers.Count;
-            return HResult.S_OK;
         }
     }
 
@@ -439,17 +401,13 @@ namespace MediaFoundation.ReadWrite
         HResult ReadSample(int dwStreamIndex, int dwControlFlags, out int pdwActualStreamIndex, out MF_SOURCE_READER_FLAG pdwStreamFlags, out long pllTimestamp, out IMFSample ppSample);
     }
 
-    /// <summary>One sample or tick the sink writer was given.</summary>
-    public readonly record struct WrittenSample(int Stream, long Time, long Duration, int Bytes, bool IsTick);
-
     /// <summary>
     /// Checks the order of calls as a sink writer does (streams before BeginWriting, samples after
-    /// it and before Finalize_) and keeps what was written; no file is encoded.
+    /// it and before Finalize_); no file is encoded.
     /// </summary>
     public sealed class SinkWriter : IMFSinkWriterEx
     {
         private readonly List<IMFMediaType> streams = new();
-        private readonly List<WrittenSample> written = new();
         private bool isWriting;
         private bool isFinalized;
 
@@ -459,8 +417,6 @@ namespace MediaFoundation.ReadWrite
         }
 
         public string Url { get; }
-
-        public IReadOnlyList<WrittenSample> Written => written;
 
         public HResult AddStream(IMFMediaType pTargetMediaType, out int pdwStreamIndex)
         {
@@ -488,17 +444,6 @@ namespace MediaFoundation.ReadWrite
                 return HResult.E_FAIL;
             if (dwStreamIndex < 0 || dwStreamIndex >= streams.Count)
                 return HResult.MF_E_INVALIDINDEX;
-            pSample.GetSampleTime(out long time);
-            pSample.GetSampleDuration(out long duration);
-            int bytes = 0;
-            pSample.GetBufferCount(out int count);
-            for (int i = 0; i < count; i++)
-            {
-                pSample.GetBufferByIndex(i, out var buffer);
-                buffer.GetCurrentLength(out int length);
-                bytes += length;
-            }
-            written.Add(new WrittenSample(dwStreamIndex, time, duration, bytes, false));
             return HResult.S_OK;
         }
 
@@ -506,7 +451,6 @@ namespace MediaFoundation.ReadWrite
         {
             if (!isWriting || isFinalized)
                 return HResult.E_FAIL;
-            written.Add(new WrittenSample(dwStreamIndex, llTimestamp, 0, 0, true));
             return HResult.S_OK;
         }
 
