@@ -5,7 +5,7 @@ using Cv = OpenCvSharp;
 namespace Emgu.CV
 {
     /// <summary>A small matrix given as a 2-D array, e.g. a 2x3 affine transform.</summary>
-    public class Matrix<TDepth> : IInputArray where TDepth : unmanaged
+    public class Matrix<TDepth> : IInputArray, IDisposable where TDepth : unmanaged
     {
         private readonly Cv.Mat _mat;
 
@@ -15,5 +15,7 @@ namespace Emgu.CV
         }
 
         public Cv.InputArray ToInputArray() => Cv.InputArray.Create(_mat);
+
+        public void Dispose() => _mat.Dispose();
     }
 }

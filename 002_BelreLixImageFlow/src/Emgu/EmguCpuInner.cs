@@ -105,6 +105,7 @@ namespace BelreLix.ImageFlow.Emgu
                 Mat dstMax = new Mat(new Size((int)dstWidth, (int)dstHeight), srcMat.Depth, srcMat.NumberOfChannels);
                 var actureBackground = EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels);
                 CvInvoke.WarpAffine(actureMax, dstMax, M, dstMax.Size, EmguDefault.GetInterModeBySize((int)dstWidth, (int)dstHeight), Warp.Default, BorderType.Constant, actureBackground);
+                M.Dispose();
                 srcMat.Dispose();
                 return dstMax;
             }
@@ -265,7 +266,7 @@ namespace BelreLix.ImageFlow.Emgu
             {
                 return srcMat;
             }
-            if (layerMat.NumberOfChannels != 4)
+            if (layerMat.NumberOfChannels != 4 || srcMat.NumberOfChannels < 3)
             {
                 return srcMat;
             }
@@ -278,8 +279,9 @@ namespace BelreLix.ImageFlow.Emgu
             }
 
             // The loop assumes both buffers are tightly packed, with 4-byte BGRA layer pixels
-            // matched one-to-one to 3-byte BGR base pixels.
+            // matched one-to-one to BGR or BGRA base pixels.
             int dataLength = layerMat.Width * layerMat.Height * 4;
+            int srcStep = srcMat.NumberOfChannels;
             long layerIndex = 0;
             long srcIndex = 0;
             while (layerIndex < dataLength)
@@ -307,7 +309,7 @@ namespace BelreLix.ImageFlow.Emgu
                     }
                 }
                 layerIndex += 4;
-                srcIndex += 3;
+                srcIndex += srcStep;
             }
 
             return srcMat;
