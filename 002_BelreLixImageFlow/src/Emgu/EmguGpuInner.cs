@@ -46,9 +46,9 @@ namespace BelreLix.ImageFlow.Emgu
             //计算图片y轴偏移量
             double y = (srcMat.Size.Height - height) / 2 + dy;
 
-            // Offset pushes the window fully past the right or bottom edge, so the result is a
-            // background-filled image of the zoomed size.
-            if (x > srcMat.Size.Width || y > srcMat.Size.Height)
+            // Offset leaves less than one source pixel inside the window at the right or bottom
+            // edge, so the result is a background-filled image of the zoomed size.
+            if (x > srcMat.Size.Width - 1 || y > srcMat.Size.Height - 1)
             {
                 var newMat = new UMat(new Size((int)width, (int)height), srcMat.Depth, srcMat.NumberOfChannels);
                 newMat.SetTo(EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels));
