@@ -202,8 +202,8 @@ namespace BelreLix.ImageFlow.Flow
             if (s > 1 && mirror > 0)
             {
                 // 限制平移量，保持放大后的画面四边不露边
-                int maxShiftX = Math.Max(0, (int)((frame.SrcWidth - frame.SrcWidth / s) / 2 / mirror) - 1);
-                int maxShiftY = Math.Max(0, (int)((frame.SrcHeight - frame.SrcHeight / s) / 2 / mirror) - 1);
+                int maxShiftX = Math.Max(0, (int)((frame.SrcWidth - frame.SrcWidth / s) / 2 * mirror) - 1);
+                int maxShiftY = Math.Max(0, (int)((frame.SrcHeight - frame.SrcHeight / s) / 2 * mirror) - 1);
                 sx = Math.Clamp(sx, -maxShiftX, maxShiftX);
                 sy = Math.Clamp(sy, -maxShiftY, maxShiftY);
             }
