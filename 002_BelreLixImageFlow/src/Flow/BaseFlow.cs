@@ -36,9 +36,9 @@ public abstract class BaseFlow : IFlow, INotifyPropertyChanged {
         // Serialize against Dispose (and other AddFrame calls) so a frame is never pushed
         // into a filter once Dispose has run.
         lock (lifecycleLock) {
-            // After Dispose the frame is dropped here without being disposed, so the caller keeps
-            // it.
+            // After Dispose the frame is owned here and is disposed, as it goes no further.
             if (isDisposed) {
+                frame?.Dispose();
                 return;
             }
             // OnFrame runs under lifecycleLock, so Dispose waits until any frame already being
