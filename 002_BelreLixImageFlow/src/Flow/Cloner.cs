@@ -52,7 +52,12 @@ public class Cloner : BaseFlow {
         }
 
         // The original frame goes on to the next flow.
-        NextFlow?.AddFrame(frame);
+        var next = NextFlow;
+        if (next != null) {
+            next.AddFrame(frame);
+        } else {
+            frame.Dispose();
+        }
     }
 
     public override void Flush() {
