@@ -114,6 +114,7 @@ public class Composer : BaseFlow {
             // 其他類型(非視訊)的幀不需要合成，直接送到下一個 flow
             IFlow nextFlow = NextFlow;
             if (nextFlow == null) {
+                frame.Dispose();
                 return;
             }
 
@@ -281,11 +282,18 @@ public class Composer : BaseFlow {
                             if (!IsEnabled || subFrameCache == null) {
                                 // Release the held main alongside the passthrough so no frame is leaked.
                                 FrameData held = TakeHeldMain();
+                                IFlow next = NextFlow;
                                 if (held != null) {
-                                    NextFlow?.AddFrame(held);
+                                    if (next != null) {
+                                        next.AddFrame(held);
+                                    } else {
+                                        held.Dispose();
+                                    }
                                 }
-                                NextFlow?.AddFrame(rawFrame);
-                                transferred = true;
+                                if (next != null) {
+                                    next.AddFrame(rawFrame);
+                                    transferred = true;
+                                }
                                 continue;
                             }
 
@@ -296,8 +304,8 @@ public class Composer : BaseFlow {
                             }
 
                             // Hold the new main frame and send the previously held one, composed.
-                            FrameData frame = SwapHeldMain(rawFrame);
                             transferred = true;
+                            FrameData frame = SwapHeldMain(rawFrame);
                             if (frame != null) {
                                 NextFlow?.AddFrame(frame);
                                 FpsCounter.Tick();
@@ -416,7 +424,12 @@ public class Composer : BaseFlow {
             }
 
             // Compose the previously held main and emit it with its own stamp.
-            Compose(previous);
+            try {
+                Compose(previous);
+            } catch {
+                previous.Dispose();
+                throw;
+            }
             return previous;
         }
     }
@@ -498,6 +511,10 @@ public class Composer : BaseFlow {
 
     private void KeepSubFrameCache(FrameData frame) {
         lock (OpLock) {
+            if (frame != null && composeTaskCts.IsCancellationRequested) {
+                frame.Dispose();
+                frame = null;
+            }
             subFrameCache?.Dispose();
             subFrameCache = frame;
         }
