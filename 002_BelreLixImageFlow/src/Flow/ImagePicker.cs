@@ -18,6 +18,11 @@ public class ImagePicker : BaseFlow {
             }
 
             if (!IsEnabled || !frame.IsVideoFrame) {
+                if (!IsEnabled && currentFrame != null) {
+                    NextFlow?.AddFrame(currentFrame);
+                    currentFrame = null;
+                }
+
                 NextFlow?.AddFrame(frame);
                 return;
             }
@@ -89,27 +94,38 @@ public class ImagePicker : BaseFlow {
         // Example: fps 10 gives 100 ms per frame in ticks, but the recorder is opened at no less
         // than 30 fps.
         long duration = TimeSpan.FromMilliseconds(1000d / fps).Ticks;
-        FileRecorder fileRecorder = new ImageFlow.WMF.FileRecorder(folder, fileName, width, height, fps < 30 ? 30 : fps, 1, quality);
-        await fileRecorder.InitAsync();
+        FileRecorder fileRecorder = null;
+        int disposedCount = 0;
+        try {
+            fileRecorder = new ImageFlow.WMF.FileRecorder(folder, fileName, width, height, fps < 30 ? 30 : fps, 1, quality);
+            await fileRecorder.InitAsync();
 
-        await Task.Run(() => {
-            DateTime timeStamp = DateTime.Now;
+            await Task.Run(() => {
+                DateTime timeStamp = DateTime.Now;
 
-            foreach ((FrameData image, int imageIndex) in workCopy.Select((frame, index) => (frame, index))) {
-                image.RewriteTime(timeStamp, duration);
-                fileRecorder.WriteVideo(image, 0);
-                image.Dispose();
+                foreach ((FrameData image, int imageIndex) in workCopy.Select((frame, index) => (frame, index))) {
+                    image.RewriteTime(timeStamp, duration);
+                    fileRecorder.WriteVideo(image, 0);
+                    image.Dispose();
+                    disposedCount++;
 
-                timeStamp = timeStamp.AddTicks(duration);
-                // The progress callback runs on a pool thread and reaches just under 100 until the
-                // final call.
-                progressCallback?.Invoke(imageIndex * 100d / workCopy.Count);
-            }
-        });
+                    timeStamp = timeStamp.AddTicks(duration);
+                    // The progress callback runs on a pool thread and reaches just under 100 until the
+                    // final call.
+                    progressCallback?.Invoke(imageIndex * 100d / workCopy.Count);
+                }
+            });
 
-        string result = fileRecorder.OutputFileName;
-        fileRecorder.Dispose();
-        progressCallback?.Invoke(100);
-        return result;
+            string result = fileRecorder.OutputFileName;
+            fileRecorder.Dispose();
+            fileRecorder = null;
+            progressCallback?.Invoke(100);
+            return result;
+        } finally {
+            fileRecorder?.Dispose();
+            workCopy.Skip(disposedCount).ToList().ForEach(frame => {
+                frame?.Dispose();
+            });
+        }
     }
 }
