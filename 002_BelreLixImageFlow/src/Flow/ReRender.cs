@@ -59,11 +59,11 @@ namespace BelreLix.ImageFlow.Flow
             // no render happens during shutdown.
             IsEnabled = false;
             OnFrameCallback = null;
-            Flush();
             renderTaskCts.Cancel();
             renderResetEvent.Set();
             if (renderTask.Join(TimeSpan.FromMilliseconds(3000)) is false)
                 ReportError(new TimeoutException("Join timeout - thread will finish on its own"), "dispose");
+            Flush();
             renderTaskCts.Dispose();
             renderResetEvent.Dispose();
         }
@@ -134,15 +134,20 @@ namespace BelreLix.ImageFlow.Flow
                         {
                             // With auto-drop on, only the newest queued frame is rendered; older
                             // ones skip the callback but are still forwarded.
-                            if (!IsOverLoading() || IsAutoDropEnabled is false)
+                            try
                             {
-                                FpsCounter.Tick();
+                                if (!IsOverLoading() || IsAutoDropEnabled is false)
+                                {
+                                    FpsCounter.Tick();
 
-                                if (IsEnabled)
-                                    OnFrameCallback?.Invoke(frame);
+                                    if (IsEnabled)
+                                        OnFrameCallback?.Invoke(frame);
+                                }
                             }
-
-                            NextFlow?.AddFrame(frame);
+                            finally
+                            {
+                                NextFlow?.AddFrame(frame);
+                            }
                         }
                     }
                     catch (Exception e)
