@@ -92,6 +92,9 @@ namespace BelreLix.ImageFlow.Flow
 
         // file writer
         private FileRecorder? fileRecorder;
+        // 非同步初始化進行中的旗標與世代編號，用來讓停用可以取消尚未完成的初始化
+        private bool isInitPending;
+        private int initGeneration;
 
         public override bool IsEnabled
         {
@@ -107,14 +110,21 @@ namespace BelreLix.ImageFlow.Flow
                 lock (OpLock)
                 {
 
-                    if (fileRecorder is null && value)
+                    if (fileRecorder is null && value && isInitPending is false)
                     {
                         suspendTicker.Reset();
                         audioGrabberTime = DateTime.MinValue;
+                        isInitPending = true;
                         // Fire and forget: fileRecorder is set only after InitAsync completes, so
                         // frames arriving meanwhile are passed downstream unrecorded.
                         InitFileWriterAsync().ConfigureAwait(false);
                         this.OnPropertyChanged();
+                    }
+                    else if (isInitPending && value is false)
+                    {
+                        isInitPending = false;
+                        initGeneration++;
+                        OnFileCompleted?.Invoke(null);
                     }
                     else if (fileRecorder is not null && value is false)
                     {
@@ -462,6 +472,7 @@ namespace BelreLix.ImageFlow.Flow
         /// </summary>
         private async Task InitFileWriterAsync()
         {
+            var generation = initGeneration;
             try
             {
                 // Not under OpLock; IsEnabled reads false until temp is assigned after InitAsync
@@ -477,12 +488,21 @@ namespace BelreLix.ImageFlow.Flow
                     quality,
                     audioInfo);
                 await temp.InitAsync();
-                // Progress is marked before publishing the recorder, so the stall check does not
-                // fire on stale time from an earlier recording.
-                MarkVideoProgress();
-                fileRecorder = temp;
-                Interlocked.Exchange(ref droppedVideoFrames, 0);
-                lastWrittenVideoTime = DateTime.MinValue;
+                lock (OpLock)
+                {
+                    if (generation != initGeneration)
+                    {
+                        temp.Dispose();
+                        return;
+                    }
+                    isInitPending = false;
+                    // Progress is marked before publishing the recorder, so the stall check does not
+                    // fire on stale time from an earlier recording.
+                    MarkVideoProgress();
+                    fileRecorder = temp;
+                    Interlocked.Exchange(ref droppedVideoFrames, 0);
+                    lastWrittenVideoTime = DateTime.MinValue;
+                }
                 const string category = nameof(Recorder);
                 Diagnostics.FlowDiagnostics.ReportMessage(
                     category,
@@ -490,7 +510,13 @@ namespace BelreLix.ImageFlow.Flow
             }
             catch (Exception e)
             {
-                fileRecorder = null;
+                lock (OpLock)
+                {
+                    if (generation != initGeneration)
+                        return;
+                    isInitPending = false;
+                    fileRecorder = null;
+                }
                 ReportError(e, "init file recorder");
                 var reason = e is DirectoryNotFoundException
                     ? FailureReason.OutputFolderUnavailable
