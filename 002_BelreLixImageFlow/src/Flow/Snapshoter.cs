@@ -106,6 +106,11 @@ namespace BelreLix.ImageFlow.Flow
                 lock (OpLock)
                 {
                     // 切換啟用狀態時清除快取，避免 TakeSnapshot() 回傳過時的影像
+                    if (!value && currFrameData is not null && NextFlow is not null)
+                    {
+                        NextFlow.AddFrame(currFrameData);
+                        currFrameData = null;
+                    }
                     ReleaseFrameCache();
 
                     base.IsEnabled = value;
