@@ -42,6 +42,8 @@ public class TimeLapser : BaseFlow
 
     private FileRecorder? fileRecorder;
 
+    private object? pendingInit;
+
     public override bool IsEnabled
     {
         get
@@ -55,10 +57,11 @@ public class TimeLapser : BaseFlow
         {
             lock (OpLock)
             {
-                if (fileRecorder is null && value)
+                if (fileRecorder is null && pendingInit is null && value)
                 {
                     // A new recording always starts unsuspended.
                     IsSuspend = false;
+                    pendingInit = new object();
 
                     // no need to await
                     InitFileWriterAsync().ConfigureAwait(false);
@@ -87,6 +90,10 @@ public class TimeLapser : BaseFlow
                         // raised while OpLock is held.
                         OnFileCompleted?.Invoke(tempFile);
                     }
+                }
+                else if (!value)
+                {
+                    pendingInit = null;
                 }
 
                 FpsCounter.Reset();
@@ -198,10 +205,11 @@ public class TimeLapser : BaseFlow
 
     private async Task InitFileWriterAsync()
     {
+        var token = pendingInit;
         try
         {
-            // Runs outside OpLock once the first await yields, and the assignments here are not
-            // made under that lock.
+            // Runs outside OpLock once the first await yields, so the result is assigned under
+            // that lock.
             fileRecorder = null;
             var tempRecorder = new FileRecorder(
                 folder,
@@ -212,11 +220,28 @@ public class TimeLapser : BaseFlow
                 1,
                 quality);
             await tempRecorder.InitAsync();
-            fileRecorder = tempRecorder;
+            lock (OpLock)
+            {
+                if (token is null || !ReferenceEquals(token, pendingInit))
+                {
+                    tempRecorder.Dispose();
+                    return;
+                }
+
+                pendingInit = null;
+                fileRecorder = tempRecorder;
+            }
         }
         catch (Exception ex)
         {
-            fileRecorder = null;
+            lock (OpLock)
+            {
+                if (token is { } && ReferenceEquals(token, pendingInit))
+                {
+                    pendingInit = null;
+                    fileRecorder = null;
+                }
+            }
             // On failure the flow simply stays disabled; the error goes only to the report
             // channel.
             this.ReportError(ex, "init file recorder");
@@ -262,9 +287,15 @@ public class TimeLapser : BaseFlow
 
         // output
         var tempData = frame.Clone();
-        tempData.RewriteTime(writeTime, DefaultDuration);
-        fileRecorder!.WriteVideo(tempData, 0);
-        tempData.Dispose();
+        try
+        {
+            tempData.RewriteTime(writeTime, DefaultDuration);
+            fileRecorder!.WriteVideo(tempData, 0);
+        }
+        finally
+        {
+            tempData.Dispose();
+        }
 
         currentCount++;
         // The next shot is due lapseSeconds after this write finished; with 0 every video frame is
