@@ -70,7 +70,7 @@ namespace BelreLix.ImageFlow.Gpu
             {
                 var sb = new StringBuilder();
                 sb.Append($"OS={Environment.OSVersion.Version}");
-                var procNameKey = Microsoft.Win32.Registry.LocalMachine
+                using var procNameKey = Microsoft.Win32.Registry.LocalMachine
                     .OpenSubKey(@"HARDWARE\DESCRIPTION\System\CentralProcessor\0");
                 var cpu = procNameKey?.GetValue("ProcessorNameString") as string;
                 sb.Append($"; CPU={cpu?.Trim() ?? "unknown"} x{Environment.ProcessorCount}");
