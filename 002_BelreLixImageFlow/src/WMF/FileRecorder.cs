@@ -521,11 +521,17 @@ namespace BelreLix.ImageFlow.WMF
                     hr = sinkWriter!.Finalize_();
                     WmfLibrary.AssertHr("Finalize_", hr);
                 }
-                catch (Exception)
+                catch (Exception err)
                 {
+                    FlowDiagnostics.Report(nameof(FileRecorder), err, nameof(FinalizeSinkWriter));
                 }
                 finally
                 {
+                    if (audioReader != null)
+                    {
+                        Marshal.ReleaseComObject(audioReader);
+                        audioReader = null;
+                    }
                     COMBase.SafeRelease(sinkWriter);
                 }
             }).Wait();
