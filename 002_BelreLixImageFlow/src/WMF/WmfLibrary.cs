@@ -526,6 +526,7 @@ internal static class WmfLibrary
             AssertHr(nameof(sinkWriter.AddStream), hr);
 
             COMBase.SafeRelease(videoTypeOut);
+            videoTypeOut = null;
 
             // Set video input format /////////////////////////////////////
             hr = MFExtern.MFCreateMediaType(out videoTypeIn);
@@ -553,6 +554,7 @@ internal static class WmfLibrary
             AssertHr(nameof(sinkWriter.SetInputMediaType), hr);
 
             COMBase.SafeRelease(videoTypeIn);
+            videoTypeIn = null;
         }
         finally
         {
