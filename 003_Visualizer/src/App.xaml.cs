@@ -277,7 +277,7 @@ public partial class App : Application
         // All three values being zero is how the helper signals a failed read, so no decision is
         // made.
         if (loh == 0 && frag == 0 && rate == 0) return; // error
-        Logger.Info($"LOH={loh:0.0}MB, Frag={frag:0,0}MB, Rate={rate:0.0}%");
+        Logger.Info($"LOH={loh:0.0}MB, Frag={frag:0.0}MB, Rate={rate:0.0}%");
         // Compaction needs both a large LOH (over 500 MB) and fragmentation of at least 20%. For
         // example, 600 MB with 25% qualifies; 600 MB with 10% does not.
         if (loh > 500 && rate >= 20)
@@ -427,7 +427,8 @@ public partial class App : Application
     {
         using var eventLog = new System.Diagnostics.EventLog();
         eventLog.Source = "Application Error";
-        eventLog.WriteEntry($"{Windows.ApplicationModel.Package.Current.DisplayName}: Unhandled exception.[v{version}]\n{e}", System.Diagnostics.EventLogEntryType.Error);
+        var appName = PackageHelper.IsPackaged ? Windows.ApplicationModel.Package.Current.DisplayName : AppDomain.CurrentDomain.FriendlyName;
+        eventLog.WriteEntry($"{appName}: Unhandled exception.[v{version}]\n{e}", System.Diagnostics.EventLogEntryType.Error);
     }
 
     private static void WriteErrorToLocaleLog(Exception e)
