@@ -71,15 +71,15 @@ namespace Visualizer.Controls.AppWidget
                     var audios = AudioDeviceModel.GetAudioDeviceBinding();
                     // Devices are matched by symbolic link, not display name, so existing items
                     // keep their identity and the bound selection is not reset on every poll.
-                    var leaveDevice = AudioDeviceList.Where(device => audios.All(a => a.AudioSymbolicLink != device.AudioSymbolicLink)).ToList();
-                    var arriveDevice = audios.Where(audio => AudioDeviceList.All(d => d.AudioSymbolicLink != audio.AudioSymbolicLink)).ToList();
-                    // The diff is taken off the UI thread; this check and the one inside the
+                    // The diff is taken on the UI thread; this check and the one inside the
                     // queued action stop a cancelled pass from touching the list after the flyout
                     // closed.
                     if (cts.IsCancellationRequested) return;
                     UiDispatcherQueue.SafeEnqueue(() =>
                     {
                         if (cts.IsCancellationRequested) return;
+                        var leaveDevice = AudioDeviceList.Where(device => audios.All(a => a.AudioSymbolicLink != device.AudioSymbolicLink)).ToList();
+                        var arriveDevice = audios.Where(audio => AudioDeviceList.All(d => d.AudioSymbolicLink != audio.AudioSymbolicLink)).ToList();
                         leaveDevice.ForEach(leave => AudioDeviceList.Remove(leave));
                         arriveDevice.ForEach(arrive => AudioDeviceList.Add(arrive));
                         // If the saved device vanished, the first remaining device is chosen so
@@ -176,7 +176,7 @@ namespace Visualizer.Controls.AppWidget
                 
                 // The base name drops the extension, e.g. "clip.mp4" becomes "clip". The size and
                 // frame rate come from the currently shown image.
-                Recorder.SetRecorder(fileInfo.Directory.FullName, fileInfo.Name.Replace(fileInfo.Extension, ""), HostMainControl.MainImageWidth, HostMainControl.MainImageHeight, HostMainControl.MainImageFps, 1.0, Config.RecordVideoQuality, audio);
+                Recorder.SetRecorder(fileInfo.Directory.FullName, Path.GetFileNameWithoutExtension(fileInfo.Name), HostMainControl.MainImageWidth, HostMainControl.MainImageHeight, HostMainControl.MainImageFps, 1.0, Config.RecordVideoQuality, audio);
                 // Removing before adding keeps exactly one subscription per handler even if an
                 // earlier run never raised a completion event.
                 Recorder.OnFileCompleted -= Record_OnFileCompleted;
