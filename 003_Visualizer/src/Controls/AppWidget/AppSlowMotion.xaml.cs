@@ -223,7 +223,7 @@ namespace Visualizer.Controls.AppWidget
                 // skew the elapsed-time display.
                 ratioForUpdate = Config.SlowMotionRatio;
                 Recorder.SetRecorder(fileInfo.Directory.FullName,
-                    fileInfo.Name.Replace(fileInfo.Extension, ""),
+                    Path.GetFileNameWithoutExtension(fileInfo.Name),
                     HostMainControl.MainImageWidth,
                     HostMainControl.MainImageHeight,
                     HostMainControl.MainImageFps,
