@@ -560,7 +560,7 @@ namespace Visualizer.Controls.CamVisual
 
             // Follow the configured state when a config is applied; otherwise keep the
             // camera's current state. AE meant to be off has to be re-locked after it converged.
-            var needsRelock = Config.IsConfigApply ? !camConfig.IsAutoExposure : !CameraContext.IsAutoExposure;
+            var needsRelock = Config.IsConfigApply && camConfig != null ? !camConfig.IsAutoExposure : !CameraContext.IsAutoExposure;
 
             // Without an applied config and with auto-exposure already on, nothing needs to
             // change.
@@ -599,7 +599,8 @@ namespace Visualizer.Controls.CamVisual
             var request = new AeFirstFrameRequest(camera, isRelock, ++aeRelockGeneration);
             aeFirstFrameRequest = null;
             aeRelockTracker = null;
-            camConfig.IsAeRelockPending = isRelock;
+            if (camConfig != null)
+                camConfig.IsAeRelockPending = isRelock;
 
             UiDispatcherQueue.SafeEnqueue(() =>
             {
