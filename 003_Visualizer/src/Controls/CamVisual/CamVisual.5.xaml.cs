@@ -267,7 +267,7 @@ public sealed partial class CamVisual : BaseControl
             Controller.AutoCropLayer = new Facet.CropLayer { Left = 0, Top = 0, Right = 0, Bottom = 120 };
             Controller.ManifestView = new Facet.VisualView(540, 720);
         }
-        else {
+        else if (this.FlowMap.DeviceView is not (IcStandardControlMode.StillRaw or IcStandardControlMode.StillProcessed or IcStandardControlMode.Video)) {
             // New RcaAlerter channel (e.g. RcaIterationEncode) registers via record syntax;
             // synthesize the per-width tuple on demand for the .With lookups that follow.
             var fam = (int)this.FlowMap.DeviceView / RcaAlerter.Stride;
