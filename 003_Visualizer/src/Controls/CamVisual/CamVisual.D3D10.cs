@@ -67,13 +67,13 @@ public sealed partial class CamVisual
 
         // Without a card target the rectangle stays at all zeros, and the rotation below gets a
         // 0×0 size.
-        var RenderTarget = new Windows.Graphics.RectInt32();
+        var RenderTarget = new global::Windows.Graphics.RectInt32();
 
         // ActualTarget again takes priority over UnitTarget.
         if (this.FlowMap.ActiveGroup.Card is BoundingRectifyCard Update
             && (Update.ActualTarget ?? Update.UnitTarget) is { } Transfer
         ) {
-            RenderTarget = new Windows.Graphics.RectInt32(
+            RenderTarget = new global::Windows.Graphics.RectInt32(
                 Transfer.X,
                 Transfer.Y,
                 Transfer.Width,
