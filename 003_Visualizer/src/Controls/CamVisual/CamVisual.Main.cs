@@ -110,8 +110,8 @@ public sealed partial class CamVisual
         {
             // Taking the smaller ratio fits the page inside its container; for example, with
             // AnchorFill 680×853 and a 540×540 page, s = min(1.259, 1.580) = 1.259.
-            float sx = AnchorFill.Right  / pageGeom.Width;
-            float sy = AnchorFill.Bottom / pageGeom.Height;
+            float sx = (AnchorFill.Right  - AnchorFill.Left) / pageGeom.Width;
+            float sy = (AnchorFill.Bottom - AnchorFill.Top)  / pageGeom.Height;
             float s = MathF.Min(sx, sy);
             // A zero-sized page makes the ratio infinite or NaN, so the scale falls back to 1 to
             // avoid an unusable transform.
@@ -122,10 +122,10 @@ public sealed partial class CamVisual
             // centers BBox using resolution > 0 else 1.0; AnchorFill.Left/Top
             // mirror that 1.0 fall-through, so the page lands at logical canvas
             // center when the user hasn't panned via the SmartPatch AABB drag.
-            float xOffset = AnchorFill.Left + (AnchorFill.Right  - pageGeom.Width  * s) * 0.5f;
+            float xOffset = AnchorFill.Left + (AnchorFill.Right  - AnchorFill.Left - pageGeom.Width  * s) * 0.5f;
             // In the example above, xOffset = Left + 0 and yOffset = Top + (853 − 680)/2 = Top +
             // 86.5, which centers the page vertically.
-            float yOffset = AnchorFill.Top  + (AnchorFill.Bottom - pageGeom.Height * s) * 0.5f;
+            float yOffset = AnchorFill.Top  + (AnchorFill.Bottom - AnchorFill.Top  - pageGeom.Height * s) * 0.5f;
 
             // The same s is used on both axes to keep the square page square.
             AnchorFill.SetOffsetScale(xOffset, yOffset, s, s);
