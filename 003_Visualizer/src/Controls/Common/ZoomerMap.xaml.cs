@@ -12,6 +12,7 @@ namespace Visualizer.Controls.Common;
 public sealed partial class ZoomerMap : BaseControl
 {
     private readonly DispatcherTimer autoDisappearTimer;
+    private long? visibilityCallbackToken;
 
     public static readonly DependencyProperty MapWidthProperty = DependencyProperty.Register(nameof(MapWidth), typeof(int), typeof(ZoomerMap), new PropertyMetadata(0));
     public static readonly DependencyProperty MapHeightProperty = DependencyProperty.Register(nameof(MapHeight), typeof(int), typeof(ZoomerMap), new PropertyMetadata(0));
@@ -40,9 +41,21 @@ public sealed partial class ZoomerMap : BaseControl
         this.autoDisappearTimer = new DispatcherTimer { Interval = TimeSpan.FromMilliseconds(100) };
         this.autoDisappearTimer.Tick += this.AutoDisappearTimerOnTick;
 
-        // Registered on Loaded, and each load adds another callback, so the grow animation starts
-        // again whenever the control turns Visible.
-        Loaded += (_, _) => this.RegisterPropertyChangedCallback(VisibilityProperty, OnVisibilityChanged);
+        // Registered on Loaded and removed on Unloaded, so the grow animation starts whenever the
+        // control turns Visible.
+        Loaded += (_, _) =>
+        {
+            if (this.visibilityCallbackToken == null)
+                this.visibilityCallbackToken = this.RegisterPropertyChangedCallback(VisibilityProperty, OnVisibilityChanged);
+        };
+        Unloaded += (_, _) =>
+        {
+            if (this.visibilityCallbackToken is long token)
+            {
+                this.UnregisterPropertyChangedCallback(VisibilityProperty, token);
+                this.visibilityCallbackToken = null;
+            }
+        };
     }
 
     private DateTime disappearTime = DateTime.MinValue;
