@@ -29,7 +29,7 @@ namespace Visualizer.Controls.Dialog.SettingPages
                 else if (timeLapseInSeconds < 3600)
                     return timeLapseInSeconds / 60 + " " + (timeLapseInSeconds / 60 == 1 ?
                         localizer.TimeUnitMinute : localizer.TimeUnitMinutes);
-                else return " " + timeLapseInSeconds / 60 / 60 + " " +
+                else return timeLapseInSeconds / 60 / 60 + " " +
                     (timeLapseInSeconds / 60 / 60 == 1 ?
                     localizer.TimeUnitHour : localizer.TimeUnitHours);
             }
