@@ -345,7 +345,14 @@ public sealed partial class MainControl
             camInfoWindow = new CamInfoWindow(cv1Info!, cv2Info!, Config, Locale);
             // Clearing the field on Closed lets the next toggle open a fresh window after the user
             // closes this one.
-            camInfoWindow.Closed += (_, _) => camInfoWindow = null;
+            var window = camInfoWindow;
+            camInfoWindow.Closed += (_, _) =>
+            {
+                if (ReferenceEquals(camInfoWindow, window))
+                {
+                    camInfoWindow = null;
+                }
+            };
             camInfoWindow.Show();
 
             // Focus is handed back to the host window after the info window is shown, queued so
