@@ -96,9 +96,8 @@ public static class DocumentHelper
         catch (Exception ex) { AppDiagnostics.Report("DocScan", ex, nameof(PerformRectangleDetection)); }
 
         if (rectangles.Count == 0) return null;
-        // With one or two candidates the first found is taken; with three or more the largest area
-        // wins.
-        return (rectangles.Count <= 2 ? rectangles[0] : rectangles.Aggregate((i1, i2) => i1.area > i2.area ? i1 : i2)).rect;
+        // The candidate with the largest area wins.
+        return rectangles.Aggregate((i1, i2) => i1.area > i2.area ? i1 : i2).rect;
     }
 
     /// <summary>
