@@ -50,7 +50,7 @@ public static class ProjectHelper
         try
         {
             #pragma warning disable CA1416 // Visualizer is a Windows-only WinUI app.
-            var eventLog = new EventLog("Application");
+            using var eventLog = new EventLog("Application");
             foreach (EventLogEntry? entry in eventLog.Entries)
             {
                 if (entry is not null
