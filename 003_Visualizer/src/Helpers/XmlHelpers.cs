@@ -52,13 +52,12 @@ public static class XmlHelpers
             var child = VisualTreeHelper.GetChild(parent, i);
             if (child == null) continue;
 
-            if (child is Button button && button.Flyout != null)
+            if (child is Button button && button.Flyout is Flyout buttonFlyout)
             {
-                // Enumeration throws at this cast when a button's flyout is a FlyoutBase other
-                // than Flyout.
-                yield return (Flyout)button.Flyout;
+                // A button's flyout that is a FlyoutBase other than Flyout is not returned.
+                yield return buttonFlyout;
                 // 递归扫描 Flyout 内容中的按钮
-                foreach (var flyout in ((Flyout)button.Flyout).Content.FindAllButtonFlyout())
+                foreach (var flyout in buttonFlyout.Content.FindAllButtonFlyout())
                 {
                     yield return flyout;
                 }
