@@ -103,11 +103,10 @@ namespace Visualizer
             isMouseDown = false;
             GlobalToolReceiver.ReleasePointerCapture(e.Pointer);
 
-            // Cleared before the release mode is re-evaluated, so later moves without a press fall
-            // back to the default branch.
+            // The release uses the mode fixed at press time; it is then cleared, so later moves
+            // without a press fall back to the default branch.
+            var mode = lastPressedGlobalToolMode;
             lastPressedGlobalToolMode = GlobalToolMode.None;
-
-            var mode = CheckCurrentMode(e);
             switch (mode)
             {
                 case GlobalToolMode.Magnifier:
