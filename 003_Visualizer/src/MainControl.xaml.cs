@@ -235,6 +235,11 @@ namespace Visualizer
         public bool IsFixWindowRatio { get; set; }
         private void DealCurrentWindowRatio()
         {
+            if (windowRatioMode == WindowRatioMode.ByResolution &&
+                (MainImageWidth <= 0 || MainImageHeight <= 0))
+            {
+                return;
+            }
             // Minimum size is set before the ratio so the resize below fits a window that already
             // respects the new lower bound.
             SetWindowMinSizeByRatioMode();
