@@ -17,9 +17,14 @@ namespace Visualizer.Model
         {
             EnumValue = eValue;
 
-            // Refreshes the label on every culture change. The lambda captures this, so each
-            // instance stays referenced by Locale for as long as Locale lives.
-            Locale.OnCultureChanged += (_, _) => DisplayText = GetDisplayText(EnumValue);
+            // Refreshes the label on every culture change. The lambda holds only a weak
+            // reference, so Locale does not keep the instance alive.
+            var weakSelf = new WeakReference<BaseEnumModel<T>>(this);
+            Locale.OnCultureChanged += (_, _) =>
+            {
+                if (weakSelf.TryGetTarget(out var self))
+                    self.DisplayText = self.GetDisplayText(self.EnumValue);
+            };
         }
 
         /// <summary>
