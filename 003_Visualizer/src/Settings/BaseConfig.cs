@@ -86,6 +86,8 @@ public class BaseConfig : IDisposable
 
     private DateTime dirtyTime = DateTime.MinValue;
 
+    private readonly object dirtyLock = new();
+
     public BaseConfig()
     {
         saveTimer = new Timer();
@@ -115,6 +117,9 @@ public class BaseConfig : IDisposable
         {
             try
             {
+                DateTime savedDirtyTime;
+                lock (dirtyLock)
+                    savedDirtyTime = dirtyTime;
                 var json = JsonSerializer.Serialize(this, GetType(), DefaultJsonOptions);
                 // use tmp file, when finish, replace
                 var tmpFile = ConfigFile + ".tmp";
@@ -129,7 +134,11 @@ public class BaseConfig : IDisposable
                     File.Move(tmpFile, ConfigFile);
                 // MaxValue marks the data as saved; both the timer check and Dispose rely on this
                 // value.
-                dirtyTime = DateTime.MaxValue;
+                lock (dirtyLock)
+                {
+                    if (dirtyTime == savedDirtyTime)
+                        dirtyTime = DateTime.MaxValue;
+                }
             }
             catch (Exception e)
             {
@@ -141,7 +150,8 @@ public class BaseConfig : IDisposable
 
     public void SetDataDirty()
     {
-        dirtyTime = DateTime.Now;
+        lock (dirtyLock)
+            dirtyTime = DateTime.Now;
     }
 
     protected bool IsDisposed { get; private set; }
