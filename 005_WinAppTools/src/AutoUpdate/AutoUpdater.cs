@@ -172,15 +172,20 @@ namespace WinAppTools.AutoUpdate {
         CancelDownload();
         downloadTicket = ticket;
         downloadCts = new CancellationTokenSource();
+        var token = downloadCts.Token;
         Task.Run(async () => {
           try {
-            downloadTicket.Status = VersionTicket.TicketStatus.Downloading;
-            await DownloadFileWithProgressAsync(downloadTicket, downloadCts.Token, (t) => {
+            ticket.Status = VersionTicket.TicketStatus.Downloading;
+            await DownloadFileWithProgressAsync(ticket, token, (t) => {
               OnTicketProgress?.Invoke(t);
             });
             ticket.Status = VersionTicket.TicketStatus.DownloadCompleted;
             ticket.ProgressRatio = 100;
-            CompleteDownload();
+            lock (downloadLock) {
+              if (ReferenceEquals(downloadTicket, ticket)) {
+                CompleteDownload();
+              }
+            }
             OnTicketCompleted?.Invoke(ticket);
           }
           catch (Exception e) {
