@@ -32,15 +32,15 @@ public class WindowHotkeyManager : IDisposable
     private static          int                    currHooksIndex;
 
     /// <summary>
-    /// The index is pre-incremented, so slot 0 stays empty and the 1000-slot array takes 999
-    /// callbacks before throwing.
+    /// Slot 0 stays empty and freed slots are reused, so the 1000-slot array holds 999
+    /// callbacks at once before throwing.
     /// </summary>
     private static int KeepHookIntoStatic(LowLevelKeyboardProc hookProc)
     {
         lock (hooksArrayLock)
         {
-            currHooksIndex++;
-            if (currHooksIndex >= hooksArray.Length)
+            currHooksIndex = Array.IndexOf(hooksArray, null, 1);
+            if (currHooksIndex < 0)
             {
                 throw new IndexOutOfRangeException(nameof(hooksArray));
             }
@@ -63,6 +63,8 @@ public class WindowHotkeyManager : IDisposable
 
     private nint hookId;
 
+    private int hookCacheIndex;
+
     /// <summary>
     /// Global enable or disable
     /// </summary>
@@ -82,6 +84,7 @@ public class WindowHotkeyManager : IDisposable
 
         // KeepHookIntoStatic HookCallback function,in case it be GC
         var cacheIndex = KeepHookIntoStatic(HookCallback);
+        hookCacheIndex = cacheIndex;
         hookId = NativeMethods.SetWindowsHookEx(WH_KEYBOARD, hooksArray[cacheIndex], nint.Zero, threadId);
     }
 
@@ -129,6 +132,10 @@ public class WindowHotkeyManager : IDisposable
         var hookIdValue = hookId;
         hookId = nint.Zero;
         NativeMethods.UnhookWindowsHookEx(hookIdValue);
+        lock (hooksArrayLock)
+        {
+            hooksArray[hookCacheIndex] = null;
+        }
     }
 
     private static bool IsKeyDown(CustomVirtualKey key)
@@ -145,7 +152,7 @@ public class WindowHotkeyManager : IDisposable
     /// <param name="lParam">LParam</param>
     private nint HookCallback(int nCode, nint wParam, nint lParam)
     {
-        if (!IsEnabled)
+        if (!IsEnabled || nCode != 0)
         {
             return NativeMethods.CallNextHookEx(hookId, nCode, wParam, lParam);
         }
@@ -192,14 +199,21 @@ public class WindowHotkeyManager : IDisposable
         var isRepeat = isPrevDown && isRelease;
 
         // check hotkey
-        if (allHotkeys.TryGetValue((key, modifierKey), out var hotkey))
+        WindowHotkeyInfo hotkey;
+        bool found;
+        lock (hotkeysLock)
+        {
+            found = allHotkeys.TryGetValue((key, modifierKey), out hotkey);
+        }
+
+        if (found)
         {
             // Auto-repeats call the handler only for hotkeys added with isRepeat set.
             if (isFirst || (isRepeat && hotkey.IsRepeat))
             {
                 if (InvokeHandler(this, hotkey, key, modifierKey, HandlerError))
                 {
-                    return nint.Zero;
+                    return 1;
                 }
             }
         }
