@@ -367,7 +367,7 @@ namespace Visualizer.Controls.AppWidget
             else if (Config.FileNameStyle == FileNameStyle.AskAlways)
             {
                 var tmp = folder.FullName;
-                var realFileName = firstInfo.Name.Replace(firstInfo.Extension, "");
+                var realFileName = Path.GetFileNameWithoutExtension(firstInfo.Name);
                 return new FileInfo(Path.Combine(tmp, $"{realFileName}_{fileSn++:00000}{firstInfo.Extension}"));
             }
             else
@@ -548,7 +548,7 @@ namespace Visualizer.Controls.AppWidget
                         // The first page keeps the chosen name and later pages get an index
                         // suffix, for example scan.jpg and then scan_1.jpg.
                         var outFile = i > 0
-                            ? new FileInfo($"{file.FullName.Replace(file.Extension, "")}_{i}{file.Extension}")
+                            ? new FileInfo($"{Path.ChangeExtension(file.FullName, null)}_{i}{file.Extension}")
                             : new FileInfo(file.FullName);
                         page.Save(outFile.FullName, ImageFormat.Jpeg);
                         page.Dispose();

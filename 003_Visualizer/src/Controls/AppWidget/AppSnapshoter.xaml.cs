@@ -120,7 +120,7 @@ public sealed partial class AppSnapshoter : AppWidgetBase
 					// In ask-always mode with repeat, every shot reuses the first chosen name plus
 					// a five-digit serial, e.g. shot_00001.jpg, shot_00002.jpg.
 					var dir = firstFolder.FullName;
-					var fileName = firstInfo.Name.Replace(firstInfo.Extension, "");
+					var fileName = Path.GetFileNameWithoutExtension(firstInfo.Name);
 					return new FileInfo(Path.Combine(dir, $"{fileName}_{fileSn++:00000}{firstInfo.Extension}"));
 				}
 			};

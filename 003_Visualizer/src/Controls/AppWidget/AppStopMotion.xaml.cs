@@ -177,7 +177,7 @@ public sealed partial class AppStopMotion : AppWidgetBase
         // The extension is stripped from the chosen name, so "clip.mp4" is passed as "clip".
         // Progress updates are queued onto the dispatcher because they are applied to UI-bound
         // message properties.
-        var filepath = await imagePicker.OutputFileAsync(fileData.Directory.FullName, fileData.Name.Replace(fileData.Extension, ""), Config.StopMotionFps, Config.StopMotionQuality,
+        var filepath = await imagePicker.OutputFileAsync(fileData.Directory.FullName, Path.GetFileNameWithoutExtension(fileData.Name), Config.StopMotionFps, Config.StopMotionQuality,
             progress => DispatcherQueue.SafeEnqueue(() => AutoHideMessage = new AppWidgetMessageModel($"{Locale.AppStopSaving}...{progress:0} %")));
         // Frames are discarded after export, so the next capture starts a new clip.
         imagePicker.Flush();

@@ -138,7 +138,7 @@ public sealed partial class AppTimeLapser : AppWidgetBase
             }
 
             // The base name is the file name with its extension removed.
-            TimeLapser.SetTimeLapser(file.Directory!.FullName, file.Name.Replace(file.Extension, ""),
+            TimeLapser.SetTimeLapser(file.Directory!.FullName, Path.GetFileNameWithoutExtension(file.Name),
                 HostMainControl.MainImageWidth, HostMainControl.MainImageHeight, Config.TimeLapseVideoQuality, Config.TimeLapseInterval,
                 (count, time, length) =>
                 {
