@@ -75,9 +75,9 @@ public static class DocumentHelper {
         catch (Exception ex) {
             AppDiagnostics.Report("DocScan", ex, "PerformRectangleDetection");
         }
-        // No candidate gives null, and one or two candidates give the first one found. With three
-        // or more, the largest by area (measured in processed pixels) wins.
-        return inners.Count == 0 ? null : inners.Count <= 2 ? inners[0].inner
+        // No candidate gives null; otherwise the largest by area (measured in processed pixels)
+        // wins.
+        return inners.Count == 0 ? null
             : inners.Aggregate((i1, i2) => i1.innerArea > i2.innerArea ? i1 : i2).inner;
     }
 
