@@ -173,5 +173,12 @@ public class FlowTests
         // The older frame went on; the newest is held for the next pick.
         Assert.Equal(new byte[] { 1, 1, 1, 255 }, Frames.Pixel(sink.Next(), 0, 0));
         Assert.Equal(0, sink.Count);
+
+        // Turned off, it lets the held frame go ahead of the next one and holds none.
+        picker.IsEnabled = false;
+        picker.AddFrame(Frames.Solid(pool, 2, 2, 3, 3, 3));
+        Assert.Equal(new byte[] { 2, 2, 2, 255 }, Frames.Pixel(sink.Next(), 0, 0));
+        Assert.Equal(new byte[] { 3, 3, 3, 255 }, Frames.Pixel(sink.Next(), 0, 0));
+        Assert.Equal(0, picker.TakeImage().frameCount);
     }
 }
