@@ -1,7 +1,8 @@
 // What the XAML compiler would generate from CamVisual.xaml besides the checked-in CamVisual.g.cs,
-// CamVisual_obj1_Bindings.cs and CamVisual.6.xaml.cs: InitializeComponent, the x:Name fields, the
-// outer Connect (names and event handlers), the bindings interface and its tracking class, the
-// binding setters and the update methods for the paths the checked-in parts call but lack.
+// CamVisual_obj1_Bindings.cs and CamVisual.FunctionBindings.cs: InitializeComponent, the x:Name
+// fields, the outer Connect (names and event handlers), the bindings interface and its tracking
+// class, the binding setters and the update methods for the paths the checked-in parts call but
+// lack.
 // Written by hand because the XAML compiler runs on Windows only.
 #pragma warning disable 1591
 namespace Visualizer.Controls.CamVisual
