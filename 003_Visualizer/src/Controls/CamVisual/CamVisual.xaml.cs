@@ -369,7 +369,7 @@ public sealed partial class CamVisual : BaseControl
             return Visibility.Collapsed;
         }
 
-        // fix DORMETRO-18022 PCS-5342 Fix Lottie record resource leak issue
+        // Stop the player and clear its source first, so the previous Lottie animation is released.
         player.Stop();
         player.Source = null;
 
