@@ -70,14 +70,14 @@ public sealed partial class CamVisual
         var RenderTarget = new global::Windows.Graphics.RectInt32();
 
         // ActualTarget again takes priority over UnitTarget.
-        if (this.FlowMap.ActiveGroup.Card is BoundingRectifyCard Update
-            && (Update.ActualTarget ?? Update.UnitTarget) is { } Transfer
+        if (this.FlowMap.ActiveGroup.Card is BoundingRectifyCard card
+            && (card.ActualTarget ?? card.UnitTarget) is { } target
         ) {
             RenderTarget = new global::Windows.Graphics.RectInt32(
-                Transfer.X,
-                Transfer.Y,
-                Transfer.Width,
-                Transfer.Height
+                target.X,
+                target.Y,
+                target.Width,
+                target.Height
             );
         }
 

@@ -85,7 +85,7 @@ public sealed partial class CamVisual
         }
 
         // A lambda is attached here and never removed, so it lasts as long as FlowMap does.
-        FlowMap.PropertyChanged += (_, Properties) => UpdateSelection(Properties.PropertyName);
+        FlowMap.PropertyChanged += (_, e) => UpdateSelection(e.PropertyName);
     }
 
     //--------------------------------------------------------------------------------------------
@@ -196,7 +196,7 @@ public sealed partial class CamVisual
                 display.Invalidate();
 
                 // If the enqueue fails, the frame is discarded without notice.
-                bool drone = owner.DispatcherQueue.TryEnqueue(() =>
+                bool enqueued = owner.DispatcherQueue.TryEnqueue(() =>
                 {
                     // Even if the Render isn't ready to crop and scale, we still want to see what we've got.
 

@@ -200,7 +200,7 @@ public sealed partial class CamVisual : BaseControl
 
     //--------------------------------------------------------------------------------------------
 
-    private void OnLoaded(object Interface, RoutedEventArgs Revised)
+    private void OnLoaded(object sender, RoutedEventArgs e)
     {
 
         // Identify the RenderTarget
@@ -208,8 +208,8 @@ public sealed partial class CamVisual : BaseControl
 
         // A card's ActualTarget takes priority over its UnitTarget, and Sandbox.Universal.Target
         // is used when neither is set or no card is selected.
-        if (this.FlowItem.SelectedItem is BoundingRectifyCard MapCard)
-            RenderTarget = MapCard.ActualTarget ?? MapCard.UnitTarget ?? Sandbox.Universal.Target;
+        if (this.FlowItem.SelectedItem is BoundingRectifyCard card)
+            RenderTarget = card.ActualTarget ?? card.UnitTarget ?? Sandbox.Universal.Target;
         else
             RenderTarget = Sandbox.Universal.Target;
 
