@@ -118,8 +118,8 @@ public sealed partial class CamVisual
 
         // The config bind runs once, on the first frame from the current camera, and frames from
         // another camera leave the flag set.
-        var applyAeAtTail = isCamConfigBindPending && ReferenceEquals(camera, CameraContext.Camera);
-        if (applyAeAtTail)
+        var bindsCamConfig = isCamConfigBindPending && ReferenceEquals(camera, CameraContext.Camera);
+        if (bindsCamConfig)
         {
             isCamConfigBindPending = false;
             EnqueueBindCamConfig(camera);
@@ -136,7 +136,7 @@ public sealed partial class CamVisual
         {
             // Cleared before reporting so only one frame per expectation is tracked.
             firstFrameExpectation = null;
-            StartupMarker.Write(applyAeAtTail
+            StartupMarker.Write(bindsCamConfig
                 ? $"Cv{expectation.VisualIndex}:FirstFrame"
                 : $"Cv{expectation.VisualIndex}:Running");
             var firstFrameTimeSpan = Stopwatch.GetElapsedTime(expectation.Timestamp);
