@@ -24,7 +24,7 @@ public sealed partial class CamVisual
 
     //--------------------------------------------------------------------------------------------
     // Backing-video feed entry points. Implementing both partial mirrors from
-    // CamVisual.xaml.cs with the actual D3D11 swapchain + staging path, and tears that
+    // CamVisual.Lifecycle.cs with the actual D3D11 swapchain + staging path, and tears that
     // path back down when the media input is rebuilt.
     //--------------------------------------------------------------------------------------------
 
