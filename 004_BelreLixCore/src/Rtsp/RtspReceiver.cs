@@ -257,7 +257,7 @@ namespace BelreLix.Core.Rtsp
                 var transport = response.GetHeader("Transport");
                 var serverPort = 0;
                 var rtcpServerPort = 0;
-                string destination = null;
+                string source = null;
                 if (tcpMode)
                 {
                     // interleaved=N-M: RTP в канале N, RTCP в канале M; без заголовка — 0-1
@@ -270,7 +270,7 @@ namespace BelreLix.Core.Rtsp
                     // blocks into it.
                     tcpBuffer = new byte[TcpBufferSize];
                 }
-                else if (transport == null || !RtspMessage.ParseTransport(transport, out serverPort, out rtcpServerPort, out destination))
+                else if (transport == null || !RtspMessage.ParseTransport(transport, out serverPort, out rtcpServerPort, out source))
                 {
                     throw new IOException("RTSP SETUP response has no server_port");
                 }
@@ -286,8 +286,8 @@ namespace BelreLix.Core.Rtsp
                 keepAliveIntervalMs = timeoutSeconds * 1000L / 2;
                 if (!tcpMode)
                 {
-                    // Источник — destination из Transport, если он того же семейства адресов
-                    if (destination != null && IPAddress.TryParse(destination, out var transportAddress)
+                    // Источник — source из Transport, если он того же семейства адресов
+                    if (source != null && IPAddress.TryParse(source, out var transportAddress)
                         && transportAddress.AddressFamily == serverAddress.AddressFamily)
                     {
                         serverAddress = transportAddress;
