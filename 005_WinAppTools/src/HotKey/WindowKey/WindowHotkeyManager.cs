@@ -29,7 +29,6 @@ public class WindowHotkeyManager : IDisposable
     /// keep the garbage collector from collecting it while the hook is installed.
     /// </summary>
     private static readonly LowLevelKeyboardProc[] hooksArray = new LowLevelKeyboardProc[1000];
-    private static          int                    currHooksIndex;
 
     /// <summary>
     /// Slot 0 stays empty and freed slots are reused, so the 1000-slot array holds 999
@@ -39,14 +38,14 @@ public class WindowHotkeyManager : IDisposable
     {
         lock (hooksArrayLock)
         {
-            currHooksIndex = Array.IndexOf(hooksArray, null, 1);
-            if (currHooksIndex < 0)
+            var freeIndex = Array.IndexOf(hooksArray, null, 1);
+            if (freeIndex < 0)
             {
                 throw new IndexOutOfRangeException(nameof(hooksArray));
             }
 
-            hooksArray[currHooksIndex] = hookProc;
-            return currHooksIndex;
+            hooksArray[freeIndex] = hookProc;
+            return freeIndex;
         }
     }
 
