@@ -193,9 +193,9 @@ public class WindowHotkeyManager : IDisposable
         // key is going down. So isFirst is the initial press and isRepeat is an auto-repeat of a
         // held key.
         var isPrevDown = (lParamVal & 0x40000000) != 0;
-        var isRelease = (lParamVal & 1 << 31) == 0;
-        var isFirst = !isPrevDown && isRelease;
-        var isRepeat = isPrevDown && isRelease;
+        var isPress = (lParamVal & 1 << 31) == 0;
+        var isFirst = !isPrevDown && isPress;
+        var isRepeat = isPrevDown && isPress;
 
         // check hotkey
         WindowHotkeyInfo hotkey;
