@@ -901,7 +901,7 @@ namespace BelreLix.Core.Rtsp
             {
                 return false;
             }
-            var session = new List<string>();
+            var section = new List<string>();
             string mediaLine = null;
             var lines = sdp.Split('\n');
             foreach (var raw in lines)
@@ -911,19 +911,19 @@ namespace BelreLix.Core.Rtsp
                 {
                     // For the first m= no section has been collected yet, and TryParseSection
                     // returns false for the null media line.
-                    if (TryParseSection(mediaLine, session, out control, out sps, out pps))
+                    if (TryParseSection(mediaLine, section, out control, out sps, out pps))
                     {
                         return true;
                     }
                     mediaLine = line;
-                    session.Clear();
+                    section.Clear();
                 }
                 else if (mediaLine != null && line.Length > 0)
                 {
-                    session.Add(line);
+                    section.Add(line);
                 }
             }
-            return TryParseSection(mediaLine, session, out control, out sps, out pps);
+            return TryParseSection(mediaLine, section, out control, out sps, out pps);
         }
 
         private static bool TryParseSection(string mediaLine, List<string> lines, out string control, out byte[] sps, out byte[] pps)
