@@ -727,7 +727,7 @@ namespace BelreLix.Core.Rtsp
                     if (end < 0)
                     {
                         // Заголовки RTSP-ответа ещё не приняты целиком
-                        if (count - position > 8192)
+                        if (count - position > RtspMessage.MaxHeaderBytes)
                         {
                             throw new InvalidDataException("RTSP interleaved stream out of sync");
                         }
