@@ -205,7 +205,7 @@ namespace BelreLix.Core.Rtsp
 
             // Report block: source ssrc, fraction lost + 24-bit cumulative lost,
             // ext. max seq, jitter, lsr, dlsr.
-            buffer[0] = 0x81;
+            buffer[0] = VersionWithOneItem;
             buffer[1] = PacketTypeReceiverReport;
             // Length in words minus one: the 32-byte receiver report gives 7.
             WriteUInt16(buffer, 2, 7);
