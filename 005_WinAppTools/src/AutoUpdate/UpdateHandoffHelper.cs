@@ -23,10 +23,9 @@ namespace WinAppTools.AutoUpdate {
       var cloneDir = Path.Combine(Path.GetTempPath(), CloneDirectoryPrefix + Guid.NewGuid().ToString("N"));
       var cloneExePath = CopyClientFiles(clientExePath, cloneDir);
 
-      var process = Process.Start(BuildClientStartInfo(cloneExePath, msiPath, arguments,
+      return Process.Start(BuildClientStartInfo(cloneExePath, msiPath, arguments,
           taskName, pipeName, windowTitle, restartExePath, quiet))
           ?? throw new InvalidOperationException("failed to start progress client");
-      return process;
     }
 
     // Removes clone directories left by earlier runs. Best-effort: anything

@@ -82,9 +82,8 @@ public class WindowHotkeyManager : IDisposable
         }
 
         // KeepHookIntoStatic HookCallback function,in case it be GC
-        var cacheIndex = KeepHookIntoStatic(HookCallback);
-        hookCacheIndex = cacheIndex;
-        hookId = NativeMethods.SetWindowsHookEx(WH_KEYBOARD, hooksArray[cacheIndex], nint.Zero, threadId);
+        hookCacheIndex = KeepHookIntoStatic(HookCallback);
+        hookId = NativeMethods.SetWindowsHookEx(WH_KEYBOARD, hooksArray[hookCacheIndex], nint.Zero, threadId);
     }
 
     /// <summary>
