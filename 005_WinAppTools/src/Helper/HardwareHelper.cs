@@ -24,7 +24,7 @@ public static class HardwareHelper
         try
         {
             using var searcher = new ManagementObjectSearcher("SELECT UUID FROM Win32_ComputerSystemProduct");
-            foreach (ManagementObject obj in searcher.Get().Cast<ManagementObject>())
+            foreach (ManagementObject obj in searcher.Get())
             {
                 return obj["UUID"]?.ToString() ?? string.Empty;
             }
