@@ -257,7 +257,7 @@ namespace BelreLix.Core.Rtsp
                 var transport = response.GetHeader("Transport");
                 var serverPort = 0;
                 var rtcpServerPort = 0;
-                string destination = null;
+                string source = null;
                 if (tcpMode)
                 {
                     // interleaved=N-M: RTP в канале N, RTCP в канале M; без заголовка — 0-1
@@ -270,7 +270,7 @@ namespace BelreLix.Core.Rtsp
                     // blocks into it.
                     tcpBuffer = new byte[TcpBufferSize];
                 }
-                else if (transport == null || !RtspMessage.ParseTransport(transport, out serverPort, out rtcpServerPort, out destination))
+                else if (transport == null || !RtspMessage.ParseTransport(transport, out serverPort, out rtcpServerPort, out source))
                 {
                     throw new IOException("RTSP SETUP response has no server_port");
                 }
@@ -286,8 +286,8 @@ namespace BelreLix.Core.Rtsp
                 keepAliveIntervalMs = timeoutSeconds * 1000L / 2;
                 if (!tcpMode)
                 {
-                    // Источник — destination из Transport, если он того же семейства адресов
-                    if (destination != null && IPAddress.TryParse(destination, out var transportAddress)
+                    // Источник — source из Transport, если он того же семейства адресов
+                    if (source != null && IPAddress.TryParse(source, out var transportAddress)
                         && transportAddress.AddressFamily == serverAddress.AddressFamily)
                     {
                         serverAddress = transportAddress;
@@ -727,7 +727,7 @@ namespace BelreLix.Core.Rtsp
                     if (end < 0)
                     {
                         // Заголовки RTSP-ответа ещё не приняты целиком
-                        if (count - position > 8192)
+                        if (count - position > RtspMessage.MaxHeaderBytes)
                         {
                             throw new InvalidDataException("RTSP interleaved stream out of sync");
                         }
@@ -901,7 +901,7 @@ namespace BelreLix.Core.Rtsp
             {
                 return false;
             }
-            var session = new List<string>();
+            var section = new List<string>();
             string mediaLine = null;
             var lines = sdp.Split('\n');
             foreach (var raw in lines)
@@ -911,19 +911,19 @@ namespace BelreLix.Core.Rtsp
                 {
                     // For the first m= no section has been collected yet, and TryParseSection
                     // returns false for the null media line.
-                    if (TryParseSection(mediaLine, session, out control, out sps, out pps))
+                    if (TryParseSection(mediaLine, section, out control, out sps, out pps))
                     {
                         return true;
                     }
                     mediaLine = line;
-                    session.Clear();
+                    section.Clear();
                 }
                 else if (mediaLine != null && line.Length > 0)
                 {
-                    session.Add(line);
+                    section.Add(line);
                 }
             }
-            return TryParseSection(mediaLine, session, out control, out sps, out pps);
+            return TryParseSection(mediaLine, section, out control, out sps, out pps);
         }
 
         private static bool TryParseSection(string mediaLine, List<string> lines, out string control, out byte[] sps, out byte[] pps)

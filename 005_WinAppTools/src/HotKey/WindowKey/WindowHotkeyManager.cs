@@ -29,7 +29,6 @@ public class WindowHotkeyManager : IDisposable
     /// keep the garbage collector from collecting it while the hook is installed.
     /// </summary>
     private static readonly LowLevelKeyboardProc[] hooksArray = new LowLevelKeyboardProc[1000];
-    private static          int                    currHooksIndex;
 
     /// <summary>
     /// Slot 0 stays empty and freed slots are reused, so the 1000-slot array holds 999
@@ -39,14 +38,14 @@ public class WindowHotkeyManager : IDisposable
     {
         lock (hooksArrayLock)
         {
-            currHooksIndex = Array.IndexOf(hooksArray, null, 1);
-            if (currHooksIndex < 0)
+            var freeIndex = Array.IndexOf(hooksArray, null, 1);
+            if (freeIndex < 0)
             {
                 throw new IndexOutOfRangeException(nameof(hooksArray));
             }
 
-            hooksArray[currHooksIndex] = hookProc;
-            return currHooksIndex;
+            hooksArray[freeIndex] = hookProc;
+            return freeIndex;
         }
     }
 
@@ -83,9 +82,8 @@ public class WindowHotkeyManager : IDisposable
         }
 
         // KeepHookIntoStatic HookCallback function,in case it be GC
-        var cacheIndex = KeepHookIntoStatic(HookCallback);
-        hookCacheIndex = cacheIndex;
-        hookId = NativeMethods.SetWindowsHookEx(WH_KEYBOARD, hooksArray[cacheIndex], nint.Zero, threadId);
+        hookCacheIndex = KeepHookIntoStatic(HookCallback);
+        hookId = NativeMethods.SetWindowsHookEx(WH_KEYBOARD, hooksArray[hookCacheIndex], nint.Zero, threadId);
     }
 
     /// <summary>
@@ -194,9 +192,9 @@ public class WindowHotkeyManager : IDisposable
         // key is going down. So isFirst is the initial press and isRepeat is an auto-repeat of a
         // held key.
         var isPrevDown = (lParamVal & 0x40000000) != 0;
-        var isRelease = (lParamVal & 1 << 31) == 0;
-        var isFirst = !isPrevDown && isRelease;
-        var isRepeat = isPrevDown && isRelease;
+        var isPress = (lParamVal & 1 << 31) == 0;
+        var isFirst = !isPrevDown && isPress;
+        var isRepeat = isPrevDown && isPress;
 
         // check hotkey
         WindowHotkeyInfo hotkey;
