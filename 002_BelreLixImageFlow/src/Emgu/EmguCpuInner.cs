@@ -42,10 +42,10 @@ namespace BelreLix.ImageFlow.Emgu
             if (tipX > srcMat.Width || tipY > srcMat.Height)
             {
                 // 超过图像框，取背景色
-                Mat dstMax = new Mat(new Size((int)tipWidth, (int)tipHeight), srcMat.Depth, srcMat.NumberOfChannels);
-                dstMax.SetTo(EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels));
+                Mat dstMat = new Mat(new Size((int)tipWidth, (int)tipHeight), srcMat.Depth, srcMat.NumberOfChannels);
+                dstMat.SetTo(EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels));
                 srcMat.Dispose();
-                return dstMax;
+                return dstMat;
             }
 
             double dstWidth = tipWidth;
@@ -55,12 +55,12 @@ namespace BelreLix.ImageFlow.Emgu
                 tipX >= 0 && tipY >= 0)
             {
                 Rectangle rect = new Rectangle((int)(tipX), (int)(tipY), (int)(tipWidth), (int)(tipHeight));
-                using (Mat actureMax = new Mat(srcMat, rect))
+                using (Mat croppedMat = new Mat(srcMat, rect))
                 {
-                    Mat dstMax = new Mat();
-                    actureMax.CopyTo(dstMax);
+                    Mat dstMat = new Mat();
+                    croppedMat.CopyTo(dstMat);
                     srcMat.Dispose();
-                    return dstMax;
+                    return dstMat;
                 }
             }
 
@@ -91,10 +91,10 @@ namespace BelreLix.ImageFlow.Emgu
 
             // 3 裁剪
             Rectangle cutRect = new Rectangle((int)(tipX), (int)(tipY), (int)(tipWidth), (int)(tipHeight));
-            using (Mat cutMax = new Mat(srcMat, cutRect))
-            using (Mat actureMax = new Mat())
+            using (Mat cutMat = new Mat(srcMat, cutRect))
+            using (Mat croppedMat = new Mat())
             {
-                cutMax.CopyTo(actureMax);
+                cutMat.CopyTo(croppedMat);
 
                 // 4 扩容偏移
                 Matrix<double> M = new Matrix<double>(new double[,]{
@@ -102,12 +102,12 @@ namespace BelreLix.ImageFlow.Emgu
                                     { 0, 1,affinePadY,},});
 
                 // 5 扩容
-                Mat dstMax = new Mat(new Size((int)dstWidth, (int)dstHeight), srcMat.Depth, srcMat.NumberOfChannels);
-                var actureBackground = EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels);
-                CvInvoke.WarpAffine(actureMax, dstMax, M, dstMax.Size, EmguDefault.GetInterModeBySize((int)dstWidth, (int)dstHeight), Warp.Default, BorderType.Constant, actureBackground);
+                Mat dstMat = new Mat(new Size((int)dstWidth, (int)dstHeight), srcMat.Depth, srcMat.NumberOfChannels);
+                var background = EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels);
+                CvInvoke.WarpAffine(croppedMat, dstMat, M, dstMat.Size, EmguDefault.GetInterModeBySize((int)dstWidth, (int)dstHeight), Warp.Default, BorderType.Constant, background);
                 M.Dispose();
                 srcMat.Dispose();
-                return dstMax;
+                return dstMat;
             }
         }
 
@@ -118,10 +118,10 @@ namespace BelreLix.ImageFlow.Emgu
         {
             using (Mat tmp = new Mat(srcMat, cropRect))
             {
-                Mat cutMax = new Mat();
-                tmp.CopyTo(cutMax);
+                Mat cutMat = new Mat();
+                tmp.CopyTo(cutMat);
                 srcMat.Dispose();
-                return cutMax;
+                return cutMat;
             }
         }
 
@@ -155,9 +155,9 @@ namespace BelreLix.ImageFlow.Emgu
                     Rectangle rect = EmguCommon.GetRotateInnerRectangle(destWidth, destHeight, degree);
 
                     // 3 裁剪
-                    Mat cutMax = CropImage(rotationMat2, rect);
+                    Mat cutMat = CropImage(rotationMat2, rect);
                     srcMat.Dispose();
-                    return cutMax;
+                    return cutMat;
                 }
             }
         }
@@ -171,10 +171,10 @@ namespace BelreLix.ImageFlow.Emgu
             {
                 return srcMat;
             }
-            Mat rotationMax = new Mat();
-            CvInvoke.Flip(srcMat, rotationMax, flipType.Value);
+            Mat flipMat = new Mat();
+            CvInvoke.Flip(srcMat, flipMat, flipType.Value);
             srcMat.Dispose();
-            return rotationMax;
+            return flipMat;
         }
 
         /// <summary>
@@ -190,18 +190,18 @@ namespace BelreLix.ImageFlow.Emgu
             // 1 获取目标点偏移
             var tuple = EmguCommon.GetTrapezoidTiltMatrix(srcMat.Size.Width, srcMat.Size.Height, tiltX, tiltY);
 
-            using (Mat hMax = CvInvoke.GetPerspectiveTransform(tuple.fromPoints, tuple.destPoints))
+            using (Mat hMat = CvInvoke.GetPerspectiveTransform(tuple.fromPoints, tuple.destPoints))
             {
                 // 3 转换
-                using (Mat transMax = new Mat())
+                using (Mat transMat = new Mat())
                 {
-                    CvInvoke.WarpPerspective(srcMat, transMax, hMax, srcMat.Size, EmguDefault.GetInterModeBySize(srcMat.Size.Width, srcMat.Size.Height));
+                    CvInvoke.WarpPerspective(srcMat, transMat, hMat, srcMat.Size, EmguDefault.GetInterModeBySize(srcMat.Size.Width, srcMat.Size.Height));
                     // 4 作转换后的矩形区域，因转换后会导致填充出黑色区域，需要往内取
-                    var innerRect = EmguCommon.GetTrapezoidInnerRectangle(srcMat.Size.Width, srcMat.Size.Height, transMax.Size.Width, transMax.Size.Height, tuple.destPoints);
+                    var innerRect = EmguCommon.GetTrapezoidInnerRectangle(srcMat.Size.Width, srcMat.Size.Height, transMat.Size.Width, transMat.Size.Height, tuple.destPoints);
                     // 5 剪裁
-                    Mat cutRect = CropImage(transMax, innerRect);
+                    Mat cutMat = CropImage(transMat, innerRect);
                     srcMat.Dispose();
-                    return cutRect;
+                    return cutMat;
                 }
             }
         }
@@ -209,27 +209,27 @@ namespace BelreLix.ImageFlow.Emgu
         /// <summary>
         /// 缩放图像
         /// </summary>
-        public static Mat ResizeImage(Mat srcMate, int width, int height)
+        public static Mat ResizeImage(Mat srcMat, int width, int height)
         {
             if (width <= 0 || height <= 0)
             {
-                return srcMate;
+                return srcMat;
             }
-            if (srcMate.Width == width && srcMate.Height == height)
+            if (srcMat.Width == width && srcMat.Height == height)
             {
-                return srcMate;
+                return srcMat;
             }
 
             Inter inter = Inter.Nearest;
             // Above 1920x1080 nearest-neighbour is used for speed; otherwise Area for shrinking
             // and Cubic for enlarging.
-            if (srcMate.Width * srcMate.Height <= 1920 * 1080)
+            if (srcMat.Width * srcMat.Height <= 1920 * 1080)
             {
-                inter = srcMate.Width * srcMate.Height > width * height ? Inter.Area : Inter.Cubic;
+                inter = srcMat.Width * srcMat.Height > width * height ? Inter.Area : Inter.Cubic;
             }
             Mat dstMat = new Mat();
-            CvInvoke.Resize(srcMate, dstMat, new Size(width, height), 0, 0, inter);
-            srcMate.Dispose();
+            CvInvoke.Resize(srcMat, dstMat, new Size(width, height), 0, 0, inter);
+            srcMat.Dispose();
             return dstMat;
         }
 
@@ -331,7 +331,7 @@ namespace BelreLix.ImageFlow.Emgu
         {
             // 主图显示范围
             Rectangle mainRect = new Rectangle(mainMat.Width / 4, 0, mainMat.Width / 2, mainMat.Height);
-            using (Mat actureMat = new Mat(mainMat, mainRect))
+            using (Mat mainStripMat = new Mat(mainMat, mainRect))
             {
                 double aspectRatio = mainRect.Width * 1.0 / mainRect.Height;
                 // 辅图显示范围
@@ -366,19 +366,19 @@ namespace BelreLix.ImageFlow.Emgu
                 // 叠加
                 Mat dstMat = new Mat(mainMat.Size, mainMat.Depth, mainMat.NumberOfChannels);
                 // The sub strip is resized only when its crop size differs from the main strip.
-                if (subRect.Width != actureMat.Width || subRect.Height != actureMat.Height)
+                if (subRect.Width != mainStripMat.Width || subRect.Height != mainStripMat.Height)
                 {
                     using (Mat subTmpMat = new Mat(subMat, subRect))
                     {
                         using (Mat subOkMat = new Mat())
                         {
-                            CvInvoke.Resize(subTmpMat, subOkMat, new Size(actureMat.Width, actureMat.Height), 0, 0, EmguDefault.GetInterModeBySize(actureMat.Width, actureMat.Height));
+                            CvInvoke.Resize(subTmpMat, subOkMat, new Size(mainStripMat.Width, mainStripMat.Height), 0, 0, EmguDefault.GetInterModeBySize(mainStripMat.Width, mainStripMat.Height));
 
                             // Output is main strip on the left and sub strip on the right; with
                             // odd widths the last column stays uninitialized.
                             using (Mat mTmpMat = new Mat(dstMat, new Rectangle(0, 0, mainRect.Width, mainRect.Height)))
                             {
-                                actureMat.CopyTo(mTmpMat);
+                                mainStripMat.CopyTo(mTmpMat);
                             }
                             using (Mat sTmpMat = new Mat(dstMat, new Rectangle(mainRect.Width, 0, mainRect.Width, mainRect.Height)))
                             {
@@ -393,7 +393,7 @@ namespace BelreLix.ImageFlow.Emgu
                     {
                         using (Mat mTmpMat = new Mat(dstMat, new Rectangle(0, 0, mainRect.Width, mainRect.Height)))
                         {
-                            actureMat.CopyTo(mTmpMat);
+                            mainStripMat.CopyTo(mTmpMat);
                         }
                         using (Mat sTmpMat = new Mat(dstMat, new Rectangle(mainRect.Width, 0, mainRect.Width, mainRect.Height)))
                         {
