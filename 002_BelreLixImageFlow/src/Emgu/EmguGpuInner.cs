@@ -192,26 +192,26 @@ namespace BelreLix.ImageFlow.Emgu
         /// <summary>
         ///     自动缩放图像
         /// </summary>
-        /// <param name="srcMate">原图像</param>
+        /// <param name="srcMat">原图像</param>
         /// <param name="width">新宽度</param>
         /// <param name="height">新高度</param>
         /// <returns>缩放后的图像</returns>
-        public static UMat ResizeImage(UMat srcMate, int width, int height)
+        public static UMat ResizeImage(UMat srcMat, int width, int height)
         {
             // Non-positive sizes or an unchanged size return the input undisposed.
-            if (width<=0 || height<=0 || (srcMate.Size.Width== width && srcMate.Size.Height==height)) return srcMate;
+            if (width<=0 || height<=0 || (srcMat.Size.Width== width && srcMat.Size.Height==height)) return srcMat;
             var inter = Inter.Nearest;
             // Above 1920x1080 pixels nearest is used for speed; otherwise Area when shrinking and
             // Cubic when enlarging.
-            if (srcMate.Size.Width*srcMate.Size.Height<=2073600)
+            if (srcMat.Size.Width*srcMat.Size.Height<=2073600)
             {
-                inter = srcMate.Size.Width * srcMate.Size.Height > width * height ? Inter.Area : Inter.Cubic;
+                inter = srcMat.Size.Width * srcMat.Size.Height > width * height ? Inter.Area : Inter.Cubic;
             }
 
-            var matDist = new UMat();
-            CvInvoke.Resize(srcMate, matDist, new Size(width, height),interpolation: inter);
-            srcMate.Dispose();
-            return matDist;
+            var dstMat = new UMat();
+            CvInvoke.Resize(srcMat, dstMat, new Size(width, height),interpolation: inter);
+            srcMat.Dispose();
+            return dstMat;
         }
 
     }
