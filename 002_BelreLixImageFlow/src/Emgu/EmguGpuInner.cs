@@ -99,12 +99,11 @@ namespace BelreLix.ImageFlow.Emgu
                 var m = new global::Emgu.CV.Matrix<double>(new double[,]
                     { { 1, 0, borderX }, { 0, 1, borderY } });
                 var borderColor = EmguDefault.GetDefaultBackground(srcMat.NumberOfChannels);
-                var resultMat2 = new UMat(new Size((int)newWidth, (int)newHeight), srcMat.Depth, srcMat.NumberOfChannels);
-                CvInvoke.WarpAffine(temp, resultMat2, m, resultMat2.Size,
+                resultMat = new UMat(new Size((int)newWidth, (int)newHeight), srcMat.Depth, srcMat.NumberOfChannels);
+                CvInvoke.WarpAffine(temp, resultMat, m, resultMat.Size,
                     EmguDefault.GetInterModeBySize((int)newWidth, (int)newHeight), Warp.Default, BorderType.Constant,
                     borderColor);
                 srcMat.Dispose();
-                resultMat = resultMat2;
             }
 
             return resultMat;
