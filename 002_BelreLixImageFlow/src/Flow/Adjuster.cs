@@ -196,14 +196,14 @@ namespace BelreLix.ImageFlow.Flow
             }
             // The ratio of the processed width to the source width converts source-pixel margins
             // into processed pixels.
-            double mirror = (double)w / frame.SrcWidth;
+            double imageRatio = (double)w / frame.SrcWidth;
             // Shifts are limited only when zoomed in; at scale 1 or below they go into the matrix
             // unclamped.
-            if (s > 1 && mirror > 0)
+            if (s > 1 && imageRatio > 0)
             {
                 // 限制平移量，保持放大后的画面四边不露边
-                int maxShiftX = Math.Max(0, (int)((frame.SrcWidth - frame.SrcWidth / s) / 2 * mirror) - 1);
-                int maxShiftY = Math.Max(0, (int)((frame.SrcHeight - frame.SrcHeight / s) / 2 * mirror) - 1);
+                int maxShiftX = Math.Max(0, (int)((frame.SrcWidth - frame.SrcWidth / s) / 2 * imageRatio) - 1);
+                int maxShiftY = Math.Max(0, (int)((frame.SrcHeight - frame.SrcHeight / s) / 2 * imageRatio) - 1);
                 sx = Math.Clamp(sx, -maxShiftX, maxShiftX);
                 sy = Math.Clamp(sy, -maxShiftY, maxShiftY);
             }
@@ -218,7 +218,7 @@ namespace BelreLix.ImageFlow.Flow
                 cachedMatrixValid = AdjustTransform.TryBuildMatrix(
                     w, h, frame.SrcWidth, frame.SrcHeight,
                     cs, tx, ty, deg, flip, s, sx, sy,
-                    mirror, out cachedHomography, out cachedOutSize);
+                    imageRatio, out cachedHomography, out cachedOutSize);
                 lastMatrixKey = key;
             }
             if (!cachedMatrixValid)
