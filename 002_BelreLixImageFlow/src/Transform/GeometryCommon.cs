@@ -32,9 +32,9 @@ internal static class GeometryCommon {
 
     /// <summary>The largest axis-aligned rectangle fully inscribed inside the rotated source image, centered.</summary>
     internal static Rectangle GetRotateInnerRectangle(int srcWidth, int srcHeight, int degree) {
-        double erd = degree * Math.PI / 180.0;
-        double cos = Math.Abs(Math.Cos(erd));
-        double sin = Math.Abs(Math.Sin(erd));
+        double rad = degree * Math.PI / 180.0;
+        double cos = Math.Abs(Math.Cos(rad));
+        double sin = Math.Abs(Math.Sin(rad));
         // Largest axis-aligned rectangle (proportion preserved) inscribed inside the rotated source.
         double ratio = Math.Min(srcWidth / (srcWidth * cos + srcHeight * sin), srcHeight / (srcWidth * sin + srcHeight * cos));
         int offX = (int)((srcWidth - ratio * srcWidth) / 2);
