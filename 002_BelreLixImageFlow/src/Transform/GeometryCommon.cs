@@ -133,7 +133,7 @@ internal static class GeometryCommon {
         Point center = new Point((transWidth / 2), (transHeight / 2));
         // The candidates are the frame centre, the centroid intersection, the two mixes of their
         // axes, and their midpoint.
-        PointF[] centers = { (PointF)center, intersection, new PointF(center.X, (int)intersection.Y), new PointF((int)intersection.X, center.Y), new Point((int)(center.X + intersection.X) / 2, (int)(center.Y + intersection.Y) / 2) };
+        PointF[] centers = { center, intersection, new PointF(center.X, (int)intersection.Y), new PointF((int)intersection.X, center.Y), new Point((int)(center.X + intersection.X) / 2, (int)(center.Y + intersection.Y) / 2) };
         Rectangle finalRect = Rectangle.Empty;
         foreach (PointF c in centers) {
             Rectangle rect = CalculateRectangle(c);
