@@ -623,8 +623,8 @@ namespace BelreLix.ImageFlow.Flow
                                             // 因為沒有從佇列裡取到 audio frame，所以創一個 dummy 的 audio frame
                                             // dummy 的 audio frame 裡不含資料，只含有時間
                                             // 透過把 dummy 的音頻 frame 寫到檔案以避免錄影檔案時長落後於影像時長
-                                            var dummyAudioSampleTime = new FrameData((IMFSample?)null, 30000, rFrame.TimeStamp, rFrame.Duration);
-                                            fileRecorder?.WriteAudio(dummyAudioSampleTime, suspendTicker.GetDuration().Ticks);
+                                            var dummyAudioFrame = new FrameData((IMFSample?)null, 30000, rFrame.TimeStamp, rFrame.Duration);
+                                            fileRecorder?.WriteAudio(dummyAudioFrame, suspendTicker.GetDuration().Ticks);
                                         }
 
                                         if (written)
