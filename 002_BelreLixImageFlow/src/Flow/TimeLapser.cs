@@ -38,7 +38,7 @@ public class TimeLapser : BaseFlow
 
     private int currentCount;
 
-    private DateTime nexTime;
+    private DateTime nextSnapTime;
 
     private FileRecorder? fileRecorder;
 
@@ -142,9 +142,9 @@ public class TimeLapser : BaseFlow
 
             FpsCounter.Tick();
 
-            // Only video frames are captured; nexTime is MinValue after a reset, so the first
+            // Only video frames are captured; nextSnapTime is MinValue after a reset, so the first
             // qualifying frame is written at once.
-            if (IsEnabled && DateTime.Now >= nexTime && frame.IsVideoFrame)
+            if (IsEnabled && DateTime.Now >= nextSnapTime && frame.IsVideoFrame)
             {
                 // TakeShot/Frame
                 this.TakeFrameShot(frame);
@@ -258,7 +258,7 @@ public class TimeLapser : BaseFlow
         lapserCallback = null;
 
         currentCount = 0;
-        nexTime = DateTime.MinValue;
+        nextSnapTime = DateTime.MinValue;
         this.firstTime = DateTime.MinValue;
 
         isSuspend = false;
@@ -300,9 +300,9 @@ public class TimeLapser : BaseFlow
         currentCount++;
         // The next shot is due lapseSeconds after this write finished; with 0 every video frame is
         // captured.
-        nexTime = DateTime.Now.AddSeconds(lapseSeconds);
+        nextSnapTime = DateTime.Now.AddSeconds(lapseSeconds);
 
         // The reported length is count × frame duration, e.g. 45 shots give 1.5 s.
-        lapserCallback?.Invoke(currentCount, nexTime, TimeSpan.FromTicks(DefaultDuration * currentCount));
+        lapserCallback?.Invoke(currentCount, nextSnapTime, TimeSpan.FromTicks(DefaultDuration * currentCount));
     }
 }
