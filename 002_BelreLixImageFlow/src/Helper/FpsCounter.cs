@@ -4,7 +4,7 @@ namespace BelreLix.ImageFlow.Helper;
 public class FpsCounter {
     private int tickCount;
     private readonly Timer resetTimer; // periodic sweep: resets once ticking has stopped for over a second
-    private DateTime prefFpsTime = DateTime.MinValue;
+    private DateTime prevFpsTime = DateTime.MinValue;
     private DateTime lastTickTime = DateTime.MinValue;
 
     public FpsCounter() {
@@ -24,8 +24,8 @@ public class FpsCounter {
     /// <summary>Call once per event; returns the current FPS estimate (1 until the first ~1s window completes).</summary>
     public double Tick() {
         lastTickTime = DateTime.Now;
-        if (prefFpsTime == DateTime.MinValue) {
-            prefFpsTime = DateTime.Now;
+        if (prevFpsTime == DateTime.MinValue) {
+            prevFpsTime = DateTime.Now;
             tickCount = 1;
             Fps = 1;
             return Fps;
@@ -33,11 +33,11 @@ public class FpsCounter {
         // After a window closes the count restarts at 0, and this tick is the first of the new
         // window.
         tickCount++;
-        double duration = DateTime.Now.Subtract(prefFpsTime).TotalSeconds;
+        double duration = DateTime.Now.Subtract(prevFpsTime).TotalSeconds;
         if (duration < 1) {
             return Fps;
         }
-        prefFpsTime = DateTime.Now;
+        prevFpsTime = DateTime.Now;
         // This is the rate over the window just ended. Example: 31 ticks in 1.03 s → about 30.1.
         Fps = tickCount / duration;
         tickCount = 0;
@@ -47,7 +47,7 @@ public class FpsCounter {
     public void Reset() {
         tickCount = 0;
         Fps = 0;
-        prefFpsTime = DateTime.MinValue;
+        prevFpsTime = DateTime.MinValue;
     }
 
 }
@@ -92,7 +92,7 @@ internal class SuspendTicker {
             }
             // This runs only after the last interval has been closed, so no open interval's
             // MinValue end is summed.
-            long ticks = timeCache.Sum(tuple => (tuple.eTime - tuple.sTime).Ticks);
+            long ticks = timeCache.Sum(pair => (pair.eTime - pair.sTime).Ticks);
             durationCache = TimeSpan.FromTicks(ticks);
         }
     }
