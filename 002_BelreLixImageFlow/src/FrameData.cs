@@ -218,8 +218,7 @@ public class FrameData {
   public FrameData Clone() {
     // TimeStamp is copied explicitly because the private constructor leaves it at the current
     // time.
-    var result = new FrameData( Camera, Image, Audio, SrcWidth, SrcHeight, Channel, Duration) { TimeStamp = TimeStamp };
-    return result;
+    return new FrameData( Camera, Image, Audio, SrcWidth, SrcHeight, Channel, Duration) { TimeStamp = TimeStamp };
   }
 
   /// <summary>
@@ -230,7 +229,6 @@ public class FrameData {
       throw new InvalidOperationException( "Cannot output bitmap on non-video frame" );
 
     // Image is assumed non-null for video frames; it is null only after Dispose.
-    var bitmap = CommonExtension.CreateBitmapFromRawBytes( Image!.DataPointer, Image.Width, Image.Height, Image.NumberOfChannels );
-    return bitmap;
+    return CommonExtension.CreateBitmapFromRawBytes( Image!.DataPointer, Image.Width, Image.Height, Image.NumberOfChannels );
   }
 }
