@@ -112,7 +112,7 @@ namespace BelreLix.ImageFlow.Gpu
                 return;
             }
 
-            if (!coordinator.TryEnter(50))
+            if (!coordinator.TryEnter(PresentCoordinator.BindWaitMs))
             {
                 coordinator.RequestBindRetry();
 
@@ -394,7 +394,7 @@ namespace BelreLix.ImageFlow.Gpu
             }
             else if (attempts > 0)
             {
-                var creation = new SwapChainCreationException(Name, attempts, 10, abandoned, ex);
+                var creation = new SwapChainCreationException(Name, attempts, SwapChainCreateTracker.MaxAttempts, abandoned, ex);
                 FlowDiagnostics.Report(nameof(Win2DPresenter), creation, abandoned ? "swapchain create abandoned" : "swapchain create");
             }
         }
@@ -719,10 +719,10 @@ namespace BelreLix.ImageFlow.Gpu
 
             // Waits up to 250 ms for the lock. A timeout is reported with the step that was
             // running.
-            var outcome = coordinator.Dispose(250);
+            var outcome = coordinator.Dispose(PresentCoordinator.DisposeWaitMs);
             if (outcome == PresentCoordinator.DisposeOutcome.LockTimeout)
             {
-                FlowDiagnostics.Report(nameof(Win2DPresenter), new PresentLockWaitException(Name, "dispose", 250, coordinator.Step), "dispose");
+                FlowDiagnostics.Report(nameof(Win2DPresenter), new PresentLockWaitException(Name, "dispose", PresentCoordinator.DisposeWaitMs, coordinator.Step), "dispose");
             }
         }
 
