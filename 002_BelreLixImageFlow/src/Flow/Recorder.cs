@@ -403,7 +403,7 @@ namespace BelreLix.ImageFlow.Flow
                         if (sample is null)
                         {
                             // 沒有抓到 audio frame 時，補一個不含資料的 dummy 音訊幀
-                            var dummyFrame = new FrameData((IMFSample?)null, 30000, grabberTime, waitFor.Ticks);
+                            var dummyFrame = new FrameData((IMFSample?)null, FrameData.DefaultAudioChannel, grabberTime, waitFor.Ticks);
                             // Busy-waits the full 30 ms, since the predicate never becomes true;
                             // this paces dummy frames to about 33 per second.
                             SpinWait.SpinUntil(() => false, waitFor);
@@ -415,7 +415,7 @@ namespace BelreLix.ImageFlow.Flow
                         if (isMute)
                             WmfLibrary.MuteAudioSample(sample);
 
-                        var realFrame = new FrameData(sample, 30000, grabberTime, grabberTimeSpan);
+                        var realFrame = new FrameData(sample, FrameData.DefaultAudioChannel, grabberTime, grabberTimeSpan);
                         this.AddFrame(realFrame);
                     }
                     catch (Exception e)
@@ -623,7 +623,7 @@ namespace BelreLix.ImageFlow.Flow
                                             // 因為沒有從佇列裡取到 audio frame，所以創一個 dummy 的 audio frame
                                             // dummy 的 audio frame 裡不含資料，只含有時間
                                             // 透過把 dummy 的音頻 frame 寫到檔案以避免錄影檔案時長落後於影像時長
-                                            var dummyAudioFrame = new FrameData((IMFSample?)null, 30000, rFrame.TimeStamp, rFrame.Duration);
+                                            var dummyAudioFrame = new FrameData((IMFSample?)null, FrameData.DefaultAudioChannel, rFrame.TimeStamp, rFrame.Duration);
                                             fileRecorder?.WriteAudio(dummyAudioFrame, suspendTicker.GetDuration().Ticks);
                                         }
 
