@@ -473,9 +473,9 @@ internal static class WmfLibrary
     /// </summary>
     private static int ComputeVideoBitRate(int videoWidth, int videoHeight, int fps, double quality = 1D)
     {
-        double referencePixelsPerSecond30Fps = (double)videoWidth * videoHeight * 30 * BaseBitsPerPixel;
+        double referenceBitsPerSecond30Fps = (double)videoWidth * videoHeight * 30 * BaseBitsPerPixel;
         double fpsRatio = Math.Pow((double)fps / 30, FpsScalingExponent);
-        double estimateBitsPerSecond = (referencePixelsPerSecond30Fps * fpsRatio * quality);
+        double estimateBitsPerSecond = (referenceBitsPerSecond30Fps * fpsRatio * quality);
         // The cast truncates toward zero, and a value beyond int range does not give a usable
         // bitrate, so very large sizes, frame rates or quality values need a bound first.
         return (int)(estimateBitsPerSecond);
