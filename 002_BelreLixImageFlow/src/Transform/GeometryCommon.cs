@@ -32,9 +32,9 @@ internal static class GeometryCommon {
 
     /// <summary>The largest axis-aligned rectangle fully inscribed inside the rotated source image, centered.</summary>
     internal static Rectangle GetRotateInnerRectangle(int srcWidth, int srcHeight, int degree) {
-        double erd = degree * Math.PI / 180.0;
-        double cos = Math.Abs(Math.Cos(erd));
-        double sin = Math.Abs(Math.Sin(erd));
+        double rad = degree * Math.PI / 180.0;
+        double cos = Math.Abs(Math.Cos(rad));
+        double sin = Math.Abs(Math.Sin(rad));
         // Largest axis-aligned rectangle (proportion preserved) inscribed inside the rotated source.
         double ratio = Math.Min(srcWidth / (srcWidth * cos + srcHeight * sin), srcHeight / (srcWidth * sin + srcHeight * cos));
         int offX = (int)((srcWidth - ratio * srcWidth) / 2);
@@ -133,7 +133,7 @@ internal static class GeometryCommon {
         Point center = new Point((transWidth / 2), (transHeight / 2));
         // The candidates are the frame centre, the centroid intersection, the two mixes of their
         // axes, and their midpoint.
-        PointF[] centers = { (PointF)center, intersection, new PointF(center.X, (int)intersection.Y), new PointF((int)intersection.X, center.Y), new Point((int)(center.X + intersection.X) / 2, (int)(center.Y + intersection.Y) / 2) };
+        PointF[] centers = { center, intersection, new PointF(center.X, (int)intersection.Y), new PointF((int)intersection.X, center.Y), new Point((int)(center.X + intersection.X) / 2, (int)(center.Y + intersection.Y) / 2) };
         Rectangle finalRect = Rectangle.Empty;
         foreach (PointF c in centers) {
             Rectangle rect = CalculateRectangle(c);
