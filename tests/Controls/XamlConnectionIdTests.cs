@@ -14,7 +14,7 @@ public class XamlConnectionIdTests
     private static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
 
     [Theory]
-    [InlineData("MainControl.xaml", "MainControl.g.cs", "MainControl.2.xaml.cs")]
+    [InlineData("MainControl.xaml", "MainControl.g.cs", "MainControl.PipSplitAndConnect.cs")]
     [InlineData("Controls/CamVisual/CamVisual.xaml", "Controls/CamVisual/CamVisual.g.cs", "Controls/CamVisual/CamVisual.g.i.cs")]
     public void EveryConnectedIdIsOnceInTheMarkup_OnTheTypeItsCaseCastsTo(string xaml, string bindingsCode, string pageCode)
     {
