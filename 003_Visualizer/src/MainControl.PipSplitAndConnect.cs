@@ -385,7 +385,7 @@ public sealed partial class MainControl : BaseControl
         AnchorIndex = GetMouseOverAnkerIndex(x, y, docScanMouseTracker.StartPoint?.PointerDeviceType == PointerDeviceType.Touch);
         if (AnchorIndex == 0 && IsInsideAnchorQuad(x, y))
         {
-            AnchorIndex = 5;
+            AnchorIndex = WholeQuadIndex;
             wholeDragLastX = x;
             wholeDragLastY = y;
         }

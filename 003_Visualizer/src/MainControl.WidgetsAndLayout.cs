@@ -430,7 +430,7 @@ public sealed partial class MainControl
             lastResult = StabilizeResult(lastResult, result);
         }
         // 若連續數次無結果，再清除結果
-        else if (nullResultSkip < 4)
+        else if (nullResultSkip < barCodeRetainTimes)
         {
             // Up to four empty decodes in a row keep the last outlines on screen; the fifth clears
             // them. At the 200 ms spacing that is roughly one second of misses before the overlay
@@ -511,7 +511,7 @@ public sealed partial class MainControl
             // Squared distances are compared against 8 squared, which avoids a square root; a
             // shift of (6, 6) gives 72, within 64? No: 72 exceeds 64, so that corner counts as
             // moved.
-            if (dx * dx + dy * dy > 8 * 8) // 距離平方比閾值
+            if (dx * dx + dy * dy > barCodePositionDeadbandPx * barCodePositionDeadbandPx) // 距離平方比閾值
                 return false;
         }
         return true;
