@@ -399,8 +399,7 @@ public partial class App : Application
         // save it 
         if (Tracer != null) allServices.AddSingleton(Tracer);
 
-        var provider = allServices.BuildServiceProvider();
-        return provider;
+        return allServices.BuildServiceProvider();
     }
 
     private void InitLanguage()

@@ -62,8 +62,7 @@ namespace Visualizer
         public static double GetAnchorStrokeWidth(double anchorVisualSize)
         {
             // Stroke scales with the visual: a 27-unit anchor gets a 3-unit stroke.
-            var width = anchorVisualSize / 9;
-            return width;
+            return anchorVisualSize / 9;
         }
     }
 }

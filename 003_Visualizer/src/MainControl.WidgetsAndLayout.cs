@@ -546,8 +546,7 @@ public sealed partial class MainControl
                 .ToList()
                 .ForEach(_ =>
                 {
-                    var codeCanvas = new BarCode(BarCodeCanvas);
-                    BarCodeCanvas.Children.Add(codeCanvas);
+                    BarCodeCanvas.Children.Add(new BarCode(BarCodeCanvas));
                 });
  
             barCodes = BarCodeCanvas.Children

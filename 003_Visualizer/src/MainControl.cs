@@ -279,8 +279,7 @@ namespace Visualizer
             
             HijackFocusForHotkey();
             
-            var w = GetCurrentAppWidget();
-            w?.InvokeMainFunction();
+            GetCurrentAppWidget()?.InvokeMainFunction();
 
             return true;
         }
