@@ -347,7 +347,7 @@ public partial class App : Application
             // Markers from the previous run are consumed here, so each one is reported only once.
             ExitMarker.TryConsume(out string prevExitName, out string prevElapsedMs);
             StartupMarker.TryConsume(out string startupStage, out DateTime startupTime);
-            var facultMatch = NativeFaultProbe.TryConsume(PathHelper.UserRuntimeFolder);
+            var hasNativeFault = NativeFaultProbe.TryConsume(PathHelper.UserRuntimeFolder);
             Tracer.TrackStartApp(PackageHelper.IsPackaged, HardwareHelper.GetCpuModel(),
                 HardwareHelper.GetTotalPhysicalMemory(), HardwareHelper.GetDiskDrives().Select(
                     d => d.ToString()).ToList(), isVerChanged,
@@ -356,7 +356,7 @@ public partial class App : Application
                 startupStage, startupTime);
 
             // Dump analysis runs only when a native fault from the previous run was found.
-            if (facultMatch)
+            if (hasNativeFault)
             {
                 var props = new Dictionary<string, string>
                 {
@@ -652,13 +652,13 @@ public partial class App : Application
         {
             try
             {
-                var now = myProc.StartTime;
-                var someT = someProc.StartTime;
+                var myStartTime = myProc.StartTime;
+                var someStartTime = someProc.StartTime;
 
                 // Identical start times are settled by process id, so exactly one of two
                 // simultaneous copies exits: the one with the higher id. The MinValue/MaxValue
                 // checks keep unusable start times out of this rule.
-                if (someT == now && now > DateTime.MinValue && now < DateTime.MaxValue)
+                if (someStartTime == myStartTime && myStartTime > DateTime.MinValue && myStartTime < DateTime.MaxValue)
                 {
                     return myProc.Id > someProc.Id;
                 }
@@ -666,10 +666,10 @@ public partial class App : Application
                 // An older copy counts only if it started less than minStartupPeriod before this
                 // one. With 1500 ms, a copy started 2 s earlier does not block this one, but one
                 // started 1 s earlier does.
-                if (someT < now)
+                if (someStartTime < myStartTime)
                 {
-                    var work = now.Subtract(someT);
-                    if (work.TotalMilliseconds < minStartupPeriod.TotalMilliseconds)
+                    var startGap = myStartTime.Subtract(someStartTime);
+                    if (startGap.TotalMilliseconds < minStartupPeriod.TotalMilliseconds)
                     {
                         return true;
                     }

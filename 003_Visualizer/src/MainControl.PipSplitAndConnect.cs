@@ -53,9 +53,9 @@ public sealed partial class MainControl : BaseControl
         }
 
         using var command = new Microsoft.Graphics.Canvas.CanvasCommandList(sender);
-        using (var pipGeometry = command.CreateDrawingSession())
+        using (var session = command.CreateDrawingSession())
         {
-            pipGeometry.DrawRectangle(
+            session.DrawRectangle(
                 margin,
                 margin,
                 width - margin * 2,

@@ -314,11 +314,11 @@ namespace Visualizer
                     {
                         // For 1:1 the height equals the width; since FixWidth (550) is at least
                         // FixHeight (460), the minimum is 550x550.
-                        var w1 = FixWidth;
-                        if (w1 >= FixHeight)
+                        var h = FixWidth;
+                        if (h >= FixHeight)
                         {
                             HostWindow.MinWidth = FixWidth;
-                            HostWindow.MinHeight = w1; ;
+                            HostWindow.MinHeight = h;
                         }
                         else
                         {
@@ -332,11 +332,11 @@ namespace Visualizer
                         // Height for a 3:2 window at minimum width: 550/3*2 ≈ 366.7, below
                         // FixHeight (460), so the else branch normally runs and gives a minimum of
                         // 690x460.
-                        var w2 = FixWidth / 3d * 2d;
-                        if (w2 >= FixHeight)
+                        var h = FixWidth / 3d * 2d;
+                        if (h >= FixHeight)
                         {
                             HostWindow.MinWidth = FixWidth;
-                            HostWindow.MinHeight = w2;
+                            HostWindow.MinHeight = h;
                         }
                         else
                         {
@@ -349,11 +349,11 @@ namespace Visualizer
                     {
                         // 550/4*3 = 412.5 is below FixHeight, so the minimum normally becomes
                         // 460/3*4 ≈ 613.3 wide by 460 high.
-                        var w3 = FixWidth / 4d * 3d;
-                        if (w3 >= FixHeight)
+                        var h = FixWidth / 4d * 3d;
+                        if (h >= FixHeight)
                         {
                             HostWindow.MinWidth = FixWidth;
-                            HostWindow.MinHeight = w3;
+                            HostWindow.MinHeight = h;
                         }
                         else
                         {
