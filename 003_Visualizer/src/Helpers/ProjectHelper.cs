@@ -18,9 +18,9 @@ public static class ProjectHelper
     {
         if (PackageHelper.IsPackaged)
         {
-            var packgeVer = PackageHelper.GetPackageVersion();
+            var packageVersion = PackageHelper.GetPackageVersion();
 
-            return new Version(packgeVer.Major, packgeVer.Minor, packgeVer.Build, packgeVer.Revision);
+            return new Version(packageVersion.Major, packageVersion.Minor, packageVersion.Build, packageVersion.Revision);
         }
 
         return Assembly.GetExecutingAssembly().GetName().Version ?? new Version();

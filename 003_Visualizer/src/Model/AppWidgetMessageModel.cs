@@ -62,13 +62,13 @@ namespace Visualizer.Model
         /// Initializes a new instance of the <see cref="AppWidgetMessageModel"/> class.
         /// </summary>
         /// <param name="text">The text.</param>
-        /// <param name="texType">The type of text contained in the message.</param>
-        public AppWidgetMessageModel(string text, MessageType texType)
+        /// <param name="textType">The type of text contained in the message.</param>
+        public AppWidgetMessageModel(string text, MessageType textType)
         {
             // The color is derived only here, so setting TextType later does not change TextColor.
-            TextType = texType;
+            TextType = textType;
             // Unknown enum values fall back to white, like Normal messages.
-            TextColor = texType switch
+            TextColor = textType switch
             {
                 MessageType.Normal => new SolidColorBrush(Colors.White),
                 MessageType.Warning => new SolidColorBrush(Colors.Orange),

@@ -36,5 +36,5 @@ public class FileNameStyleModel : BaseEnumModel<FileNameStyle>
     /// </summary>
     public static ObservableCollection<FileNameStyleModel> GetFileNameStyleBinding() =>
         new(Enum.GetValues(typeof(FileNameStyle)).Cast<FileNameStyle>()
-            .Select(vq => new FileNameStyleModel(vq)));
+            .Select(style => new FileNameStyleModel(style)));
 }

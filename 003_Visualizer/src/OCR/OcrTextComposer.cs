@@ -124,11 +124,11 @@ namespace Visualizer.OCR
             {
                 // A line reaching the far side of the region was wrapped.
                 var extendsFully = lines.Length > 1 && globalEnd - ends[i] < typicalLineSize * FullLineTolerance;
-                var continuesSameLine = starts[i] - globalStart > typicalLineSize * IndentThreshold;
+                var isIndented = starts[i] - globalStart > typicalLineSize * IndentThreshold;
                 var breaksParagraph = i > 0 && typicalGap > 0 && Math.Abs(progressions[i] - progressions[i - 1]) > typicalGap * GapBreakRatio;
 
                 var line = isRightToLeft && !vertical ? ReverseWordOrder(lines[i].Text) : lines[i].Text;
-                AppendLine(line, continuesSameLine, breaksParagraph);
+                AppendLine(line, isIndented, breaksParagraph);
                 // Set after appending, so it decides whether the next line joins this one; it
                 // carries across Append calls until Clear.
                 pendingContinuation = extendsFully;

@@ -80,7 +80,7 @@ namespace Visualizer.Controls.AppWidget
 
                     // Corners run clockwise from top-left, so consumers can draw the outline in
                     // order.
-                    var point = new Point[] {
+                    var corners = new Point[] {
 
                          new((float)position.TopLeft.X, (float)position.TopLeft.Y),
                          new((float)position.TopRight.X, (float)position.TopRight.Y),
@@ -88,7 +88,7 @@ namespace Visualizer.Controls.AppWidget
                          new((float)position.BottomLeft.X, (float)position.BottomLeft.Y),
                     };
 
-                    typedResults[i] = new BarCodeResult(results[i].Text, point);
+                    typedResults[i] = new BarCodeResult(results[i].Text, corners);
                 }
 
                 return typedResults;

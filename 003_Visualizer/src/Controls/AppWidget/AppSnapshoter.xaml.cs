@@ -110,10 +110,10 @@ public sealed partial class AppSnapshoter : AppWidgetBase
 					var tempName = string.Empty;
 					UiSyncContext.Invoke(() => tempName = FileNameHelper.GetFileName());
 
-					var revert = firstInfo;
+					var pending = firstInfo;
 					firstInfo = new FileInfo(Path.Combine(firstFolder.FullName, $"{tempName}.jpg"));
 
-					return revert;
+					return pending;
 				}
 				else
 				{

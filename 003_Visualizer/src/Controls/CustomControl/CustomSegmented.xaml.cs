@@ -16,9 +16,9 @@ public sealed partial class CustomSegmented : Segmented
         RegisterPropertyChangedCallback(ItemsSourceProperty, (_, _) =>
         {
             CheckCount();
-            DisableStepStopForAllChildren(this);
+            DisableTabStopForAllChildren(this);
         });
-        Loaded += (_, _) => DisableStepStopForAllChildren(this);
+        Loaded += (_, _) => DisableTabStopForAllChildren(this);
     }
 
     protected override void OnApplyTemplate()
@@ -53,7 +53,7 @@ public sealed partial class CustomSegmented : Segmented
     /// Item containers are created later than the constructor, so this walk runs again on Loaded
     /// and whenever the source changes.
     /// </summary>
-    private void DisableStepStopForAllChildren(DependencyObject parent)
+    private void DisableTabStopForAllChildren(DependencyObject parent)
     {
         if (parent == null)
             return;
@@ -65,7 +65,7 @@ public sealed partial class CustomSegmented : Segmented
             if (child is Control fe)
                 fe.IsTabStop = false;
 
-            DisableStepStopForAllChildren(child);
+            DisableTabStopForAllChildren(child);
         }
     }
 }
