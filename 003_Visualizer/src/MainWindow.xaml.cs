@@ -565,7 +565,7 @@ public sealed partial class MainControl : BaseControl, IComponentConnector
     {
         mouseTracker = new MouseTracker(MainCanvas)
         {
-            TabCallback = (_,_) =>
+            TapCallback = (_,_) =>
             {
                 // When the widget changer is visible, a tap only hides it; the controls are
                 // toggled only when the changer was not already visible.

@@ -21,7 +21,7 @@ public class MouseTracker
     /// <summary>Wheel delta of one notch.</summary>
     public const int WheelDelta = 120;
 
-    public delegate void DoubleTabCallbackFunction(int x, int y);
+    public delegate void DoubleTapCallbackFunction(int x, int y);
 
     public delegate void DragCallbackFunction(int startX, int startY, int deltaX, int deltaY);
 
@@ -31,7 +31,7 @@ public class MouseTracker
 
     public delegate void ReleaseCallbackFunction(int x, int y);
 
-    public delegate void TabCallbackFunction(int x, int y);
+    public delegate void TapCallbackFunction(int x, int y);
 
     public delegate void WheelCallbackFunction(int delta);
 
@@ -100,8 +100,8 @@ public class MouseTracker
     public ReleaseCallbackFunction ReleaseCallback { get; set; }
     public DragCallbackFunction DragCallback { get; set; }
     public DragShiftCallbackFunction DragShiftCallback { get; set; }
-    public TabCallbackFunction TabCallback { get; set; }
-    public DoubleTabCallbackFunction DoubleTabCallback { get; set; }
+    public TapCallbackFunction TapCallback { get; set; }
+    public DoubleTapCallbackFunction DoubleTapCallback { get; set; }
     public WheelCallbackFunction WheelCallback { get; set; }
 
     private void SubEvents()
@@ -180,13 +180,13 @@ public class MouseTracker
     private void TargetElement_Tapped(object sender, TappedRoutedEventArgs e)
     {
         var currPoint = e.GetPosition(targetElement);
-        TabCallback?.Invoke((int)currPoint.X, (int)currPoint.Y);
+        TapCallback?.Invoke((int)currPoint.X, (int)currPoint.Y);
     }
 
     private void TargetElement_DoubleTapped(object sender, DoubleTappedRoutedEventArgs e)
     {
         var currPoint = e.GetPosition(targetElement);
-        DoubleTabCallback?.Invoke((int)currPoint.X, (int)currPoint.Y);
+        DoubleTapCallback?.Invoke((int)currPoint.X, (int)currPoint.Y);
     }
 
     private void TargetElementOnPointerWheelChanged(object sender, PointerRoutedEventArgs e)

@@ -96,7 +96,7 @@ public sealed partial class ImageWindow : INotifyPropertyChanged
         var mouseTracker = new MouseTracker(CloneCanvas);
         // A tap on the picture toggles the title bar, so in full screen the picture can be shown
         // with no bar over it.
-        mouseTracker.TabCallback = (_, _) => TitleBar.Visibility = TitleBar.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
+        mouseTracker.TapCallback = (_, _) => TitleBar.Visibility = TitleBar.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible;
         mouseTracker.IsEnabled = true;
 
         clonePresenter = new Win2DPresenter(CloneCanvas, "Clone");
