@@ -38,7 +38,7 @@ public class FilterModel : BaseEnumModel<FilterType>
     /// The list is fixed and in this order, not taken from the enum, so a new FilterType does not
     /// appear here until it is added by hand.
     /// </summary>
-    public static ObservableCollection<FilterModel> GetLangModelBinding() => new()
+    public static ObservableCollection<FilterModel> GetFilterModelBinding() => new()
     {
         new FilterModel(FilterType.None),
         new FilterModel(FilterType.BlackWhite),

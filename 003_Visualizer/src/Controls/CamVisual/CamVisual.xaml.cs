@@ -669,7 +669,7 @@ public sealed partial class CamVisual : BaseControl
             // DataContext must be set before InitializeComponent so the XAML bindings resolve
             // against this control from the first evaluation.
             InitializeComponent();
-            FilterList = FilterModel.GetLangModelBinding();
+            FilterList = FilterModel.GetFilterModelBinding();
             // The "no filter" entry is the default selection; if the list has no such entry,
             // SelectedFilter stays null.
             SelectedFilter = FilterList.FirstOrDefault(f => f.FilterType == FilterType.None);
