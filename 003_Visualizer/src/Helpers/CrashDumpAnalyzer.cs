@@ -576,7 +576,7 @@ public static class CrashDumpAnalyzer
             var reading = new Minidump();
 
             // ReadBytes throws if the file is shorter than the 32-byte header.
-            var header = ReadBytes(file, 0, 32);
+            var header = ReadBytes(file, 0, MinidumpHeaderSize);
             if (BinaryPrimitives.ReadUInt32LittleEndian(header) != Signature)
             {
                 throw new InvalidDataException("not a minidump");

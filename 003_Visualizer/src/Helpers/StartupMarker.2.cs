@@ -75,10 +75,10 @@ public static class StartupMarker
                     // so it is not lost.
                     if (currentStage?.StartsWith(StallPrefix, StringComparison.Ordinal) == true)
                     {
-                        stage = "Stall:" + ClosingStage;
+                        stage = StallPrefix + ClosingStage;
                     }
                 }
-                else if (isClosing && stage != ClosingStage && stage != "Stall:" + ClosingStage)
+                else if (isClosing && stage != ClosingStage && stage != StallPrefix + ClosingStage)
                 {
                     return;
                 }
@@ -116,7 +116,7 @@ public static class StartupMarker
             {
                 Write(stage);
             }
-            else if (isClosing && currentStage == "Stall:" + ClosingStage)
+            else if (isClosing && currentStage == StallPrefix + ClosingStage)
             {
                 Write(ClosingStage);
             }
