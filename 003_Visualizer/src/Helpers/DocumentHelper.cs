@@ -108,8 +108,8 @@ public static class DocumentHelper {
         int width = (int)Math.Sqrt(Math.Pow(anchors[0].X - anchors[1].X, 2) + Math.Pow(anchors[0].Y - anchors[1].Y, 2));
         int length = (int)Math.Sqrt(Math.Pow(anchors[1].X - anchors[2].X, 2) + Math.Pow(anchors[1].Y - anchors[2].Y, 2));
         if (shorterSide != 0 && longerSide != 0) {
-            if (width > length) length = (int)(shorterSide / longerSide * (double)width);
-            else width = (int)(shorterSide / longerSide * (double)length);
+            if (width > length) length = (int)(shorterSide / longerSide * width);
+            else width = (int)(shorterSide / longerSide * length);
         }
         var src = anchors.Select(p => new OpenCvSharp.Point2f(p.X, p.Y)).ToArray();
         // Corners 0 to 3 map to top-left, top-right, bottom-right and bottom-left of the output,
@@ -127,6 +127,6 @@ public static class DocumentHelper {
     /// </summary>
     public static System.Drawing.PointF[] ReRangeRectangleAnchors(Point[] anchors) {
         double cx = anchors.Average(p => p.X), cy = anchors.Average(p => p.Y);
-        return anchors.OrderBy(p => Math.Atan2(p.Y - cy, p.X - cx)).Select(p => new System.Drawing.PointF(p.X, p.Y)).ToList().ToArray();
+        return anchors.OrderBy(p => Math.Atan2(p.Y - cy, p.X - cx)).Select(p => new System.Drawing.PointF(p.X, p.Y)).ToArray();
     }
 }
