@@ -60,7 +60,7 @@ public static class CrashDumpReporter {
             // Context entries overwrite analyzer keys with the same name.
             foreach (KeyValuePair<string, string> item in context) report[item.Key] = item.Value;
             track(report);
-            //记录落盘前转储已定稿（Phase 2 时点）：有转储却无记录即“已报未解析”，登陆补报顺此重试
+            //记录落盘前转储已定稿：有转储却无记录即“已报未解析”，登陆补报顺此重试
             if (full) File.WriteAllText(recordPath, identity!);
         }
         catch (Exception ex) {
