@@ -87,7 +87,7 @@ namespace Visualizer.Controls.Dialog.CamInfoControls
                 _ => ""
             };
             // Manual focus overrides the mode label, so a locked lens reads "MF (focus)" even when
-            // the mode is SingleShot or ContinualShot.
+            // the mode is AutoFocusModeSingle or AutoFocusModeContinuous.
             if (!isAutoFocus)
             {
                 modeStr = "MF";
