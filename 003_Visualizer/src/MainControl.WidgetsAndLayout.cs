@@ -90,6 +90,8 @@ public sealed partial class MainControl
             ChangerVisibility = changerVisibility is Visibility.Visible
                 ? Visibility.Collapsed
                 : Visibility.Visible);
+        // The changer hides itself after a selection; the switcher and the widgets' arrows follow.
+        AppWidgetChanger.RegisterPropertyChangedCallback(VisibilityProperty, (_, _) => ChangerVisibility = AppWidgetChanger.Visibility);
 
         // global timer counter command
         CounterCommand = new(AppSnapshoterProcessCounter);

@@ -59,8 +59,8 @@ public sealed partial class WidgetChanger : BaseControl
             if (string.Equals(app, Visualizer.Resources.AssetsUri.BarCode)) { AppWidgetMode = AppWidgetMode.BarCode; }
             if (string.Equals(app, Visualizer.Resources.AssetsUri.ScanDoc)) { AppWidgetMode = AppWidgetMode.ScanDoc; }
             // Runs for any non-empty string, even one matching no mode, so an unknown URI still
-            // shows the control with the current mode unchanged.
-            Visibility = Visibility.Visible;
+            // closes the switch menu with the current mode unchanged.
+            Visibility = Visibility.Collapsed;
         });
     }
 }
