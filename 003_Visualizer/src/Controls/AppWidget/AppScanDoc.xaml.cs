@@ -175,15 +175,16 @@ namespace Visualizer.Controls.AppWidget
                     if (pdfPageCache.Count == 0) return;
 
                     // The PDF is written through the UI queue because it first asks for a file
-                    // name. The cache is cleared only after the output call returns without an
-                    // exception. If that call throws, the pages stay cached.
+                    // name. The pages are handed over and the cache is cleared at once, so a new
+                    // page set started while this one is still being written stays apart.
+                    var pages = pdfPageCache.ToList();
+                    pdfPageCache.Clear();
                     UiDispatcherQueue.SafeEnqueue(async () =>
                     {
                         try
                         {
-                            var fileName = await OutputPdfAsync();
-                            pdfPageCache.Clear();
-                            AutoHideMessage = new AppWidgetMessageModel(fileName);
+                            var fileName = await OutputPdfAsync(pages);
+                            if (fileName != null) AutoHideMessage = new AppWidgetMessageModel(fileName);
                         }
                         catch (Exception e)
                         {
@@ -689,7 +690,7 @@ namespace Visualizer.Controls.AppWidget
             return file.FullName;
         }
 
-        private async Task<string> OutputPdfAsync()
+        private async Task<string> OutputPdfAsync(List<Bitmap> pages)
         {
             var file = await HostMainControl.RequireFileNameViaConfigAsync(".pdf");
             if (file == null) return null;
@@ -699,7 +700,7 @@ namespace Visualizer.Controls.AppWidget
             await Task.Run(() =>
             {
                 using var document = new PdfDocument();
-                foreach (var image in pdfPageCache)
+                foreach (var image in pages)
                 {
                     using var stream = new MemoryStream();
                     image.Save(stream, ImageFormat.Png);
