@@ -44,6 +44,7 @@ namespace Visualizer.Controls.AppWidget
         private FileInfo firstInfo;
         private DirectoryInfo folder;
         private int fileSn = 1;
+        private int autoCaptureRun;
 
         public AppScanDoc()
         {
@@ -416,22 +417,24 @@ namespace Visualizer.Controls.AppWidget
             }
 
             IsAutoCapturing = true;
+            // A run that was stopped ends even when a new run has set the flag again meanwhile.
+            var run = ++autoCaptureRun;
             // Each round starts the on-screen countdown, waits the chosen number of seconds, then
             // captures. The wait is cut into 50 ms slices so that a stop takes effect within about
             // 50 ms. For CountDown3 that is 3000 ms, or 60 slices.
-            while (IsAutoCapturing)
+            while (IsAutoCapturing && run == autoCaptureRun)
             {
                 CounterCommand?.Execute(DateTime.Now.AddSeconds((int)SelectedDocAutoMode.EnumValue));
 
                 var waitMs = (int)SelectedDocAutoMode.EnumValue * 1000;
                 var interval = 50;
                 var elapsed = 0;
-                while (elapsed < waitMs && IsAutoCapturing)
+                while (elapsed < waitMs && IsAutoCapturing && run == autoCaptureRun)
                 {
                     var waitTime = Math.Min(interval, waitMs - elapsed);
                     await Task.Delay(waitTime);
                     elapsed += waitTime;
-                    if (!IsAutoCapturing)
+                    if (!IsAutoCapturing || run != autoCaptureRun)
                     {
                         return;
                     }

@@ -41,6 +41,8 @@ public sealed partial class AppSnapshoter : AppWidgetBase
 	private bool isSnapshotting;
 	public bool IsSnapshotting { get => isSnapshotting; set => SetField(ref isSnapshotting, value); }
 
+	private int snapshotRun;
+
 	private bool isDelayMode;
 	public bool IsDelayMode { get => isDelayMode; set => SetField(ref isDelayMode, value); }
 
@@ -126,6 +128,8 @@ public sealed partial class AppSnapshoter : AppWidgetBase
 			};
 
 			IsSnapshotting = true;
+			// A run that was stopped ends even when a new run has set the flag again meanwhile.
+			var run = ++snapshotRun;
 
 			// 後台批次截圖：以 Task.Run 與 UI 執行緒區隔
 			await Task.Run(() =>
@@ -151,7 +155,7 @@ public sealed partial class AppSnapshoter : AppWidgetBase
 
 						// Clearing IsSnapshotting ends the wait before the shot is taken, so a
 						// stopped run saves nothing further.
-						if (!IsSnapshotting)
+						if (!IsSnapshotting || run != snapshotRun)
 						{
 							return;
 						}
@@ -163,11 +167,12 @@ public sealed partial class AppSnapshoter : AppWidgetBase
 					// 回到 UI 現場顯示成功訊息
 					UiDispatcherQueue.SafeEnqueue(() => AutoHideMessage = new AppWidgetMessageModel(outputFilePath));
 				}
-				while (isAutoRepeat && IsSnapshotting);
+				while (isAutoRepeat && IsSnapshotting && run == snapshotRun);
 			});
 
 			// Reached after the loop ends either way, so the counter is reset with
-			// DateTime.MinValue.
+			// DateTime.MinValue, unless a newer run has started and owns the flag and counter.
+			if (run != snapshotRun) return;
 			IsSnapshotting = false;
 
 			// 通知外層：回復預設的顯示
